@@ -1,0 +1,12 @@
+namespace TORTALIX.General
+{
+	public enum ObjectGenericDeSerializerItemType
+	{
+		/// <summary>
+		/// Item kinds read back in sequence; every StartSection is matched by a later EndSection.
+		/// </summary>
+		StartSection,
+		EndSection,
+		NameValue,
+	}
+}

@@ -1,0 +1,11 @@
+namespace TORTALIX.General
+{
+	public enum SendViaType
+	{
+		/// <summary>
+		/// The transport used to send messages.
+		/// </summary>
+		SMTP,
+		MAPI,
+	}
+}
