@@ -22,7 +22,7 @@ namespace TORTALIX.General
     // Returns the number of ticks since the last whole second. Eg there are 3000000 ticks per 0.3 seconds.
     public static long TicksPastTheSecond(DateTime TheDateTime) { return TheDateTime.Ticks % (TimeSpan.TicksPerSecond); }
 
-    public static string ToStandardString(DateTime TheDateTime) // 23/01/2009 12:42:01
+    public static string ToStandardString(this DateTime TheDateTime) // 23/01/2009 12:42:01
     {
       // The escaped separators stay / and : in every culture. A midnight value prints the date
       // alone, like a date-only value.
@@ -102,7 +102,7 @@ namespace TORTALIX.General
 
     public static string TimeSpanDispStrN(TimeSpan? TheTimeSpan, bool IncludeSeconds = false) { if (TheTimeSpan.HasValue == false) return string.Empty; else return TimeSpanDispStr(TheTimeSpan.Value, IncludeSeconds); }
 
-    public static DateTime FromStandardString(string DateTimeString) // from 23/01/2009 12:42:01
+    public static DateTime FromStandardString(this string DateTimeString) // from 23/01/2009 12:42:01
     {
       var ErrorText = "Invalid standard date string";
       // Trim runs outside the try, so null escapes as NullReferenceException. Every failure

@@ -1505,7 +1505,7 @@ namespace TORTALIX.General
         /// </summary>
         /// <param name="FileName"></param>
         /// <param name="DeleteReadOnlyFile"></param>
-        public static void DeleteFileWithChecks(string FileName, bool DeleteReadOnlyFile)
+        public static void DeleteFileWithChecks(string FileName, bool DeleteReadOnlyFile = false)
         {
             if (!FileExists(FileName))
                 return;
@@ -2573,6 +2573,13 @@ namespace TORTALIX.General
             }
             return null;
         }
+
+        /// <summary>
+        /// Prefix of a volume path (VOL:volname:\subdir), and the start of the path SubstitueVolumeName
+        /// returns when the volume is not found.
+        /// </summary>
+        public const string VolumeStart = "VOL:";
+        public const string VolumeError = "?:";
 
         /// <summary>
         /// Substitute a vol path to a physical path.  If the volume if found then the drive letter is substituted otherwise, no change.  Format is VOL:volname\subdir e.g. VOL:Main\Job_Folders\Folder  (volume name is Main, followed by anohter \ if there is any more path)

@@ -1,4 +1,6 @@
 using System.IO;
+using ExcelDataReader;
+using Excel = ExcelDataReader;
 
 namespace TORTALIX.General
 {

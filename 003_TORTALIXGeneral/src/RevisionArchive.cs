@@ -1051,8 +1051,8 @@ namespace TORTALIX.General
 			// designed so that all TORTALIX archive reader programs are released with the
 			// latest version which will therefore cause older ones to cause a version error before
 			// reading badly
-			if (AppVersion.CompareVersions(this.ArchiveVersion, RevisionArchive.ArchiveSoftwareVersion) ==
-				AppVersion.VersionCompareResult.FirstVersionNewer)
+			if (AppVersion.CompareVersions(this.ArchiveVersion, RevisionArchive.ArchiveSoftwareVersion) >
+				0)
 			{
 				throw new Exception("The TORTALIX Archive file version is " + this.ArchiveVersion +
 									" but the software archive reader is only version " +

@@ -14,7 +14,7 @@ namespace TORTALIX.General
     /// A general, non-visual tree that can be added to visual controls also, if needed.
     /// NOTE: Following the lead of the .Net TreeNode we don't make the tree items serializable.
     /// </summary>
-    public class Tree<T> : Tree, IComparable, ITree
+    public class Tree<T> : IComparable, ITree
     {
 
         #region Constructors

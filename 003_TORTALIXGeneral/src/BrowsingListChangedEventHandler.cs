@@ -1,0 +1,4 @@
+namespace TORTALIX.General
+{
+	public delegate void BrowsingListChangedEventHandler(object Sender, BrowsingListChangedEventArgs e);
+}

@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Xml.Linq;
+using TORTALIX.General;
+using Xunit;
+
+namespace TorteNor.Tests.General
+{
+    public class TestSettings : SettingsObjectBase, ISupportsObjectGenericSerializer
+    {
+        public string Name = string.Empty;
+        public int Count;
+
+        public void GenericSerialize(ObjectGenericSerializer Serializer)
+        {
+            Serializer.StartSection("TestSettings");
+            Serializer.NameValue("Name", Name);
+            Serializer.NameValueInt("Count", Count);
+            Serializer.EndSection();
+        }
+
+        public void GenericDeSerialize(ObjectGenericDeSerializer DeSerializer)
+        {
+            DeSerializer.ReadSectionStart("TestSettings");
+            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
+            {
+                Item = DeSerializer.ReadItem();
+                if (Item.Name == "Name") Name = Item.ValueAsString;
+                if (Item.Name == "Count") Count = Item.ValueAsInt;
+            }
+            DeSerializer.ReadEndSection();
+        }
+    }
+
+    /// <summary>
+    /// The settings store writes an XML file and reads it back, plain and zipped.
+    /// </summary>
+    public class SettingsStoreTests : IDisposable
+    {
+        private readonly string _Dir = Path.Combine(Path.GetTempPath(), "GeneralSettingsTest_" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Directory.Exists(_Dir)) Directory.Delete(_Dir, true);
+        }
+
+        private TestSettings SaveAndLoad(string FileName, bool Zip)
+        {
+            SettingsStore<TestSettings> Store = new SettingsStore<TestSettings>(FileName);
+            Store.Zip = Zip;
+            Store.Settings.Name = "Left & <right>";
+            Store.Settings.Count = 42;
+            Store.Save();
+
+            SettingsStore<TestSettings> Reread = new SettingsStore<TestSettings>(FileName);
+            Reread.Zip = Zip;
+            Reread.Load(false);
+            return Reread.Settings;
+        }
+
+        [Fact]
+        public void SavedXmlFileReadsBack()
+        {
+            string FileName = Path.Combine(_Dir, "sub", "Settings.xml");
+            TestSettings Settings = SaveAndLoad(FileName, false);
+            Assert.Equal("Left & <right>", Settings.Name);
+            Assert.Equal(42, Settings.Count);
+            // It is a real XML file, and the work file is gone.
+            XDocument.Load(FileName);
+            Assert.False(File.Exists(FileTools.FileNameAddSuffix(FileName, "~")));
+        }
+
+        [Fact]
+        public void ZippedFileReadsBack()
+        {
+            string FileName = Path.Combine(_Dir, "Zipped.xml");
+            TestSettings Settings = SaveAndLoad(FileName, true);
+            Assert.Equal("Left & <right>", Settings.Name);
+            Assert.Equal(42, Settings.Count);
+            Assert.Equal((byte)'P', File.ReadAllBytes(FileName)[0]);
+        }
+    }
+}
