@@ -29,7 +29,7 @@ namespace TORTALIX.ArchiveCommon
 					// "DRIVE_C\Docs\a.doc" and dropping the colon.
 					D = @"DRIVE_" + FileName[0].ToString().ToUpper() + StrTools.Right(FileName, FileName.Length-2);
                     break;
-                case FileTools.DirPathType.Unc:
+                case FileTools.DirPathType.Network:
                     // For "\\srv\share\a.doc" the leading two backslashes are dropped, giving
                     // "UNC_srv\share\a.doc".
                     D = @"UNC_" + StrTools.Right(FileName, FileName.Length-2);

@@ -229,7 +229,7 @@ namespace TORTALIX.ArchiveCommon
             ObjectGenericDeSerializerItem I = DeSerializer.PeekItem();
             for(;I.Type != ObjectGenericDeSerializerItemType.EndSection;I = DeSerializer.PeekItem()) {
                 switch(I.Type) {
-                    case ObjectGenericDeSerializerItemType.BeginSection:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         // The string array helpers are handed the section unread, so they read its
                         // start themselves.
                         if(I.Name == "ActiveBackupArchiveBaseDirs") {
@@ -328,7 +328,7 @@ namespace TORTALIX.ArchiveCommon
     {
         static ArchiveCommonOptionsStore() {
             _OptionsStore = new SettingsStore<ArchiveCommonOptions>(
-                SettingsStoreLocation.OptionsAppData, "TORTALIXArchive", "ArchiveOptions.xml");
+                SettingsStoreLocation.UserProductLevel, "TORTALIXArchive", "ArchiveOptions.xml");
             _OptionsStore.CreateBackup = true;
         }
 

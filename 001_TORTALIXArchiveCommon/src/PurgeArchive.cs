@@ -19,7 +19,7 @@ namespace TORTALIX.ArchiveCommon
             
             RevisionArchive Archive = new RevisionArchive(ArchiveFileName);
             if(PurgeOptions.DeleteOld) {
-                Result += Archive.Purge(RevisionArchivePurgeOption.OlderThan, PurgeOptions.OldestDate, PurgeOptions.DeleteOldDesc, false, PurgeOptions.MinRevisions);
+                Result += Archive.Purge(RevisionArchivePurgeOption.OldestDate, PurgeOptions.OldestDate, PurgeOptions.DeleteOldDesc, false, PurgeOptions.MinRevisions);
             }
             // Purging by age can delete the whole archive file, so thinning is skipped and the
             // full original size counts as reclaimed.
@@ -32,19 +32,19 @@ namespace TORTALIX.ArchiveCommon
                 RevisionArchivePurgeOption Opt;
                 switch(PurgeOptions.ThinOutType) {
                     case ThinOutType.Hour:
-                        Opt = RevisionArchivePurgeOption.ThinSample_Hour ;
+                        Opt = RevisionArchivePurgeOption.OneRevisionPerHour ;
                         break;
                     case ThinOutType.Day:
-                        Opt = RevisionArchivePurgeOption.ThinSample_Day ;
+                        Opt = RevisionArchivePurgeOption.OneRevisionPerDay ;
                         break;
                     case ThinOutType.Week:
-                        Opt = RevisionArchivePurgeOption.ThinSample_Week ;
+                        Opt = RevisionArchivePurgeOption.OneRevisionPerWeek ;
                         break;
                     case ThinOutType.Month:
-                        Opt = RevisionArchivePurgeOption.ThinSample_Month ;
+                        Opt = RevisionArchivePurgeOption.OneRevisionPerMonth ;
                         break;
                     case ThinOutType.Year:
-                        Opt = RevisionArchivePurgeOption.ThinSample_Year ;
+                        Opt = RevisionArchivePurgeOption.OneRevisionPerYear ;
                         break;
                     default:
                         throw new Exception("Invalid PurgeOptions.ThinOutType");

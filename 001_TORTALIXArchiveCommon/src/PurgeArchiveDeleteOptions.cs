@@ -84,11 +84,11 @@ namespace TORTALIX.ArchiveCommon
             while (true)
             {
                 ObjectGenericDeSerializerItem I = DeSerializer.PeekItem();
-                if (I.Type == ObjectGenericDeSerializerItemType.SectionEnd)
+                if (I.Type == ObjectGenericDeSerializerItemType.EndSection)
                 {
                     break;
                 }
-                else if (I.Type == ObjectGenericDeSerializerItemType.ExitingChildSection)
+                else if (I.Type == ObjectGenericDeSerializerItemType.StartSection)
                 {
                     // A nested child section is consumed whole and ignored.
                     DeSerializer.ReadItem();

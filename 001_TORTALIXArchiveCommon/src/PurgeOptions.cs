@@ -176,7 +176,7 @@ namespace TORTALIX.ArchiveCommon
             ObjectGenericDeSerializerItem I = DeSerializer.PeekItem();
             for(;I.Type != ObjectGenericDeSerializerItemType.EndSection;I = DeSerializer.PeekItem()) {
                 switch(I.Type) {
-                    case ObjectGenericDeSerializerItemType.BeginSection:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         // Nested sections are not expected here and are skipped whole.
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();

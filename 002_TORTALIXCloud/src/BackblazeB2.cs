@@ -136,7 +136,7 @@ namespace TORTALIX.Cloud
             // disconnected.
             Disconnect();
             Security.UseLatestTLS();
-            HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create("https://api.backblaze.com/b2api/v1/b2_authorize_account");
+            HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create((Environment.GetEnvironmentVariable("TORTALIX_B2_URL") ?? "https://api.backblaze.com") + "/b2api/v1/b2_authorize_account");
             // HTTP Basic credentials are the base64 of "accountId:appKey".
             string auth = Convert.ToBase64String(Encoding.UTF8.GetBytes(_AccountId + ":" + _AppKey));
             Request.Headers.Add("Authorization", "Basic " + auth);
@@ -560,7 +560,7 @@ namespace TORTALIX.Cloud
             CheckConnected();
             using (FileStream FS = FileTools.NewFileStream(FileName, FileMode.Open, System.IO.FileAccess.Read, FileShare.Read, false, 0))
             {
-                DateTime LastModifiedUTC = FileTools.GetFileInfo(FileName, true).LastWriteTimeUtc.StripMilliseconds();
+                DateTime LastModifiedUTC = DateTools.StripMilliseconds(FileTools.GetFileInfo(FileName, true).LastWriteTimeUtc);
                 // The modified time is sent as milliseconds since 1970-01-01 UTC, as text.
                 string LastModifiedMillisecondsSince1970 = LastModifiedUTC.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds.ToString();
                 return UploadStream(FS, LastModifiedMillisecondsSince1970, Bucket, FormatItemPath(DestPath));

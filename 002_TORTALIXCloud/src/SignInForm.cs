@@ -41,7 +41,7 @@ namespace TORTALIX.Cloud
                 // A fresh value for each showing; the redirect must echo it back in state or the
                 // dialog cancels.
                 _State = System.Guid.NewGuid().ToString();
-                string SignInUrl = "https://login.microsoftonline.com/common/oauth2/v2.0/authorize?client_id=" + _ClientId + "&response_type=code&redirect_uri=" + _RedirectURL + "&response_mode=query&scope=" + _Scope + "&state=" + _State;
+                string SignInUrl = MSGraphClient.ServiceUrl("https://login.microsoftonline.com") + "/common/oauth2/v2.0/authorize?client_id=" + _ClientId + "&response_type=code&redirect_uri=" + _RedirectURL + "&response_mode=query&scope=" + _Scope + "&state=" + _State;
                 if (_ForceLogin) { SignInUrl = SignInUrl + "&prompt=login"; }
                 WebBrowser.Navigate(SignInUrl);
             }

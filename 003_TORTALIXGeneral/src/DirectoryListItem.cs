@@ -63,5 +63,14 @@ namespace TORTALIX.General
         {
             return _FileName;
         }
+
+        /// <summary>
+        /// The name, and with IncludeInfo the cached details after it, for the log.
+        /// </summary>
+        public string ToString(bool IncludeInfo)
+        {
+            if (!IncludeInfo || _Info == null) return _FileName;
+            return _FileName + " " + _Info.ToString();
+        }
     }
 }

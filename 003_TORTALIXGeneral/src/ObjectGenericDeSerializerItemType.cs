@@ -8,5 +8,9 @@ namespace TORTALIX.General
 		StartSection,
 		EndSection,
 		NameValue,
+		/// <summary>
+		/// The data ended before the open section was closed.
+		/// </summary>
+		EndOfData,
 	}
 }

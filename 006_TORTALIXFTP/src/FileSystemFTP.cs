@@ -260,7 +260,7 @@ namespace TORTALIX.FTP
 
             _Connection.ServerAddress = this.ConnectionHost;
             _Connection.ServerPort = this.ConnectionPort;
-            _Connection.Protocol = this.ConnectionProtocol;
+            _Connection.Protocol = (FileTransferProtocol)this.ConnectionProtocol;
             if (_Connection.Protocol != FileTransferProtocol.FTP)
             {
                 TORTALIX.General.Security.UseLatestTLS();

@@ -862,8 +862,8 @@ namespace TORTALIX.Database
         }
 
         /// <summary>
-        /// Error handler for connection opens. AllowRetry stays true only for InvalidConnection and
-        /// TimeoutExpired, so that a burst of opens, for example 20 within a second, can wait and
+        /// Error handler for connection opens. AllowRetry stays true only for FatalError and
+        /// TimeOut, so that a burst of opens, for example 20 within a second, can wait and
         /// try again.
         /// </summary>
         private void RetryerForOpen_Error(object Sender, RetryerErrorEventArgs e)
@@ -876,8 +876,8 @@ namespace TORTALIX.Database
             e.AllowRetry = false;
             switch (DBError.Diagnose(this.DatabaseType, e.Ex.Message))
             {
-                case DatabaseErrorType.InvalidConnection:
-                case DatabaseErrorType.TimeoutExpired:
+                case DatabaseErrorType.FatalError:
+                case DatabaseErrorType.TimeOut:
                     e.AllowRetry = true;
                     break;
             }

@@ -191,8 +191,8 @@ namespace TORTALIX.Database
                                     break;
 
                                 case DatabaseType.MySQL:
-                                case DatabaseType.SQLite:
-                                case DatabaseType.SQLServer:
+                                case DatabaseType.SQLLite:
+                                case DatabaseType.SQL:
                                     AddSQL('\'');
                                     break;
 
@@ -379,8 +379,8 @@ namespace TORTALIX.Database
                             break;
 
                         case DatabaseType.MySQL:
-                        case DatabaseType.SQLite:
-                        case DatabaseType.SQLServer:
+                        case DatabaseType.SQLLite:
+                        case DatabaseType.SQL:
 
                             AddSQL("\"");
                             break;
@@ -399,8 +399,8 @@ namespace TORTALIX.Database
                             break;
 
                         case DatabaseType.MySQL:
-                        case DatabaseType.SQLite:
-                        case DatabaseType.SQLServer:
+                        case DatabaseType.SQLLite:
+                        case DatabaseType.SQL:
 
                             // These engines escape a single quote inside a string by doubling it.
                             // Outside a string it is copied as is.

@@ -232,7 +232,7 @@ namespace TORTALIX.Database
         private TimeSpan _ExecutionTime;
         private DataTable _Table;
 
-        public SQLExecuteEventArgs(string SQL, string OriginalSQL, GenericDBParameters Parameters, int RowsAfected, bool Success, DateTime RunAt, DataTable Table)
+        public SQLExecuteEventArgs(string SQL, string OriginalSQL, GenericDBParameters Parameters, int RowsAfected, bool Success, DateTime RunAt, DataTable Table = null)
         {
             _SQL = SQL;
             _OriginalSQL = OriginalSQL;
@@ -751,7 +751,7 @@ namespace TORTALIX.Database
             {
                 switch (ItemPeek.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionName:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (ItemPeek.Name == "Definitions")
                             DeSerializeDefinitions(DeSerializer);
                         else
@@ -760,7 +760,7 @@ namespace TORTALIX.Database
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Data:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         var Item = DeSerializer.ReadItem();
                         if (Item.Name == "CurrentDefinitionName" && ConnectionDefinitions.ContainsKey(Item.ValueAsString))
                             CurrentDefinitionName = Item.ValueAsString;
@@ -786,7 +786,7 @@ namespace TORTALIX.Database
             {
                 switch (ItemPeek.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionName:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (ItemPeek.Name == "DBConnectionDefinition")
                         {
                             var DBConnectionDefinition = new DBConnectionDefinition();
@@ -799,7 +799,7 @@ namespace TORTALIX.Database
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Data:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         DeSerializer.ReadItem();
                         break;
                     default:
@@ -884,11 +884,11 @@ namespace TORTALIX.Database
             {
                 switch (ItemPeek.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionName:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();
                         break;
-                    case ObjectGenericDeSerializerItemType.Data:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         var Item = DeSerializer.ReadItem();
                         if (Item.Name == "Name")
                             _Name = Item.ValueAsString;

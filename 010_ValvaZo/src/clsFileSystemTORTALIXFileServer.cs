@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using TORTALIX.General;
+using TelvoDex;
 
 namespace ValvaZo
 {

@@ -132,7 +132,7 @@ namespace TORTALIX.Company
             | System.Windows.Forms.AnchorStyles.Right)));
       this.advancedShape1.Location = new System.Drawing.Point(12, 181);
       this.advancedShape1.Name = "advancedShape1";
-      shapeAttributes1.Shape = TORTALIX.General.ShapeType.HorizontalLine;
+      shapeAttributes1.Shape = TORTALIX.General.ShapeType.LineTop;
       this.advancedShape1.ShapeAttributes = shapeAttributes1;
       this.advancedShape1.Size = new System.Drawing.Size(367, 19);
       this.advancedShape1.TabIndex = 10;

@@ -23,7 +23,7 @@ namespace TORTALIX.Company
                 {
                      // Stored in the environment settings folder rather than the per-user folder
                      // used by the survey store.
-                     _OptionsStore = new SettingsStore<FilePatternOptions>(SettingsStoreLocation.EnvironmentSettingsFolder, "FilePatterns.xml");
+                     _OptionsStore = new SettingsStore<FilePatternOptions>(SettingsStoreLocation.UserCompanyLevel, "FilePatterns.xml");
                 }
                 return _OptionsStore;
             }

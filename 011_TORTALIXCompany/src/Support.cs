@@ -13,7 +13,7 @@ namespace TORTALIX.Company
         /// </summary>
         public static void StartEmail()
         {
-            Email Email = new Email(SendViaType.Mapi);
+            Email Email = new Email(SendViaType.MAPI);
             Email.Subject = "TORTALIX Software support " + SystemInfo.ProductName;
             StringBuilder Body = new StringBuilder();
             Body.AppendLine();
@@ -51,7 +51,7 @@ namespace TORTALIX.Company
         /// </summary>
         public static void EmailEventLog()
         {
-            Email Email = new Email(SendViaType.Mapi);
+            Email Email = new Email(SendViaType.MAPI);
             Email.Subject = SystemInfo.ProductName + " event log";
             Email.Body = SystemInfo.ProductName + " event log is attached";
             Email.AttachedFiles.Add(Logging.Logger("Event").FileName);

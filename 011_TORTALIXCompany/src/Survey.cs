@@ -16,7 +16,7 @@ namespace TORTALIX.Company
             {
                 if (_OptionsStore == null)
                 {
-                    _OptionsStore = new SettingsStore<SurveyOptions>(SettingsStoreLocation.SharedUserSettingsFolder, "Survey.xml");
+                    _OptionsStore = new SettingsStore<SurveyOptions>(SettingsStoreLocation.UserCompanyLevel, "Survey.xml");
                     // Load(true) runs once, when the store is first created.
                     _OptionsStore.Load(true);
                 }

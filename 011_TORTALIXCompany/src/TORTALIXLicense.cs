@@ -433,7 +433,7 @@ namespace TORTALIX.Company
                 char cSep = System.IO.Path.DirectorySeparatorChar;
                 // RegisterLicense copies new files to this path, and a failed load deletes the
                 // file here.
-                return SettingsStore.StorageFolder(SettingsStoreLocation.Common) + cSep + LicenseStorageFileName;
+                return SettingsStore.StorageFolder(SettingsStoreLocation.AllUsersProductLevel) + cSep + LicenseStorageFileName;
             }
         }
 
@@ -739,7 +739,7 @@ namespace TORTALIX.Company
             if (!WinControls.Prompt.Confirm(
                 "60% Upgrade offer" + "\r\n\r\n" +
                 Reason + "\r\n\r\n" + "If you answer yes a browser will open and you will be taken to the purchase page.",
-                DialogOptionVisible: !TORTALIXLicense.LicenseNoLongerValidForSoftwareCreatedDate))
+                true, !TORTALIXLicense.LicenseNoLongerValidForSoftwareCreatedDate, OptionalDialogStoreType.Cancel))
             {
                 return false;
             }

@@ -795,16 +795,16 @@ namespace TORTALIX.WinControls
                 {
                     if (this.MouseOverCaption)
                     {
-                        DrawMode = TORTALIX.General.ImageDrawMode.Highlight;
+                        DrawMode = TORTALIX.General.ImageDrawMode.Rollover;
                     }
                     else
                     {
-                        DrawMode = TORTALIX.General.ImageDrawMode.Color;
+                        DrawMode = TORTALIX.General.ImageDrawMode.Normal;
                     }
                 }
                 else
                 {
-                    DrawMode = TORTALIX.General.ImageDrawMode.GreyScale;
+                    DrawMode = TORTALIX.General.ImageDrawMode.Disabled;
                 }
 
                 TORTALIX.General.DrawTools.DrawImage(e.Graphics, this.Image, this.CaptionMargin.Left, this.CaptionMargin.Top + IconYOffset, DrawMode);

@@ -288,7 +288,7 @@ namespace TORTALIX.WinControls
                         e.Handled = true;
                         break;
                     case '*':
-                        ShowCalculator('+');
+                        ShowCalculator('*');
                         e.Handled = true;
                         break;
                     case '/':

@@ -1153,11 +1153,11 @@ namespace TORTALIX.WinControls
 				return;
 			switch (DataTypeFormatting)
 			{
-				case TORTALIX.General.DataTypeFormatting.MemoField:
+				case TORTALIX.General.DataTypeFormatting.Rtf:
 					e.ToolTipText = TORTALIX.General.RtfTools.ToPlainText((string)CellValue);
 					break;
-				case TORTALIX.General.DataTypeFormatting.Number:
-				case TORTALIX.General.DataTypeFormatting.Currency:
+				case TORTALIX.General.DataTypeFormatting.Int:
+				case TORTALIX.General.DataTypeFormatting.Decimal:
 				case TORTALIX.General.DataTypeFormatting.Date:
 				case TORTALIX.General.DataTypeFormatting.DateTime:
 				case TORTALIX.General.DataTypeFormatting.Time:
@@ -1282,13 +1282,13 @@ namespace TORTALIX.WinControls
 
 			switch (DataTypeFormatting)
 			{
-				case TORTALIX.General.DataTypeFormatting.Number:
+				case TORTALIX.General.DataTypeFormatting.Int:
 					Text = (string)e.FormattedValue;
 					StringFormat.Alignment = System.Drawing.StringAlignment.Far;
 					break;
-				case TORTALIX.General.DataTypeFormatting.Currency:
+				case TORTALIX.General.DataTypeFormatting.Decimal:
 					// The value must be a decimal, or the cast throws.
-					Text = TORTALIX.General.StrTools.FormatCurrency((decimal)e.Value, ColumnDecimalPlaces(e.ColumnIndex), TORTALIX.General.NegativeFormat.Minus, true, false);
+					Text = TORTALIX.General.StrTools.FormatCurrency((decimal)e.Value, ColumnDecimalPlaces(e.ColumnIndex), TORTALIX.General.NegativeFormat.MinusSign, true, false);
 					StringFormat.Alignment = System.Drawing.StringAlignment.Far;
 					// Negative amounts use the standard negative colour, unless that colour is
 					// Color.Empty or UseNegativeColor is off.
@@ -1313,7 +1313,7 @@ namespace TORTALIX.WinControls
 							if (TORTALIX.General.Standard.NegativeColor != System.Drawing.Color.Empty)
 								ForeColor = TORTALIX.General.Standard.NegativeColor;
 					break;
-				case TORTALIX.General.DataTypeFormatting.MemoField:
+				case TORTALIX.General.DataTypeFormatting.Rtf:
 					// Rtf formatted text, we will do our own painting
 
 					int MaxX = this.ClientRectangle.Width - 2;
@@ -1398,7 +1398,7 @@ namespace TORTALIX.WinControls
 				Attributes.LineColor = System.Drawing.Color.LightSteelBlue;
 				Attributes.Shape = TORTALIX.General.ShapeType.RoundedRectangle;
 				Attributes.CornerRadius = 2;
-				Attributes.Fill = TORTALIX.General.FillStyle.LinearGradient;
+				Attributes.Fill = TORTALIX.General.FillStyle.GradientLinear;
 				Attributes.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal;
 				Attributes.GradientStartColor = System.Drawing.Color.White;
 				Attributes.GradientEndColor = System.Drawing.Color.LightBlue;
@@ -1409,7 +1409,7 @@ namespace TORTALIX.WinControls
 				Attributes.LineColor = System.Drawing.Color.LightSteelBlue;
 				Attributes.Shape = TORTALIX.General.ShapeType.RoundedRectangle;
 				Attributes.CornerRadius = 2;
-				Attributes.Fill = TORTALIX.General.FillStyle.LinearGradient;
+				Attributes.Fill = TORTALIX.General.FillStyle.GradientLinear;
 				Attributes.LinearGradientMode = System.Drawing.Drawing2D.LinearGradientMode.ForwardDiagonal;
 				Attributes.GradientStartColor = System.Drawing.Color.White;
 				Attributes.GradientEndColor = System.Drawing.Color.CornflowerBlue;
@@ -1437,7 +1437,7 @@ namespace TORTALIX.WinControls
 			if (Enabled)
 				TORTALIX.General.DrawTools.DrawImage(Graphics, Image, Point.X, Point.Y, TORTALIX.General.ImageDrawMode.Normal);
 			else
-				TORTALIX.General.DrawTools.DrawImage(Graphics, Image, Point.X, Point.Y, TORTALIX.General.ImageDrawMode.Grey);
+				TORTALIX.General.DrawTools.DrawImage(Graphics, Image, Point.X, Point.Y, TORTALIX.General.ImageDrawMode.Disabled);
 		} // End DrawLookupButton
 		#endregion
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TORTALIX.General;
-using TORTALIX.WinControls.Designers;
 
 namespace TORTALIX.WinControls
 {
@@ -741,12 +740,12 @@ namespace TORTALIX.WinControls
                             // DisabledImage was picked above. Lightening applies only while
                             // hovered and enabled.
                             if (this.MouseOverButton && HoverLightenImage)
-                                drawmode = ImageDrawMode.Lighten;
+                                drawmode = ImageDrawMode.Rollover;
                             else
                                 drawmode = ImageDrawMode.Normal;
                         }
                         else
-                            drawmode = ImageDrawMode.Greyscale;
+                            drawmode = ImageDrawMode.Disabled;
                         DrawTools.DrawImage(e.Graphics, clckImage, imagelocat.X, imagelocat.Y, drawmode);
                     }
                     break;

@@ -209,7 +209,7 @@ namespace TORTALIX.WinControls
       // Outside AdvancedPages a page refuses entry, but CanLeavePage allows leaving.
       if ( !(this.Parent is AdvancedPages) )
         return false;
-      if ( ((AdvancedPages)(this.Parent)).CheckInitPage == CheckInitPageType.None )
+      if ( ((AdvancedPages)(this.Parent)).CheckInitPage == CheckInitPageType.Never )
         return true;
       // With MovingForwards, PageInit is raised only on forward moves. Backward moves always
       // enter.
@@ -229,7 +229,7 @@ namespace TORTALIX.WinControls
     {
       if ( !(this.Parent is AdvancedPages) )
         return true;
-      if ( ((AdvancedPages)(this.Parent)).CheckLeavePage == CheckLeavePageType.None )
+      if ( ((AdvancedPages)(this.Parent)).CheckLeavePage == CheckLeavePageType.Never )
         return true;
       if ( ((AdvancedPages)(this.Parent)).CheckLeavePage == CheckLeavePageType.MovingForwards && !GoingForwards )
         return true;

@@ -65,7 +65,7 @@ namespace TORTALIX.WinControls
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "GridInfo")
                         {
                             // A GridInfo section with no Key before it cannot be stored, so the
@@ -198,7 +198,7 @@ namespace TORTALIX.WinControls
             {
                 switch (Item.Type)
                 {
-                    case TORTALIX.General.ObjectGenericDeSerializerItemType.SectionStart:
+                    case TORTALIX.General.ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "Columns")
                         {
                             _Columns.GenericDeSerialize(DeSerializer);
@@ -277,7 +277,7 @@ namespace TORTALIX.WinControls
             {
                 switch (Item.Type)
                 {
-                    case TORTALIX.General.ObjectGenericDeSerializerItemType.SectionStart:
+                    case TORTALIX.General.ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "ColumnInfo")
                         {
                             if (CurKey == null)
@@ -451,7 +451,7 @@ namespace TORTALIX.WinControls
                 switch (Item.Type)
                 {
                     // Nested sections have no meaning for a column and are skipped whole.
-                    case TORTALIX.General.ObjectGenericDeSerializerItemType.SectionStart:
+                    case TORTALIX.General.ObjectGenericDeSerializerItemType.StartSection:
                         // Skip the item
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();

@@ -21,7 +21,7 @@ namespace TORTALIX.WinControls
                 // The warning therefore appears at most once per process.
                 if (_FormsSettingsStore == null)
                     {
-                    _FormsSettingsStore = new SettingsStore<AppFormSettings>(SettingsStoreLocation.UserDirectory, "Forms.xml");
+                    _FormsSettingsStore = new SettingsStore<AppFormSettings>(SettingsStoreLocation.UserApplicationLevel, "Forms.xml");
                     try
                         {
                         _FormsSettingsStore.Load(true);
@@ -107,7 +107,7 @@ namespace TORTALIX.WinControls
                 {
                 switch (item.Type)
                     {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (item.Name == "Forms")
                             _Forms.GenericDeSerialize(DeSerializer);
                         else
@@ -197,7 +197,7 @@ namespace TORTALIX.WinControls
                 {
                 switch (item.Type)
                     {
-                    case ObjectGenericDeSerializerItemType.Section:           
+                    case ObjectGenericDeSerializerItemType.StartSection:           
                         if (item.Name == "FormInfo")
                             {
                             if (key == null)
@@ -332,7 +332,7 @@ namespace TORTALIX.WinControls
                 {
                 switch (item.Type)
                     {
-                    case ObjectGenericDeSerializerItemType.Section:        
+                    case ObjectGenericDeSerializerItemType.StartSection:        
                         if (item.Name == "FormDimensions")
                             Dimensions.GenericDeSerialize(DeSerializer);
                         else if (item.Name == "Grids")
@@ -480,7 +480,7 @@ namespace TORTALIX.WinControls
                 {
                 switch (item.Type)
                     {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         // Nested sections have no meaning here and are skipped.
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();

@@ -33,7 +33,7 @@ namespace TORTALIX.WinControls
             _Button.BackgroundAttributes.LineColor = Color.LightSteelBlue;
             _Button.BackgroundAttributes.Shape = ShapeType.RoundedRectangle;
             _Button.BackgroundAttributes.CornerRadius = 2;
-            _Button.BackgroundAttributes.Fill = FillStyle.GradientFill;
+            _Button.BackgroundAttributes.Fill = FillStyle.GradientLinear;
             _Button.BackgroundAttributes.LinearGradientMode = LinearGradientMode.ForwardDiagonal;
             _Button.BackgroundAttributes.GradientStartColor = Color.White;
             _Button.BackgroundAttributes.GradientEndColor = Color.CornflowerBlue;
@@ -42,7 +42,7 @@ namespace TORTALIX.WinControls
             _Button.HoverBackgroundAttributes.LineColor = Color.LightSteelBlue;
             _Button.HoverBackgroundAttributes.Shape = ShapeType.RoundedRectangle;
             _Button.HoverBackgroundAttributes.CornerRadius = 2;
-            _Button.HoverBackgroundAttributes.Fill = FillStyle.GradientFill;
+            _Button.HoverBackgroundAttributes.Fill = FillStyle.GradientLinear;
             _Button.HoverBackgroundAttributes.LinearGradientMode = LinearGradientMode.ForwardDiagonal;
             _Button.HoverBackgroundAttributes.GradientStartColor = Color.White;
             _Button.HoverBackgroundAttributes.GradientEndColor = Color.LightBlue;

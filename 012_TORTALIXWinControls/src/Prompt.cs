@@ -124,8 +124,8 @@ namespace TORTALIX.WinControls
 
         public static bool Confirm(string Message, bool DefaultAnswer)
         {
-            // Not optional, so the AlwaysYes store type has no effect here.
-            return Prompt.Confirm(Message, DefaultAnswer, false, OptionalDialogStoreType.AlwaysYes);
+            // Not optional, so the Ok store type has no effect here.
+            return Prompt.Confirm(Message, DefaultAnswer, false, OptionalDialogStoreType.Ok);
         }
 
         public static bool Confirm(string Message)
@@ -147,7 +147,7 @@ namespace TORTALIX.WinControls
         }
         public static DialogResult ConfirmWithCancel(string Message, bool DefaultAnswer)
         {
-            return ConfirmWithCancel(Message, DefaultAnswer, false, OptionalDialogStoreType.AlwaysYes);
+            return ConfirmWithCancel(Message, DefaultAnswer, false, OptionalDialogStoreType.Ok);
         }
 
         public static DialogResult ConfirmWithCancel(string Message) 
@@ -167,7 +167,7 @@ namespace TORTALIX.WinControls
             // Yes counts as No, even when a Cancel button was asked for.
             if (OptionalDialog && OptionalDialogTools.DialogStored(Message, out DialogResultType))
             {
-                if (DialogResultType == OptionalDialogResultType.Yes)
+                if (DialogResultType == OptionalDialogResultType.Ok)
                 {
                     return DialogResult.Yes;
                 }
@@ -205,13 +205,13 @@ namespace TORTALIX.WinControls
                 Form.OptionalCheckBoxText = "Don't show this confirm box again, ";
                 switch (OptionalDialogStore)
                 {
-                    case OptionalDialogStoreType.AlwaysYes:
+                    case OptionalDialogStoreType.Ok:
                         Form.OptionalCheckBoxText += "always choose Yes";
                         break;
-                    case OptionalDialogStoreType.AlwaysNo:
+                    case OptionalDialogStoreType.Cancel:
                         Form.OptionalCheckBoxText += "always choose No";
                         break;
-                    case OptionalDialogStoreType.RememberAnswer:
+                    case OptionalDialogStoreType.AnswerGiven:
                         Form.OptionalCheckBoxText += "remember this answer";
                         break;
                 }
@@ -223,22 +223,22 @@ namespace TORTALIX.WinControls
                 {
                     switch (OptionalDialogStore)
                     {
-                        case OptionalDialogStoreType.AlwaysYes:
-                            OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.Yes);
+                        case OptionalDialogStoreType.Ok:
+                            OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.Ok);
                             break;
-                        case OptionalDialogStoreType.AlwaysNo:
-                            OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.No);
+                        case OptionalDialogStoreType.Cancel:
+                            OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.Cancel);
                             break;
-                        case OptionalDialogStoreType.RememberAnswer:
+                        case OptionalDialogStoreType.AnswerGiven:
                             // A Cancel result is not remembered, so the box appears again next
                             // time.
                             if (Result == DialogResult.Yes)
                             {
-                                OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.Yes);
+                                OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.Ok);
                             }
                             else if (Result == DialogResult.No)
                             {
-                                OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.No);
+                                OptionalDialogTools.StoreDialog(Message, OptionalDialogResultType.Cancel);
                             }
                             
                             break;

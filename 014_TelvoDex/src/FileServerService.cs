@@ -39,11 +39,11 @@ namespace TelvoDex
         {
             DeSerializer.ReadSectionStart("Users");
             ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd)
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "User")
                         {
                             User User = new User();
@@ -58,7 +58,7 @@ namespace TelvoDex
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         // ignore items
                         break;
@@ -758,11 +758,11 @@ namespace TelvoDex
         {
             DeSerializer.ReadSectionStart("SharedPath");
             ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd)
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         switch (Item.Name)
                         {
@@ -783,7 +783,7 @@ namespace TelvoDex
                                 break;
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         switch (Item.Name)
                         {
                             case "UserPathAccessList":
@@ -866,11 +866,11 @@ namespace TelvoDex
         {
             DeSerializer.ReadSectionStart("User");
             ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd)
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         switch (Item.Name)
                         {
@@ -891,7 +891,7 @@ namespace TelvoDex
                                 break;
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();
                         break;
@@ -1005,11 +1005,11 @@ namespace TelvoDex
         {
             DeSerializer.ReadSectionStart("UserPathAccess");
             ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd)
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         switch (Item.Name)
                         {
@@ -1021,7 +1021,7 @@ namespace TelvoDex
                                 break;
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();
                         break;

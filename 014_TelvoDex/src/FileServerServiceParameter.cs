@@ -40,7 +40,7 @@ namespace TelvoDex
             {
                 switch (OI.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         // When the subclass does not claim the section, its start item is consumed
                         // and the reader skips past its end, so unknown sections are ignored
                         // instead of breaking the read.
@@ -50,7 +50,7 @@ namespace TelvoDex
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         OI = DeSerializer.ReadItem();
                         GenericDeSerializeItem(OI);
                         break;

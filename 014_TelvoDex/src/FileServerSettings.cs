@@ -172,7 +172,7 @@ namespace TelvoDex
             {
                 switch (I.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         switch (I.Name)
                         {
                             case "Users":
@@ -190,7 +190,7 @@ namespace TelvoDex
                                 break;
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         I = DeSerializer.ReadItem();
                         switch (I.Name)
                         {

@@ -3,13 +3,13 @@ using TORTALIX.General;
 namespace TelvoDex
 {
     /// <summary>
-    /// Process-wide access to the one server settings store under local application data. Load,
+    /// Process-wide access to the one server settings store in the user's application data. Load,
     /// Save and Refresh are serialized on the store object.
     /// </summary>
     public static class FileServerSettingsStore
     {
         // ---- store
-        private static SettingsStore<FileServerSettings> _SettingsStore = new SettingsStore<FileServerSettings>(SettingsStoreLocation.LocalApplicationData);
+        private static SettingsStore<FileServerSettings> _SettingsStore = new SettingsStore<FileServerSettings>(SettingsStoreLocation.UserApplicationLevel);
 
         public static FileServerSettings Settings { get { return _SettingsStore.Settings; } }
 

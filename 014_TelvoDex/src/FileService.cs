@@ -577,20 +577,20 @@ namespace TelvoDex
             // Peek, not read, so the loop can stop on the closing section marker without consuming
             // it; ReadEndSection below then consumes it exactly once.
             Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd)
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
             {
                 switch (Item.Type)
                 {
                     // A nested section this type does not know is read up to its matching end and
                     // dropped, so data written by a newer sender does not break the read.
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         {
                             DeSerializer.ReadItem();
                             DeSerializer.ReadPastEndSection();
                             break;
                         }
 
-                    case ObjectGenericDeSerializerItemType.Name:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         {
                             Item = DeSerializer.ReadItem();
                             // Names are matched with exact case here, unlike the parameter and
@@ -692,7 +692,7 @@ namespace TelvoDex
                 // Each pass reads one whole "DI" section through DirListItem. The loop stops at
                 // the end of "Items", and the peeked end marker is consumed once by
                 // ReadEndSection.
-                while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd)
+                while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
                 {
                     DirListItem TheDirListItem = new DirListItem();
                     TheDirListItem.GenericDeSerialize(DeSerializer);

@@ -29,7 +29,7 @@ namespace TelvoDex
             {
                 switch (I.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (I.Name == "SharedPath")
                         {
                             SharedPath SP = new SharedPath();
@@ -43,7 +43,7 @@ namespace TelvoDex
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         // Loose items are read and thrown away.
                         I = DeSerializer.ReadItem();
                         break;

@@ -28,7 +28,7 @@ namespace TelvoDex
             {
                 switch (I.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (I.Name == "UserPathAccess")
                         {
                             // Created with null and then filled from the stream.
@@ -43,7 +43,7 @@ namespace TelvoDex
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Item:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         // Loose items are read and thrown away.
                         I = DeSerializer.ReadItem();
                         break;

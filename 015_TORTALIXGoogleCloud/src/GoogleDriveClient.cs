@@ -1,7 +1,7 @@
 using TORTALIX.General;
 using Google.Apis.Auth.OAuth2;
-using Google.Apis.Drive.v2;
-using Google.Apis.Drive.v2.Data;
+using Google.Apis.Drive.v3;
+using Google.Apis.Drive.v3.Data;
 using Google.Apis.Http;
 using Google.Apis.Services;
 using Microsoft.Win32;
@@ -35,6 +35,32 @@ namespace TORTALIX.GoogleCloud
     private GoogleDriveTree _GoogleDriveTree;
     private TORTALIXGoogleDriveDataStore _DataStore = new TORTALIXGoogleDriveDataStore();
 
+    /// <summary>
+    /// Drive v3 sends only the fields asked for; these are the ones GoogleItemToDirectoryListItem
+    /// and the path lookup read.
+    /// </summary>
+    private const string ItemFields = "id,name,mimeType,size,createdTime,modifiedTime";
+
+    /// <summary>
+    /// The setting TORTALIX_GOOGLE_URL (environment) points the sign-in and Drive addresses at one
+    /// other host, as that host plus Path; without it DefaultUrl is used.
+    /// </summary>
+    private static string ServiceUrl(string DefaultUrl, string Path)
+    {
+      string Url = Environment.GetEnvironmentVariable("TORTALIX_GOOGLE_URL");
+      return string.IsNullOrEmpty(Url) ? DefaultUrl : Url.TrimEnd('/') + Path;
+    }
+
+    /// <summary>
+    /// Google's sign-in flow with its addresses taken through ServiceUrl.
+    /// </summary>
+    private class ServiceInitializer : Google.Apis.Auth.OAuth2.Flows.GoogleAuthorizationCodeFlow.Initializer
+    {
+      public ServiceInitializer() : base(ServiceUrl(GoogleAuthConsts.OidcAuthorizationUrl, "/o/oauth2/v2/auth"), ServiceUrl(GoogleAuthConsts.OidcTokenUrl, "/token"), ServiceUrl(GoogleAuthConsts.RevokeTokenUrl, "/revoke"))
+      {
+      }
+    }
+
     public GoogleDriveClient(string AppClientId, string AppClientSecret, string ApplicationName)
     {
       _AppClientId = AppClientId;
@@ -57,18 +83,21 @@ namespace TORTALIX.GoogleCloud
       };
       // Blocks on the async sign-in. Stored tokens come from and go to _DataStore under the local
       // Windows user name, so a saved AccessData can skip the browser prompt.
-      var Creds = GoogleWebAuthorizationBroker.AuthorizeAsync(new ClientSecrets() { ClientId = _AppClientId, ClientSecret = _AppClientSecret }, scopes, Environment.UserName, System.Threading.CancellationToken.None, _DataStore).Result;
+      var Creds = GoogleWebAuthorizationBroker.AuthorizeAsync(new ServiceInitializer() { ClientSecrets = new ClientSecrets() { ClientId = _AppClientId, ClientSecret = _AppClientSecret } }, scopes, Environment.UserName, System.Threading.CancellationToken.None, _DataStore).Result;
 
       _Service = new DriveService(new BaseClientService.Initializer()
       {
         HttpClientInitializer = Creds,
         ApplicationName = _ApplicationName,
+        BaseUri = ServiceUrl(null, "/drive/v3/"),
       });
 
       About About = null;
       // The first call after sign-in fills UserName and UserEmail. It is not retried, so a failure
       // here leaves Connected false.
-      About = _Service.About.Get().Execute();
+      AboutResource.GetRequest AboutRequest = _Service.About.Get();
+      AboutRequest.Fields = "user,storageQuota";
+      About = AboutRequest.Execute();
       UserName = About.User.DisplayName;
       UserEmail = About.User.EmailAddress;
 
@@ -145,22 +174,24 @@ namespace TORTALIX.GoogleCloud
       CheckConnected();
       About About = null;
       AboutResource.GetRequest Request = _Service.About.Get();
+      Request.Fields = "storageQuota";
       new Retryer().Call(() => { About = Request.Execute(); });
       // Throws if the service returns no quota figures, because .Value is read on a null-capable
       // field.
-      _TotalSpace = About.QuotaBytesTotal.Value;
-      _UsedSpace = About.QuotaBytesUsed.Value;
+      _TotalSpace = About.StorageQuota.Limit.Value;
+      _UsedSpace = About.StorageQuota.Usage.Value;
     }
 
     /// <summary>
-    /// Builds a Drive v2 query from the optional clauses, each followed by " and ", then strips the
+    /// Builds a Drive query from the optional clauses, each followed by " and ", then strips the
     /// final 5 characters. For example "trashed=false and 'X' in parents and " becomes
     /// "trashed=false and 'X' in parents". All pages are followed and gathered into one array.
     /// </summary>
-    private Google.Apis.Drive.v2.Data.File[] DirectoryListInternal(string FolderId, string SearchExpression = null, bool IncludeTrashed = false)
+    private Google.Apis.Drive.v3.Data.File[] DirectoryListInternal(string FolderId, string SearchExpression = null, bool IncludeTrashed = false)
     {
       CheckConnected();
       FilesResource.ListRequest Request = _Service.Files.List();
+      Request.Fields = "nextPageToken,files(" + ItemFields + ")";
       StringBuilder SB = new StringBuilder();
       if (IncludeTrashed == false)
         SB.Append("trashed=false and ");
@@ -179,11 +210,11 @@ namespace TORTALIX.GoogleCloud
 
       R.Call(() => { FilesFeed = Request.Execute(); });
 
-      List<Google.Apis.Drive.v2.Data.File> Files = new List<Google.Apis.Drive.v2.Data.File>();
+      List<Google.Apis.Drive.v3.Data.File> Files = new List<Google.Apis.Drive.v3.Data.File>();
       // A page with null Items ends the loop, so an empty folder gives an empty array.
-      while (FilesFeed.Items != null)
+      while (FilesFeed.Files != null)
       {
-        foreach (var Item in FilesFeed.Items)
+        foreach (var Item in FilesFeed.Files)
           Files.Add(Item);
 
         if (FilesFeed.NextPageToken == null)
@@ -212,16 +243,16 @@ namespace TORTALIX.GoogleCloud
       }
     }
 
-    private DirectoryListItem GoogleItemToDirectoryListItem(Google.Apis.Drive.v2.Data.File Item)
+    private DirectoryListItem GoogleItemToDirectoryListItem(Google.Apis.Drive.v3.Data.File Item)
     {
       FileInfoCache Info = new FileInfoCache((Item.MimeType == "application/vnd.google-apps.folder"));
-      if (Item.CreatedDate.HasValue)
-        Info.CreationTimeUtc = Item.CreatedDate.Value;
-      if (Item.ModifiedDate.HasValue)
-        Info.LastWriteTimeUtc = Item.ModifiedDate.Value;
-      if (Item.FileSize.HasValue)
-        Info.Size = Item.FileSize.Value;
-      return new DirectoryListItem(Item.Title, Info);
+      if (Item.CreatedTimeDateTimeOffset.HasValue)
+        Info.CreationTimeUtc = Item.CreatedTimeDateTimeOffset.Value.UtcDateTime;
+      if (Item.ModifiedTimeDateTimeOffset.HasValue)
+        Info.LastWriteTimeUtc = Item.ModifiedTimeDateTimeOffset.Value.UtcDateTime;
+      if (Item.Size.HasValue)
+        Info.Size = Item.Size.Value;
+      return new DirectoryListItem(Item.Name, Info);
     }
 
     /// <summary>
@@ -239,21 +270,22 @@ namespace TORTALIX.GoogleCloud
       }
     }
 
-    public Google.Apis.Drive.v2.Data.File TryGetFileInfoInternal(string FileName)
+    public Google.Apis.Drive.v3.Data.File TryGetFileInfoInternal(string FileName)
     {
       string FileId = TryFilePathToId(FileName);
       if (FileId == null)
         return null;
 
       FilesResource.GetRequest Request = _Service.Files.Get(FileId);
-      Google.Apis.Drive.v2.Data.File Item = null;
+      Request.Fields = ItemFields;
+      Google.Apis.Drive.v3.Data.File Item = null;
       new Retryer().Call(() => { Item = Request.Execute(); });
       return Item;
     }
 
     public FileInfoCache TryGetFileInfo(string FileName)
     {
-      Google.Apis.Drive.v2.Data.File Item = TryGetFileInfoInternal(FileName);
+      Google.Apis.Drive.v3.Data.File Item = TryGetFileInfoInternal(FileName);
       if (Item == null)
         return null;
 
@@ -279,7 +311,7 @@ namespace TORTALIX.GoogleCloud
       // An empty last segment means the path named the root, which always exists.
       if (FileName == string.Empty)
         return true;
-      foreach (DirectoryListItem Item in DirectoryListById(DirId, "title contains '" + EscapeQueryValue(FileName) + "'"))
+      foreach (DirectoryListItem Item in DirectoryListById(DirId, "name contains '" + EscapeQueryValue(FileName) + "'"))
       {
         if (Item.FileName.ToLower() == FileName)
           return true;
@@ -299,7 +331,7 @@ namespace TORTALIX.GoogleCloud
       string FileName = TORTALIX.General.FileTools.GetFileName(DirPath).ToLower();
       if (FileName == string.Empty)
         return true;
-      foreach (DirectoryListItem Item in DirectoryListById(DirId, "mimeType = 'application/vnd.google-apps.folder' and title contains '" + EscapeQueryValue(FileName) + "'"))
+      foreach (DirectoryListItem Item in DirectoryListById(DirId, "mimeType = 'application/vnd.google-apps.folder' and name contains '" + EscapeQueryValue(FileName) + "'"))
       {
         if (Item.Info.Directory && Item.FileName.ToLower() == FileName)
           return true;
@@ -317,7 +349,7 @@ namespace TORTALIX.GoogleCloud
         return false;
 
       string Name = TORTALIX.General.FileTools.GetFileName(FileName).ToLower();
-      foreach (DirectoryListItem Item in DirectoryListById(DirId, "mimeType != 'application/vnd.google-apps.folder' and title contains '" + EscapeQueryValue(Name) + "'"))
+      foreach (DirectoryListItem Item in DirectoryListById(DirId, "mimeType != 'application/vnd.google-apps.folder' and name contains '" + EscapeQueryValue(Name) + "'"))
       {
         if (!Item.Info.Directory && Item.FileName.ToLower() == Name)
           return true;
@@ -345,13 +377,13 @@ namespace TORTALIX.GoogleCloud
 
       string NewName = TORTALIX.General.FileTools.GetFileName(DirPath);
 
-      Google.Apis.Drive.v2.Data.File File = new Google.Apis.Drive.v2.Data.File();
-      File.Title = NewName;
+      Google.Apis.Drive.v3.Data.File File = new Google.Apis.Drive.v3.Data.File();
+      File.Name = NewName;
       File.MimeType = "application/vnd.google-apps.folder";
-      File.Parents = new List<ParentReference>() { new ParentReference() { Id = ParentDirId } };
+      File.Parents = new List<string>() { ParentDirId };
 
       // Only the final segment is created. Every parent must already exist.
-      new Retryer().Call(() => { _Service.Files.Insert(File).Execute(); });
+      new Retryer().Call(() => { _Service.Files.Create(File).Execute(); });
     }
 
 
@@ -382,11 +414,13 @@ namespace TORTALIX.GoogleCloud
       if (DestParentId == null)
         throw new Exception("Destination dir does not exist: " + DestFileName);
 
-      Google.Apis.Drive.v2.Data.File NewFile = new Google.Apis.Drive.v2.Data.File();
-      NewFile.Title = TORTALIX.General.FileTools.GetFileName(DestFileName);
-      NewFile.Parents = new ParentReference[] { new Google.Apis.Drive.v2.Data.ParentReference() { Id = DestParentId } };
+      Google.Apis.Drive.v3.Data.File NewFile = new Google.Apis.Drive.v3.Data.File();
+      NewFile.Name = TORTALIX.General.FileTools.GetFileName(DestFileName);
+      FilesResource.UpdateRequest MoveRequest = _Service.Files.Update(NewFile, SourceId);
+      MoveRequest.AddParents = DestParentId;
+      MoveRequest.RemoveParents = SourceParentId;
 
-      new Retryer().Call(()=> { _Service.Files.Patch(NewFile, SourceId).Execute(); });
+      new Retryer().Call(()=> { MoveRequest.Execute(); });
 
 
       // Removing the cached node drops its cached children too, so the old path is looked up live
@@ -414,9 +448,9 @@ namespace TORTALIX.GoogleCloud
       if (DestParentId == null)
         throw new Exception("Destination dir does not exist: " + DestFileName);
 
-      Google.Apis.Drive.v2.Data.File NewFile = new Google.Apis.Drive.v2.Data.File();
-      NewFile.Title = TORTALIX.General.FileTools.GetFileName(DestFileName);
-      NewFile.Parents = new ParentReference[] { new Google.Apis.Drive.v2.Data.ParentReference() { Id = DestParentId } };
+      Google.Apis.Drive.v3.Data.File NewFile = new Google.Apis.Drive.v3.Data.File();
+      NewFile.Name = TORTALIX.General.FileTools.GetFileName(DestFileName);
+      NewFile.Parents = new List<string>() { DestParentId };
 
       // The cache is not touched here. The new copy is found by a live listing the first time its
       // path is looked up.
@@ -444,7 +478,7 @@ namespace TORTALIX.GoogleCloud
       if (FileId == null)
         return; //already deleted
 
-      new Retryer().Call(() => { _Service.Files.Trash(FileId).Execute(); });
+      new Retryer().Call(() => { _Service.Files.Update(new Google.Apis.Drive.v3.Data.File() { Trashed = true }, FileId).Execute(); });
 
       DeleteIdFromCache(FileId);
     }
@@ -458,7 +492,7 @@ namespace TORTALIX.GoogleCloud
       public string SourceFileName;
       public string DestParentId;
       public string DestName;
-      public Google.Apis.Drive.v2.Data.File ExistingFile;
+      public Google.Apis.Drive.v3.Data.File ExistingFile;
       public long BytesSent = 0;
       public bool Cancel = false;
       public bool Cancelled = false;
@@ -474,7 +508,7 @@ namespace TORTALIX.GoogleCloud
     /// </summary>
     public bool UploadFile(string SourceFileName, string DestFileName, bool AllowOverwrite = false)
     {
-      Google.Apis.Drive.v2.Data.File ExistingFile = TryGetFileInfoInternal(DestFileName);
+      Google.Apis.Drive.v3.Data.File ExistingFile = TryGetFileInfoInternal(DestFileName);
       if ((ExistingFile != null) && GoogleItemToDirectoryListItem(ExistingFile).Info.Directory)
         throw new Exception("Cannot upload because destination file name is a directory: " + DestFileName);
 
@@ -554,7 +588,7 @@ namespace TORTALIX.GoogleCloud
         string SourceFile;
         string ParentId;
         string Title;
-        Google.Apis.Drive.v2.Data.File ExistingFile;
+        Google.Apis.Drive.v3.Data.File ExistingFile;
         lock (_UploadData)
         {
           SourceFile = _UploadData.SourceFileName;
@@ -572,20 +606,20 @@ namespace TORTALIX.GoogleCloud
 
           if (ExistingFile != null)
           {
-            FilesResource.UpdateMediaUpload Req = _Service.Files.Update(ExistingFile, ExistingFile.Id, FileStream, ExistingFile.MimeType);
+            FilesResource.UpdateMediaUpload Req = _Service.Files.Update(new Google.Apis.Drive.v3.Data.File(), ExistingFile.Id, FileStream, ExistingFile.MimeType);
             Req.ProgressChanged += UploadRequest_ProgressChanged;
             Req.Upload();
           }
           else
           {
-            Google.Apis.Drive.v2.Data.File NewFile = new Google.Apis.Drive.v2.Data.File();
-            NewFile.Title = Title;
+            Google.Apis.Drive.v3.Data.File NewFile = new Google.Apis.Drive.v3.Data.File();
+            NewFile.Name = Title;
             NewFile.MimeType = GetMimeType(SourceFile);
-            NewFile.Parents = new List<ParentReference>() { new ParentReference() { Id = ParentId } };
-            FilesResource.InsertMediaUpload Req = _Service.Files.Insert(NewFile, FileStream, NewFile.MimeType);
+            NewFile.Parents = new List<string>() { ParentId };
+            FilesResource.CreateMediaUpload Req = _Service.Files.Create(NewFile, FileStream, NewFile.MimeType);
             Req.ProgressChanged += UploadRequest_ProgressChanged;
             Req.Upload();
-            Google.Apis.Drive.v2.Data.File responseBody = Req.ResponseBody;
+            Google.Apis.Drive.v3.Data.File responseBody = Req.ResponseBody;
           }
         }
 
@@ -834,9 +868,9 @@ namespace TORTALIX.GoogleCloud
       {
         string SubDirId = null;
         GoogleDriveTree ChildNode = null;
-        foreach (Google.Apis.Drive.v2.Data.File Item in DirectoryListInternal(DirId, null, false))
+        foreach (Google.Apis.Drive.v3.Data.File Item in DirectoryListInternal(DirId, null, false))
         {
-          string ItemTitle = Item.Title;
+          string ItemTitle = Item.Name;
           string ItemId = Item.Id;
           var Child = (GoogleDriveTree)Node.AddChild(new GoogleDriveTreeNodeInfo(ItemTitle, ItemId));
           // Case-insensitive match. With duplicate titles the last listed item wins.

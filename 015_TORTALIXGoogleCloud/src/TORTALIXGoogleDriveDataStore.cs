@@ -16,14 +16,14 @@ namespace TORTALIX.GoogleCloud {
 			_TokenResponse = null;
 			Data = null;
             OnDataUpdated();
-			return TaskEx.Delay(0);
+			return Task.Delay(0);
 		}
 
 		public Task DeleteAsync<T>(string key) {
 			_TokenResponse = null;
 			Data = null;
 			OnDataUpdated();
-			return TaskEx.Delay(0);
+			return Task.Delay(0);
 		}
 
 		public Task<T> GetAsync<T>(string key) {
@@ -44,7 +44,7 @@ namespace TORTALIX.GoogleCloud {
 			// Data mirrors the serialized value so that the owner can persist it between sessions.
 			Data = NewtonsoftJsonSerializer.Instance.Serialize(value);
 			OnDataUpdated();
-			return TaskEx.Delay(0);
+			return Task.Delay(0);
 		}
 
 		public string Data {

@@ -113,7 +113,7 @@ namespace TORTALIX.AWS
 			switch (Host)
 			{
 				case AwsS3Host.Amazon:
-					Config.ServiceURL = "s3.amazonaws.com";
+					Config.ServiceURL = "https://s3.amazonaws.com";
 					if (Region == null)
 						Config.RegionEndpoint = RegionEndpoint.USEast1;
 					else
@@ -132,6 +132,14 @@ namespace TORTALIX.AWS
 
 				default:
 					throw new Exception("Unknown AWS S3 host");
+			}
+			// The environment setting TORTALIX_S3_SERVICE_URL (e.g. "http://127.0.0.1:5000") sends
+			// every host above to that S3 service instead, addressing buckets by path.
+			string ServiceURLSetting = Environment.GetEnvironmentVariable("TORTALIX_S3_SERVICE_URL");
+			if (!string.IsNullOrEmpty(ServiceURLSetting))
+			{
+				Config.ServiceURL = ServiceURLSetting;
+				Config.ForcePathStyle = true;
 			}
 			// The SDK retries each request up to five times before ResilientCall sees a failure.
 			Config.MaxErrorRetry = 5;
@@ -592,8 +600,7 @@ namespace TORTALIX.AWS
 						{
 							FilePath = LocalFileName,
 							BucketName = Bucket,
-							Key = Path,
-							Timeout = new TimeSpan(0, 3, 0, 0)
+							Key = Path
 						};
 
 						Request.UploadProgressEvent += (sender, args) =>

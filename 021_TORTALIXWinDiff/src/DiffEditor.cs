@@ -49,7 +49,7 @@ namespace TORTALIX.WinDiff
 		private int _CurrentLineNo = 0;
 		private int _StoredLineNo = 0;
 		private bool _SettingUp = false;
-		private DiffType _OutputType = DiffType.CompleteDiff;
+		private DiffType _OutputType = DiffType.Full;
 		private OutlineMode _Outline = OutlineMode.None;
 		private Color _ColorScreenChangedLine = Color.Yellow;
 		private Color _ColorScreenChanged1Line = Color.Salmon;
@@ -617,13 +617,13 @@ namespace TORTALIX.WinDiff
 		[System.ComponentModel.Browsable(false)]
 		public bool EditedLeft
 		{
-			get { return this._Edit1.Modified || (_DiffResult != null && _OutputType == DiffType.CompleteDiff && _DiffResult.Diff1(DiffType.CompleteDiff).Edited); }
+			get { return this._Edit1.Modified || (_DiffResult != null && _OutputType == DiffType.Full && _DiffResult.Diff1(DiffType.Full).Edited); }
 		}
 
 		[System.ComponentModel.Browsable(false)]
 		public bool EditedRight
 		{
-			get { return this._Edit2.Modified || (_DiffResult != null && _OutputType == DiffType.CompleteDiff && _DiffResult.Diff2(DiffType.CompleteDiff).Edited); }
+			get { return this._Edit2.Modified || (_DiffResult != null && _OutputType == DiffType.Full && _DiffResult.Diff2(DiffType.Full).Edited); }
 		}
 
 		[System.ComponentModel.Browsable(false)]
@@ -635,22 +635,22 @@ namespace TORTALIX.WinDiff
 		[System.ComponentModel.Browsable(false)]
 		public bool ChangesAppliedLeft
 		{
-			get { return _DiffResult != null && _DiffResult.Diff1(DiffType.CompleteDiff).ChangesApplied; }
+			get { return _DiffResult != null && _DiffResult.Diff1(DiffType.Full).ChangesApplied; }
 		}
 
 		[System.ComponentModel.Browsable(false)]
 		public bool ChangesAppliedRight
 		{
-			get { return _DiffResult != null && _DiffResult.Diff2(DiffType.CompleteDiff).ChangesApplied; }
+			get { return _DiffResult != null && _DiffResult.Diff2(DiffType.Full).ChangesApplied; }
 		}
 		
 		protected virtual void OnStateChanged()
 		{
 			// The NeedsSaving flags are only ever set here, never cleared. Only Clear and a
 			// successful save clear them.
-			if (_Edit1.Modified || (_DiffResult != null && _OutputType == DiffType.CompleteDiff && _DiffResult.Diff1(DiffType.CompleteDiff).NeedsSaving))
+			if (_Edit1.Modified || (_DiffResult != null && _OutputType == DiffType.Full && _DiffResult.Diff1(DiffType.Full).NeedsSaving))
 				this._NeedsSavingLeft = true;
-			if (_Edit2.Modified || (_DiffResult != null && _OutputType == DiffType.CompleteDiff && _DiffResult.Diff2(DiffType.CompleteDiff).NeedsSaving))
+			if (_Edit2.Modified || (_DiffResult != null && _OutputType == DiffType.Full && _DiffResult.Diff2(DiffType.Full).NeedsSaving))
 				this._NeedsSavingRight = true;
 			if (StateChanged != null)
 				StateChanged(null, new EventArgs());
@@ -698,13 +698,13 @@ namespace TORTALIX.WinDiff
 		{
 			// A side is read-only in image mode, in any view other than the complete diff, or when
 			// the diff marks that side read-only.
-			get { return ReadOnlyLeft || ImageViewMode || this._OutputType != DiffType.CompleteDiff || (_DiffResult != null && _DiffResult.Side1ReadOnly); }
+			get { return ReadOnlyLeft || ImageViewMode || this._OutputType != DiffType.Full || (_DiffResult != null && _DiffResult.Side1ReadOnly); }
 		}
 
 		[System.ComponentModel.Browsable(false)]
 		public bool IsReadOnlyRight
 		{
-			get { return ReadOnlyRight || ImageViewMode || this._OutputType != DiffType.CompleteDiff || (_DiffResult != null && _DiffResult.Side2ReadOnly); }
+			get { return ReadOnlyRight || ImageViewMode || this._OutputType != DiffType.Full || (_DiffResult != null && _DiffResult.Side2ReadOnly); }
 		}
 
 		private void SetEditReadOnly()
@@ -1108,9 +1108,9 @@ namespace TORTALIX.WinDiff
 			{
 				Side1ReadOnly = _DiffResult.Side1ReadOnly;
 				Side2ReadOnly = _DiffResult.Side2ReadOnly;
-				foreach (string s in RealLines(_Edit1, _DiffResult.Diff1(DiffType.CompleteDiff)))
+				foreach (string s in RealLines(_Edit1, _DiffResult.Diff1(DiffType.Full)))
 					_Diff.Lines1.Add(s);
-				foreach (string s in RealLines(_Edit2, _DiffResult.Diff2(DiffType.CompleteDiff)))
+				foreach (string s in RealLines(_Edit2, _DiffResult.Diff2(DiffType.Full)))
 					_Diff.Lines2.Add(s);
 			}
 			_DiffResult = _Diff.Compare(false, Side1ReadOnly, Side2ReadOnly);
@@ -1132,23 +1132,23 @@ namespace TORTALIX.WinDiff
 		/// </summary>
 		private void FillPosStrip()
 		{
-			DiffLines dl1 = _DiffResult.Diff1(DiffType.CompleteDiff);
-			DiffLines dl2 = _DiffResult.Diff2(DiffType.CompleteDiff);
+			DiffLines dl1 = _DiffResult.Diff1(DiffType.Full);
+			DiffLines dl2 = _DiffResult.Diff2(DiffType.Full);
 			this._PosStrip.Items.ClearAllItems();
 			this._PosStrip.MaxNoSlots = dl1.Count;
 			for (int i = 0; i < dl1.Count; i++)
 			{
-				if (dl1[i].State == DiffLine.DiffLineState.Inserted || dl2[i].State == DiffLine.DiffLineState.Inserted)
+				if (dl1[i].State == DiffLine.DiffLineState.Changed || dl2[i].State == DiffLine.DiffLineState.Changed)
 				{
 					this._PosStrip.Items.FillSlot(i);
 					this._PosStrip.Items[i].Color = this.ColorScreenChangedLine;
 				}
-				else if (dl1[i].State == DiffLine.DiffLineState.Edited)
+				else if (dl1[i].State == DiffLine.DiffLineState.InsertedDeleted)
 				{
 					this._PosStrip.Items.FillSlot(i);
 					this._PosStrip.Items[i].Color = this.ColorScreenChanged1Line;
 				}
-				else if (dl2[i].State == DiffLine.DiffLineState.Edited)
+				else if (dl2[i].State == DiffLine.DiffLineState.InsertedDeleted)
 				{
 					this._PosStrip.Items.FillSlot(i);
 					this._PosStrip.Items[i].Color = this.ColorScreenChanged2Line;
@@ -1164,7 +1164,7 @@ namespace TORTALIX.WinDiff
 		private IEnumerable<string> RealLines(AdvancedTextEditor Editor, DiffLines DiffLines)
 		{
 			for (int i = 0; i < Editor.Lines.Count; i++)
-				if (DiffLines[i].State != DiffLine.DiffLineState.Deleted)
+				if (DiffLines[i].State != DiffLine.DiffLineState.Empty)
 					yield return Editor.Lines[i];
 		}
 
@@ -1179,7 +1179,7 @@ namespace TORTALIX.WinDiff
 			try
 			{
 				ClearOutline();
-				this._OutputType = DiffType.CompleteDiff;
+				this._OutputType = DiffType.Full;
 				// The gutter width is sized from the widest number, the display text of the last
 				// line number.
 				this._Edit1.Gutter.MaxLineNumberLength = _Edit2.Gutter.MaxLineNumberLength = LineNoDisplay(_DiffResult.LastLineNo).Length;
@@ -1231,9 +1231,9 @@ namespace TORTALIX.WinDiff
 
 			switch (DiffLine.State)
 			{
-				case DiffLine.DiffLineState.Inserted:
-				case DiffLine.DiffLineState.Edited:
-					if (DiffLine.State == DiffLine.DiffLineState.Inserted)
+				case DiffLine.DiffLineState.Changed:
+				case DiffLine.DiffLineState.InsertedDeleted:
+					if (DiffLine.State == DiffLine.DiffLineState.Changed)
 						ChangedLineColor = this.ColorScreenChangedLine;
 					e.Painter.BackColor = ChangedLineColor;
 					if ((e.DrawState & DrawState.Text) > 0) // Text
@@ -1277,11 +1277,11 @@ namespace TORTALIX.WinDiff
 						}
 					}
 					break;
-				case DiffLine.DiffLineState.Deleted:
+				case DiffLine.DiffLineState.Empty:
 					e.Painter.BackColor = this._ColorScreenEmpty;
 					break;
-				case DiffLine.DiffLineState.Unchanged:
-				case DiffLine.DiffLineState.ContextDiff:
+				case DiffLine.DiffLineState.Same:
+				case DiffLine.DiffLineState.Edited:
 					e.Painter.BackColor = this.BackColor;
 					break;
 			}
@@ -1494,7 +1494,7 @@ namespace TORTALIX.WinDiff
 					return false;
 				if (_DiffResult == null)
 					return false;
-				if (this._OutputType != DiffType.CompleteDiff)
+				if (this._OutputType != DiffType.Full)
 					return false;
 				if (this.Edited)
 					return false;
@@ -1502,7 +1502,7 @@ namespace TORTALIX.WinDiff
 					return false;
 				if (this._CurrentLineNo < 0)
 					return false;
-				DiffLines DiffLines = _DiffResult.Diff1(DiffType.CompleteDiff);
+				DiffLines DiffLines = _DiffResult.Diff1(DiffType.Full);
 				if (this._CurrentLineNo > DiffLines.Count - 1)
 					return false;
 				if (!DiffLines[this._CurrentLineNo].HasChanges)
@@ -1520,7 +1520,7 @@ namespace TORTALIX.WinDiff
 					return false;
 				if (_DiffResult == null)
 					return false;
-				if (this._OutputType != DiffType.CompleteDiff)
+				if (this._OutputType != DiffType.Full)
 					return false;
 				if (this.Edited)
 					return false;
@@ -1528,7 +1528,7 @@ namespace TORTALIX.WinDiff
 					return false;
 				if (this._CurrentLineNo < 0)
 					return false;
-				DiffLines DiffLines = _DiffResult.Diff2(DiffType.CompleteDiff);
+				DiffLines DiffLines = _DiffResult.Diff2(DiffType.Full);
 				if (this._CurrentLineNo > DiffLines.Count - 1)
 					return false;
 				if (!DiffLines[this._CurrentLineNo].HasChanges)
@@ -1648,7 +1648,7 @@ namespace TORTALIX.WinDiff
 				if (_DiffResult == null)
 					return false;
 				// Not implemented when modes other than two side shown
-				if (this._OutputType != DiffType.CompleteDiff)
+				if (this._OutputType != DiffType.Full)
 					return false;
 				// Not implemented when one side edited
 				if (this.Edited)
@@ -1751,7 +1751,7 @@ namespace TORTALIX.WinDiff
 					return false;
 				if (this._DiffResult == null)
 					return true;
-				if (this._OutputType != DiffType.CompleteDiff)
+				if (this._OutputType != DiffType.Full)
 					return false;
 				if (this.Edited)
 					return false;
@@ -1793,8 +1793,8 @@ namespace TORTALIX.WinDiff
 			_DiffResult.SetIndicatorsPartialDiff();
 			List<OutlineRange> Ranges1 = new List<OutlineRange>();
 			List<OutlineRange> Ranges2 = new List<OutlineRange>();
-			DiffLines DiffLines1 = _DiffResult.Diff1(DiffType.CompleteDiff);
-			DiffLines DiffLines2 = _DiffResult.Diff2(DiffType.CompleteDiff);
+			DiffLines DiffLines1 = _DiffResult.Diff1(DiffType.Full);
+			DiffLines DiffLines2 = _DiffResult.Diff2(DiffType.Full);
 			OutlineRange CurrntOutlineRange1 = new OutlineRange();
 			CurrntOutlineRange1.StartPoint = new Point(0, 0);
 			CurrntOutlineRange1.Text = "---------- Unchanged text ----------";
@@ -2242,9 +2242,9 @@ namespace TORTALIX.WinDiff
 				{
 					switch (DiffLine.State)
 					{
-						case DiffLine.DiffLineState.Inserted:
-						case DiffLine.DiffLineState.Edited:
-							if (DiffLine.State == DiffLine.DiffLineState.Inserted)
+						case DiffLine.DiffLineState.Changed:
+						case DiffLine.DiffLineState.InsertedDeleted:
+							if (DiffLine.State == DiffLine.DiffLineState.Changed)
 								ChangedLine = this.ColorPrintChangedLine;
 							EmptyBrush.Color = ChangedLine;
 							Graphics.FillRectangle(EmptyBrush,new Rectangle((int)XPos, (int)YPos, MaxWidth, (int)this._PrintFontHeight + 1));
@@ -2270,7 +2270,7 @@ namespace TORTALIX.WinDiff
 								}
 							}
 							break;
-						case DiffLine.DiffLineState.Deleted:
+						case DiffLine.DiffLineState.Empty:
 							Graphics.FillRectangle(EmptyBrush, new Rectangle((int)XPos, (int)YPos, MaxWidth, (int)this._PrintFontHeight + 1));
 							break;
 					}
@@ -2325,7 +2325,7 @@ namespace TORTALIX.WinDiff
 					return false;
 
 				// Binary mode or different display mode
-				if (_DiffResult != null && _OutputType != DiffType.CompleteDiff)
+				if (_DiffResult != null && _OutputType != DiffType.Full)
 					return false;
 
 				return true;
@@ -2345,7 +2345,7 @@ namespace TORTALIX.WinDiff
 					return false;
 
 				// Binary mode or different display mode
-				if (_DiffResult != null && _OutputType != DiffType.CompleteDiff)
+				if (_DiffResult != null && _OutputType != DiffType.Full)
 					return false;
 
 				return true;
@@ -2429,7 +2429,7 @@ namespace TORTALIX.WinDiff
 					Encoding = this._Diff.CurrentEncoding1;
 					EncodingBOM = this._Diff.CurrentEncodingBOM1;
 				}
-				Save(_Edit1, _DiffResult.Diff1(DiffType.CompleteDiff), FileName, ref this._NeedsSavingLeft, Encoding, EncodingBOM, true);
+				Save(_Edit1, _DiffResult.Diff1(DiffType.Full), FileName, ref this._NeedsSavingLeft, Encoding, EncodingBOM, true);
 			}
 		}
 
@@ -2446,7 +2446,7 @@ namespace TORTALIX.WinDiff
 					Encoding = this._Diff.CurrentEncoding2;
 					EncodingBOM = this._Diff.CurrentEncodingBOM2;
 				}
-				Save(_Edit2, _DiffResult.Diff2(DiffType.CompleteDiff), FileName, ref this._NeedsSavingRight, Encoding, EncodingBOM, false);
+				Save(_Edit2, _DiffResult.Diff2(DiffType.Full), FileName, ref this._NeedsSavingRight, Encoding, EncodingBOM, false);
 			}
 		}
 		#endregion
