@@ -120,11 +120,6 @@ namespace Infralution.Controls.VirtualTree
             if (_Tree != null)
                 _Tree.ColumnChanged(this);
         }
-
-        public override string ToString()
-        {
-            return string.IsNullOrEmpty(_Name) ? (_Caption ?? base.ToString()) : _Name;
-        }
     }
 
     /// <summary>

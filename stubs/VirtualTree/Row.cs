@@ -87,11 +87,6 @@ namespace Infralution.Controls.VirtualTree
             _Tree.ExpandRow(this, true);
         }
 
-        public void Collapse()
-        {
-            _Tree.CollapseRow(this);
-        }
-
         /// <summary>
         /// Expands the children of this row, and with recursive all rows below them.
         /// </summary>

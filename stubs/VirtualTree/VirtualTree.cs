@@ -65,6 +65,7 @@ namespace Infralution.Controls.VirtualTree
         private bool _ShowGlyphs;
 
         private List<Row> _SelectedRows = new List<Row>();
+        private IList _SelectedItems;        // handed-out list, dropped when the selection changes
         private Row _FocusRow;
         private Row _AnchorRow;
         private bool _AllowMultiSelect = true;
@@ -232,6 +233,7 @@ namespace Infralution.Controls.VirtualTree
                 _DataSource = value;
                 _RowsByItem.Clear();
                 _SelectedRows.Clear();
+                _SelectedItems = null;
                 _FocusRow = null;
                 _AnchorRow = null;
                 _HoverCell = null;
@@ -338,7 +340,6 @@ namespace Infralution.Controls.VirtualTree
         }
 
         public Style RowEvenStyle { get { return _RowEvenStyle; } }
-        public Style RowOddStyle { get { return _RowOddStyle; } }
         public Style RowSelectedStyle { get { return _RowSelectedStyle; } }
 
         public Icon ExpandIcon
@@ -361,7 +362,6 @@ namespace Infralution.Controls.VirtualTree
                     _ErrorIcon = SystemIcons.Error;
                 return _ErrorIcon;
             }
-            set { _ErrorIcon = value; }
         }
 
         [DefaultValue(true)]
@@ -376,6 +376,7 @@ namespace Infralution.Controls.VirtualTree
                     Row Keep = SelectedRow;
                     _SelectedRows.Clear();
                     _SelectedRows.Add(Keep);
+                    _SelectedItems = null;
                     Invalidate();
                     OnSelectionChanged(EventArgs.Empty);
                 }
@@ -422,7 +423,6 @@ namespace Infralution.Controls.VirtualTree
         public Row FocusRow
         {
             get { return _FocusRow; }
-            set { SetFocusRow(value); }
         }
 
         /// <summary>
@@ -471,10 +471,13 @@ namespace Infralution.Controls.VirtualTree
         {
             get
             {
-                IList Result = (IList)Activator.CreateInstance(typeof(NotificationList<>).MakeGenericType(GetItemType()));
-                foreach (Row row in _SelectedRows)
-                    Result.Add(row.Item);
-                return Result;
+                if (_SelectedItems == null)
+                {
+                    _SelectedItems = (IList)Activator.CreateInstance(typeof(NotificationList<>).MakeGenericType(GetItemType()));
+                    foreach (Row row in _SelectedRows)
+                        _SelectedItems.Add(row.Item);
+                }
+                return _SelectedItems;
             }
             set
             {
@@ -494,6 +497,7 @@ namespace Infralution.Controls.VirtualTree
                     }
                 }
                 _SelectedRows = Rows;
+                _SelectedItems = null;
                 _AnchorRow = Rows.Count > 0 ? Rows[0] : null;
                 SetFocusRow(_AnchorRow);
                 Invalidate();
@@ -548,6 +552,7 @@ namespace Infralution.Controls.VirtualTree
                 return;
             EnsureRows();
             _SelectedRows = new List<Row>(_VisibleRows);
+            _SelectedItems = null;
             Invalidate();
             OnSelectionChanged(EventArgs.Empty);
         }
@@ -563,6 +568,7 @@ namespace Infralution.Controls.VirtualTree
             _SelectedRows.Clear();
             if (row != null)
                 _SelectedRows.Add(row);
+            _SelectedItems = null;
             _AnchorRow = row;
             SetFocusRow(row);
             if (scroll && row != null)
@@ -578,6 +584,7 @@ namespace Infralution.Controls.VirtualTree
                 _SelectedRows.Remove(row);
             else
                 _SelectedRows.Add(row);
+            _SelectedItems = null;
             _AnchorRow = row;
             SetFocusRow(row);
             Invalidate();
@@ -593,6 +600,7 @@ namespace Infralution.Controls.VirtualTree
             _SelectedRows.Clear();
             for (int i = Math.Min(a, b); i <= Math.Max(a, b); i++)
                 _SelectedRows.Add(_VisibleRows[i]);
+            _SelectedItems = null;
             SetFocusRow(to);
             Invalidate();
             OnSelectionChanged(EventArgs.Empty);
@@ -613,6 +621,7 @@ namespace Infralution.Controls.VirtualTree
         private void PruneSelection()
         {
             int Removed = _SelectedRows.RemoveAll(r => r.Detached);
+            _SelectedItems = null;
             if (_AnchorRow != null && _AnchorRow.Detached)
                 _AnchorRow = null;
             if (_FocusRow != null && _FocusRow.Detached)
@@ -816,6 +825,7 @@ namespace Infralution.Controls.VirtualTree
                 return;
             row.SetExpanded(false);
             int Removed = _SelectedRows.RemoveAll(r => row.IsAncestorOf(r));
+            _SelectedItems = null;
             if (_FocusRow != null && row.IsAncestorOf(_FocusRow))
                 SetFocusRow(row);
             RowsChanged();
@@ -1485,7 +1495,8 @@ namespace Infralution.Controls.VirtualTree
             base.OnMouseDown(e);
             if (CanFocus && !Focused)
                 Focus();
-            HideToolTip();
+            if (_ToolTipShown)
+                HideToolTip();
             _ToolTipTimer.Stop();
 
             if (e.Y < HeaderHeight)

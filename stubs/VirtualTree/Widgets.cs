@@ -146,7 +146,7 @@ namespace Infralution.Controls.VirtualTree
             _Column = column;
         }
 
-        public RowWidget RowWidget { get { return _RowWidget; } }
+        internal RowWidget RowWidget { get { return _RowWidget; } }
         public Row Row { get { return _RowWidget.Row; } }
         public Column Column { get { return _Column; } }
 
