@@ -35,6 +35,8 @@ namespace TORTALIX.ArchiveCommon
                     D = @"UNC_" + StrTools.Right(FileName, FileName.Length-2);
                     break;
                 default:
+                    // A path rooted at "/" is the local root on hosts other than Windows.
+                    if(FileName.StartsWith("/")) { D = "ROOT" + FileName; break; }
                     throw new Exception("Unknown path type");
             }
             return FileTools.CombinePath(BasePath, D);
@@ -68,6 +70,9 @@ namespace TORTALIX.ArchiveCommon
                 NameOffset = 7;
             } else if(ArchiveFileName.ToUpper().StartsWith("UNC_")) {
                 Result = @"\\";
+                NameOffset = 4;
+            } else if(ArchiveFileName.StartsWith("ROOT/")) {
+                Result = "/";
                 NameOffset = 4;
             } else {
                 // Names that match neither prefix do not map to a real path.

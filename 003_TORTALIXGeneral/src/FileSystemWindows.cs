@@ -479,6 +479,8 @@ namespace TORTALIX.General
 					    // Drops the leading "\\" of the network path.
 					    return "UNC_" + StrTools.Right(FileName, FileName.Length - 2);
                     default:
+					    // A path rooted at "/" is the local root on hosts other than Windows.
+					    if (FileName.StartsWith("/")) return "ROOT" + FileName;
 					    throw new Exception("Cannot process file name, unknown start portion \"" + FileName + "\"");
 				}
 			}

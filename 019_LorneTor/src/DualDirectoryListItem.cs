@@ -779,9 +779,9 @@ public class DualDirectoryListItem
 		DeSerializer.ReadSectionStart("DualDirItem");
 		// Reads items until the section ends. Unknown subsections are skipped and unknown name
 		// values are read and ignored.
-		for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.SectionEnd; Item = DeSerializer.PeekItem()) {
+		for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem()) {
 			switch (Item.Type) {
-			case ObjectGenericDeSerializerItemType.SectionStart:
+			case ObjectGenericDeSerializerItemType.StartSection:
 				if (Item.Name == "LeftInfo") {
 					DeSerializer.ReadSectionStart("LeftInfo");
 					LeftInfo = new FileInfoCache(DeSerializer);

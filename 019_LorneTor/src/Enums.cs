@@ -6,6 +6,7 @@ namespace LorneTor
 		LostConnection,
 		LicenseExceeded,
 		OutOfMemory,
+		None
 	}
 
 	public enum CmdMode

@@ -36,6 +36,15 @@ public class FileCheckTree : Tree<FileCheckTreeNodeInfo>, ISupportsObjectGeneric
     }
 
     /// <summary>
+    /// Paths given to the tree are built with FileTools.CombinePath, so they use the system's
+    /// separator.
+    /// </summary>
+    protected override string GetDefaultDelimiter()
+    {
+        return System.IO.Path.DirectorySeparatorChar.ToString();
+    }
+
+    /// <summary>
     /// Calculates the checked status for a given path by searching the tree.
     /// </summary>
     /// <param name="Path">The path to check the status for.</param>
@@ -328,11 +337,11 @@ public class FileCheckTree : Tree<FileCheckTreeNodeInfo>, ISupportsObjectGeneric
 
         // Peeks without consuming, so each branch reads its own section start. Loose values at
         // this level throw.
-        for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.SectionEnd; Item = DeSerializer.PeekItem())
+        for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
         {
             switch (Item.Type)
             {
-                case ObjectGenericDeSerializerItemType.SectionStart:
+                case ObjectGenericDeSerializerItemType.StartSection:
                     if (Item.Name == "FileCheckTreeNodeInfo")
                     {
                         this.Value = new FileCheckTreeNodeInfo(DeSerializer);
@@ -367,11 +376,11 @@ public class FileCheckTree : Tree<FileCheckTreeNodeInfo>, ISupportsObjectGeneric
     {
         DeSerializer.ReadSectionStart("Children");
 
-        for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.SectionEnd; Item = DeSerializer.PeekItem())
+        for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
         {
             switch (Item.Type)
             {
-                case ObjectGenericDeSerializerItemType.SectionStart:
+                case ObjectGenericDeSerializerItemType.StartSection:
                     if (Item.Name == "FileCheckTree")
                     {
                         // Each child section is read recursively by the deserializing constructor.

@@ -108,16 +108,16 @@ public class FileCheckTreeNodeInfo : ISupportsObjectGenericSerializer, ICloneabl
     {
         DeSerializer.ReadSectionStart("FileCheckTreeNodeInfo");
 
-        for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.SectionEnd; Item = DeSerializer.PeekItem())
+        for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
         {
             switch (Item.Type)
             {
-                case ObjectGenericDeSerializerItemType.SectionStart:
+                case ObjectGenericDeSerializerItemType.StartSection:
                     // Skip nested sections that we dont know about
                     DeSerializer.ReadItem();
                     DeSerializer.ReadPastEndSection();
                     break;
-                case ObjectGenericDeSerializerItemType.Value:
+                case ObjectGenericDeSerializerItemType.NameValue:
                     Item = DeSerializer.ReadItem();
                     // File Name
                     if (Item.Name == "FileName")

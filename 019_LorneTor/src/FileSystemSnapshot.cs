@@ -46,7 +46,7 @@ namespace LorneTor
             if (Connected)
                 Close();
             DBConnectionDetails Details = new DBConnectionDetails();
-            Details.DatabaseType = DatabaseType.SQLITE;
+            Details.DatabaseType = DatabaseType.SQLLite;
             Details.DatabaseName = FileName;
             _DatabaseFileName = FileName;
             bool FileExists = FileTools.FileExists(FileName);

@@ -457,7 +457,7 @@ namespace LorneTor
                 {
                     foreach (string Pattern in IncludePatterns)
                     {
-                        if (FileTools.PathPatternMatch(Pattern, FileName, File.Directory))
+                        if (FileTools.PathPatternMatch(Pattern, FileName, true, File.Directory))
                         {
                             if (Log != null)
                                 Log.AppendLine("Matched include pattern: " + Pattern);
@@ -480,7 +480,7 @@ namespace LorneTor
                 // overrides an include.
                 foreach (string Pattern in ExcludePatterns)
                 {
-                    if (FileTools.PathPatternMatch(Pattern, FileName, File.Directory))
+                    if (FileTools.PathPatternMatch(Pattern, FileName, true, false))
                     {
                         if (Log != null)
                             Log.AppendLine("Matched exclude pattern: " + Pattern);
@@ -837,7 +837,7 @@ namespace LorneTor
 
             // Check file contents
 
-            if (SyncLogic.SyncFileContent != SyncFileContentType.None)
+            if (SyncLogic.SyncFileContent != SyncFileContentType.Any)
             {
                 // The content is read only when it can change the outcome. Under And it can veto a
                 // chosen direction. Under Or it can supply a direction when none was found.

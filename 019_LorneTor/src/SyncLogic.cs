@@ -1179,12 +1179,12 @@ namespace LorneTor
                 // pattern sections are left for DeSerializeFilePatterns to open.
                 ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
 
-                if (Item.Type == ObjectGenericDeSerializerItemType.SectionEnd)
+                if (Item.Type == ObjectGenericDeSerializerItemType.EndSection)
                     break;
 
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         {
                             if (Item.Name == "FileIncludePatterns")
                                 this.FileIncludePatterns = DeSerializeFilePatterns(DeSerializer, "FileIncludePatterns");
@@ -1322,12 +1322,12 @@ namespace LorneTor
                 // below.
                 ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
 
-                if (Item.Type == ObjectGenericDeSerializerItemType.SectionEnd)
+                if (Item.Type == ObjectGenericDeSerializerItemType.EndSection)
                     break;
 
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         {
                             // Ignore item, step past it
                             DeSerializer.ReadItem();

@@ -48,7 +48,7 @@ namespace LorneTor
         }
 
         /// <summary>The actual options store.</summary>
-        private static SettingsStore<SyncOptions> _OptionsStore = new SettingsStore<SyncOptions>(SettingsStoreLocation.AppData);
+        private static SettingsStore<SyncOptions> _OptionsStore = new SettingsStore<SyncOptions>(SettingsStoreLocation.UserProductLevel);
     }
 
     //*********************************************************************
@@ -1005,11 +1005,11 @@ namespace LorneTor
             // Each pass peeks so the item stays in the stream for the branch that handles it.
             // Every branch must consume at least one item, otherwise the loop never advances. The
             // loop ends at the section's end marker, which ReadEndSection below then consumes.
-            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndOfObject; Item = DeSerializer.PeekItem())
+            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "ArchiveIncludePatterns")
                         {
                             // The named sections are not consumed here because each helper calls
@@ -1048,7 +1048,7 @@ namespace LorneTor
                         }
                         break;
 
-                    case ObjectGenericDeSerializerItemType.KeyValue:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         // The item was only peeked by the loop, so it must be consumed here;
                         // without this ReadItem the loop would see the same item forever. Unknown
                         // key names are consumed and dropped, which lets files written with extra
@@ -1160,16 +1160,16 @@ namespace LorneTor
 
             DeSerializer.ReadSectionStart(Name);
 
-            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndOfObject; Item = DeSerializer.PeekItem())
+            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();        // Ignore unknown sections
                         DeSerializer.ReadPastEndSection();
                         break;
 
-                    case ObjectGenericDeSerializerItemType.KeyValue:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();     // Read the key/value item
                         if (Item.Name == "Pattern")
                         {
@@ -1198,16 +1198,16 @@ namespace LorneTor
         {
             DeSerializer.ReadSectionStart("FilesHistory");
 
-            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndOfObject; Item = DeSerializer.PeekItem())
+            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();        // Ignore unknown sections
                         DeSerializer.ReadPastEndSection();
                         break;
 
-                    case ObjectGenericDeSerializerItemType.KeyValue:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();     // Read the key/value item
                         if (Item.Name == "File")
                         {
@@ -1242,17 +1242,17 @@ namespace LorneTor
 
             DeSerializer.ReadSectionStart("FileSystemCustomSettings");
 
-            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndOfObject; Item = DeSerializer.PeekItem())
+            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         // The section is passed on unread so that the called method can open it
                         // with ReadSectionStart under the same name.
                         DeSerializeSingleFileSystemCustomSettings(DeSerializer, Item.Name);
                         break;
 
-                    case ObjectGenericDeSerializerItemType.KeyValue:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         // Loose key/values directly under FileSystemCustomSettings belong to no
                         // file system and are consumed and discarded.
                         Item = DeSerializer.ReadItem();         // Skip unknown key/values
@@ -1278,16 +1278,16 @@ namespace LorneTor
 
             DeSerializer.ReadSectionStart(FileSystemName);
 
-            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndOfObject; Item = DeSerializer.PeekItem())
+            for (ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem(); Item.Type != ObjectGenericDeSerializerItemType.EndSection; Item = DeSerializer.PeekItem())
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.Section:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();        // Ignore unknown sections
                         DeSerializer.ReadPastEndSection();
                         break;
 
-                    case ObjectGenericDeSerializerItemType.KeyValue:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();     // Read the key/value item
                         // Dictionary.Add throws ArgumentException if the same key appears twice
                         // within one plugin section, so a stored file with a repeated setting name

@@ -734,12 +734,12 @@ namespace LorneTor
       DeSerializer.ReadSectionStart("SyncPair");
       ObjectGenericDeSerializerItem Item;
       for (Item = DeSerializer.PeekItem();
-           Item.Type != ObjectGenericDeSerializerItemType.SectionOut; 
+           Item.Type != ObjectGenericDeSerializerItemType.EndSection; 
            Item = DeSerializer.PeekItem())
       {
         switch (Item.Type)
         {
-          case ObjectGenericDeSerializerItemType.SectionIn:
+          case ObjectGenericDeSerializerItemType.StartSection:
             if (Item.Name == "LeftSyncLocation")
             {
               DeSerializer.ReadSectionStart("LeftSyncLocation");
@@ -981,11 +981,11 @@ namespace LorneTor
       ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
       SyncLocationVolatile LeftVol = new SyncLocationVolatile();
       SyncLocationVolatile RightVol = new SyncLocationVolatile();
-      while (Item.Type != ObjectGenericDeSerializerItemType.SectionOut)
+      while (Item.Type != ObjectGenericDeSerializerItemType.EndSection)
       {
         switch (Item.Type)
         {
-          case ObjectGenericDeSerializerItemType.SectionIn:
+          case ObjectGenericDeSerializerItemType.StartSection:
             if (Item.Name == "LeftSyncLocation")
             {
               DeSerializer.ReadSectionStart("LeftSyncLocation");

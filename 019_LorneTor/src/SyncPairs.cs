@@ -164,9 +164,9 @@ namespace LorneTor
         {
             DeSerializer.ReadSectionStart("SyncPairs");
             ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd) {
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection) {
                 switch (Item.Type) {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "SyncPair") {
                             SyncPair Pair = new SyncPair();
                             Pair.GenericDeSerialize(DeSerializer);
@@ -177,7 +177,7 @@ namespace LorneTor
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Value:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         break;
                     default:
@@ -231,9 +231,9 @@ namespace LorneTor
         {
             DeSerializer.ReadSectionStart("SyncPairs");
             ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
-            while (Item.Type != ObjectGenericDeSerializerItemType.SectionEnd) {
+            while (Item.Type != ObjectGenericDeSerializerItemType.EndSection) {
                 switch (Item.Type) {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "SyncPair") {
                             SyncPairVolatile Volatile = new SyncPairVolatile();
                             Volatile.Pairs = _Pairs;
@@ -248,7 +248,7 @@ namespace LorneTor
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Value:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         break;
                     default:

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using TORTALIX.General;
-using TORTALIX.FileServer;
+using ValvaZo;
 
 namespace LorneTor
 {
@@ -269,7 +269,7 @@ namespace LorneTor
                                 foreach (SyncTree Item in SyncPlanPair.SyncTree.AllChildren()) {
                                     // Items that are the same on both sides are left out of the
                                     // full report.
-                                    if (Item.Value.Action != SyncTreeValueAction.InBothSidesWithSameSyncStatus) {
+                                    if (Item.Value.Action != SyncActionType.None) {
                                         this.Report.SyncPlanFile(_SyncPair, _SyncPlanPair, Item);
                                     }
                                 }

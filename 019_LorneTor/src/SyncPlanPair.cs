@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using TORTALIX.General;
-using TORTALIX.FileServer;
+using ValvaZo;
 
 namespace LorneTor
 {

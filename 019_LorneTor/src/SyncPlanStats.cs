@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TORTALIX.General;
-using ValvaZo.ServerEntities;
+using ValvaZo;
 
 namespace LorneTor
 {

@@ -376,7 +376,7 @@ namespace LorneTor
 
 		public Email MakeEmailClient()
 		{
-			Email e = new TORTALIX.General.Email();
+			Email e = new TORTALIX.General.Email(SendViaType.SMTP);
 
 			e.Host = this.EmailSMTPServer;
 			e.Port = this.EmailPort;
@@ -395,16 +395,16 @@ namespace LorneTor
 			return e;
 		}
 
-		public void SendEmailReport(string Subject, string Body, string FullReportFileName)
+		public void SendEmailReport(string Subject, string Body, params string[] FullReportFileNames)
 		{
 			Email e = MakeEmailClient();
 			try
 			{
 				e.Subject = "TORTALIX Sync report - " + this.Title + " - " + Subject;
 				e.Body = Body;
-				if ((FullReportFileName != null) && (this.EmailFullReport == true))
+				if ((FullReportFileNames != null) && (this.EmailFullReport == true))
 				{
-					e.AttachedFiles.Add(FullReportFileName);
+					e.AttachedFiles.AddRange(FullReportFileNames);
 				}
 				e.Send();
 			}
@@ -625,7 +625,7 @@ namespace LorneTor
 			{
 				switch (item.Type)
 				{
-					case ObjectGenericDeSerializerItemType.Section:
+					case ObjectGenericDeSerializerItemType.StartSection:
 						if (item.Name == "EmailRecipients")
 						{
 							this.EmailRecipients = DeSerializeEmailRecipients(DeSerializer);
@@ -686,7 +686,7 @@ namespace LorneTor
 			{
 				switch (item.Type)
 				{
-					case ObjectGenericDeSerializerItemType.Section:
+					case ObjectGenericDeSerializerItemType.StartSection:
 						DeSerializer.ReadItem();
 						DeSerializer.ReadPastEndSection();
 						break;

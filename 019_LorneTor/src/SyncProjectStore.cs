@@ -14,6 +14,11 @@ namespace LorneTor
     /// </summary>
     public static class SyncProjectStore
     {
+        /// <summary>
+        /// The extension of a project file; the files kept beside it are named in the methods below.
+        /// </summary>
+        public const string ProjectFileExt = ".tortenor";
+
         private static SettingsStore<SyncProject> _ProjectStore = null;
         public static SyncProject Project => _ProjectStore != null ? _ProjectStore.Settings : null;
 

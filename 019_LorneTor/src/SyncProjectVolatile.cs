@@ -27,7 +27,7 @@ namespace LorneTor
 			{
 				switch (item.Type)
 				{
-					case ObjectGenericDeSerializerItemType.Section:
+					case ObjectGenericDeSerializerItemType.StartSection:
 						if (item.Name == "SyncPairs")
 						{
 							this._Project.SyncPairs.VolatileInfo.GenericDeSerialize(DeSerializer);

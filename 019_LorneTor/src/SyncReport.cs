@@ -312,13 +312,13 @@ namespace LorneTor
         {
             // Remembering the parent here is what suppresses repeated headings for later items in
             // the same folder.
-            _LastParent = File.Parent;
+            _LastParent = (SyncTree)File.Parent;
             string Folder = string.Empty;
             // Root items use an empty folder, so the heading shows the two location paths
             // unchanged.
             if (!File.Parent.IsRoot)
             {
-                Folder = File.Parent.FilePath(SyncPair.PrimaryFileNameSide, false);
+                Folder = ((SyncTree)File.Parent).FilePath(SyncPair.PrimaryFileNameSide, false);
             }
             AddLine();
             AddLine(FileTools.CombinePath(SyncPair.LeftSyncLocation.Path, Folder) + " & " + FileTools.CombinePath(SyncPair.RightSyncLocation.Path, Folder));

@@ -222,7 +222,7 @@ namespace LorneTor
                     break;
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         switch (Item.Name)
                         {
                             case "Pairs":
@@ -271,7 +271,7 @@ namespace LorneTor
                     break;
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         switch (Item.Name)
                         {
                             case "SyncRunPair":

@@ -274,7 +274,7 @@ namespace LorneTor
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "SyncLogic")
                         {
                             this.SyncLogic = new SyncLogic(DeSerializer);
@@ -289,7 +289,7 @@ namespace LorneTor
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Value:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         if (Item.Name == "Id")
                         {

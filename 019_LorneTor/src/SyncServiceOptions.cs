@@ -63,7 +63,7 @@ namespace LorneTor
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "InstantSyncProjects")
                         {
                             // The InstantSyncProjects section wrapper is read here, so the
@@ -79,7 +79,7 @@ namespace LorneTor
                             DeSerializer.ReadPastEndSection();
                         }
                         break;
-                    case ObjectGenericDeSerializerItemType.Value:
+                    case ObjectGenericDeSerializerItemType.NameValue:
                         Item = DeSerializer.ReadItem();
                         if (Item.Name == "InstantSyncTrace")
                         {
@@ -107,7 +107,7 @@ namespace LorneTor
     /// </summary>
     public class SyncServiceOptionsStore
     {
-        private static SettingsStore<SyncServiceOptions> _OptionsStore = new SettingsStore<SyncServiceOptions>(SettingsStoreLocation.ApplicationData, "ServiceSettings.xml");
+        private static SettingsStore<SyncServiceOptions> _OptionsStore = new SettingsStore<SyncServiceOptions>(SettingsStoreLocation.AllUsersProductLevel, "ServiceSettings.xml");
         public static SyncServiceOptions Options
         {
             get

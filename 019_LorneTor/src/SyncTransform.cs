@@ -197,7 +197,7 @@ namespace LorneTor
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         if (Item.Name == "CustomSettings")
                         {
                             DeSerializeCustomSettings(DeSerializer);
@@ -243,7 +243,7 @@ namespace LorneTor
             {
                 switch (Item.Type)
                 {
-                    case ObjectGenericDeSerializerItemType.SectionStart:
+                    case ObjectGenericDeSerializerItemType.StartSection:
                         DeSerializer.ReadItem();
                         DeSerializer.ReadPastEndSection();
                         break;

@@ -181,7 +181,7 @@ namespace LorneTor {
 			ObjectGenericDeSerializerItem Item = DeSerializer.PeekItem();
 			while (Item.Type != ObjectGenericDeSerializerItemType.EndSection) {
 				switch (Item.Type) {
-					case ObjectGenericDeSerializerItemType.SectionStart:
+					case ObjectGenericDeSerializerItemType.StartSection:
 						switch (Item.Name) {
 							case "SyncTransform":
 								SyncTransform NewSyncTransform = new SyncTransform();

@@ -52,7 +52,7 @@ namespace LorneTor
 		{
 			_Aborted = true;
 		}
-		private AbortReason _AbortReason = AbortReason.NoAbort;
+		private AbortReason _AbortReason = AbortReason.None;
 		public AbortReason AbortReason { get { return _AbortReason; } }
 		private List<string> _SelectedFiles = null;
 		private bool _SelectedFilesOverrideCheckedStatus = true;
@@ -357,12 +357,12 @@ namespace LorneTor
 			{
 				// Totals are taken off before the flag changes and added back after, so Stats
 				// reflect the new action.
-				if(Stats != null && Tree.Value.Action != SyncActionType.NoChange)
+				if(Stats != null && Tree.Value.Action != SyncActionType.None)
 				{
 					Stats.DecTotals(Tree);
 				}
 				Tree.Value.Delete = false;
-				if(Stats != null && Tree.Value.Action != SyncActionType.NoChange)
+				if(Stats != null && Tree.Value.Action != SyncActionType.None)
 				{
 					Stats.IncTotals(Tree);
 				}
@@ -414,17 +414,17 @@ namespace LorneTor
 
 		/// <summary>
 		/// Removes a leaf directory, then walks upward and removes each parent that is left with no
-		/// children and has an action of its own. Parents with NoChange stay as path scaffolding.
+		/// children and has an action of its own. Parents with action None stay as path scaffolding.
 		/// </summary>
 		private void RemoveEmptyDir(SyncTree Dir)
 		{
-			if(Stats != null && Dir.Value.Action != SyncActionType.NoChange)
+			if(Stats != null && Dir.Value.Action != SyncActionType.None)
 			{
 				Stats.DecTotals(Dir);
 			}
 			SyncTree Parent = (SyncTree)Dir.Parent;
 			Dir.Delete(false);
-			if(Parent.Value.Action != SyncActionType.NoChange && Parent.Children.Count == 0)
+			if(Parent.Value.Action != SyncActionType.None && Parent.Children.Count == 0)
 			{
 				this.RemoveEmptyDir(Parent);
 			}
@@ -475,7 +475,7 @@ namespace LorneTor
 			// honored with the override on.
 			if(!CheckSelectedFiles || !SelectedFilesOverrideCheckedStatus)
 			{
-				if((_SelectedFiles == null || !SelectedFilesOverrideCheckedStatus) && ParentFolderCheckedStatus==FileCheckedStatus.Unchecked)
+				if((_SelectedFiles == null || !SelectedFilesOverrideCheckedStatus) && ParentFolderCheckedStatus==FileCheckedStatus.UnChecked)
 				{
 					return;
 				}
@@ -631,7 +631,7 @@ namespace LorneTor
 
 						if(MergeItem.Directory)
 						{
-							if(CheckSelectedFiles || CheckedStatus!=FileCheckedStatus.Unchecked)
+							if(CheckSelectedFiles || CheckedStatus!=FileCheckedStatus.UnChecked)
 							{
 								SubFolders.Add(MergeItem);
 							}

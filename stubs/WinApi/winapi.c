@@ -609,6 +609,12 @@ EXPORT DWORD GetFinalPathNameByHandleW(intptr_t File, WCHAR *FilePath, DWORD Siz
 	return Result;
 }
 
+/* No power management to hold off here: answers as if no state had been set before (ES_CONTINUOUS). */
+EXPORT uint32_t SetThreadExecutionState(uint32_t Flags)
+{
+	return 0x80000000u;
+}
+
 /* Linux has no short 8.3 names, so the long name is the name given. */
 EXPORT DWORD GetLongPathNameW(const WCHAR *ShortPath, WCHAR *LongPath, DWORD Size)
 {
