@@ -7,7 +7,7 @@ using TORTALIX.TextEditor;
 using TORTALIX.WinDiff;
 using Xunit;
 
-namespace TorteNor.Tests.Diff
+namespace TorteNor.Tests.WinDiff
 {
 	/// <summary>
 	/// The side-by-side compare control as the Diff window uses it (needs a display: xvfb-run).
