@@ -191,6 +191,7 @@ namespace LorneTor
                 _Report = new SyncReport();
 
                 this.Report.OutputFileName = ReportOutputFileName;
+                this.Report.LineAdded += new SyncReport.LineAddedEventHandler(ReportReportLineAdded);
 
                 if (ReportHeader != null) {
                     this.Report.AddText(ReportHeader);

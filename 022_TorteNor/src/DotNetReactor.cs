@@ -1,27 +1,28 @@
 using System.Collections;
 using TORTALIX.Company;
+using TorteNor.Licensing;
 
 namespace TorteNor
 {
 	/// <summary>
-	/// Thin adapter that exposes LicenseRuntime through IDotNetReactor. Each property reads or
+	/// Thin adapter that exposes LicenseStatus through IDotNetReactor. Each property reads or
 	/// writes the runtime state directly and keeps no copy.
 	/// </summary>
 	public class DotNetReactor : IDotNetReactor
 	{
 
-		public bool Evaluation_Lock_Enabled {get{return LicenseRuntime.GetEvaluationLockEnabled();} set{LicenseRuntime.SetEvaluationLockEnabled(value);}}
-		public bool Licensed {get{return LicenseRuntime.GetLicensed();} set{LicenseRuntime.SetLicensed(value);}}
-        public System.Collections.SortedList KeyValueList { get { return LicenseRuntime.GetKeyValueList(); } set { LicenseRuntime.SetKeyValueList(value); } }
-		public int Evaluation_Time {get{return LicenseRuntime.GetEvaluationTime();} set{LicenseRuntime.SetEvaluationTime(value);}}
-        public int Evaluation_Time_Current { get { return LicenseRuntime.GetEvaluationTimeCurrent(); } set { LicenseRuntime.SetEvaluationTimeCurrent(value); } }
+		public bool Evaluation_Lock_Enabled {get{return LicenseStatus.IsEvaluationLockEnabled();} set{LicenseStatus.SetEvaluationLockEnabled(value);}}
+		public bool Licensed {get{return LicenseStatus.IsLicensed();} set{LicenseStatus.SetLicensed(value);}}
+        public System.Collections.SortedList KeyValueList { get { return LicenseStatus.GetLicenseValues(); } set { LicenseStatus.SetLicenseValues(value); } }
+		public int Evaluation_Time {get{return LicenseStatus.GetEvaluationTime();} set{LicenseStatus.SetEvaluationTime(value);}}
+        public int Evaluation_Time_Current { get { return LicenseStatus.GetEvaluationTimeUsed(); } set { LicenseStatus.SetEvaluationTimeUsed(value); } }
 		/// <summary>
-		/// Hands the raw licence bytes to LicenseRuntime. The properties above reflect the result
+		/// Hands the raw licence bytes to LicenseStatus. The properties above reflect the result
 		/// afterwards.
 		/// </summary>
 		public void LoadLicense(byte[] license)
 		{
-			LicenseRuntime.LoadLicense(license);
+			LicenseStatus.LoadLicense(license);
 		}
 	}
 }

@@ -173,8 +173,8 @@ static size_t Utf8ToUtf16(const char *Src, WCHAR *Dest, size_t Max)
 	return N;
 }
 
-/* Turns a Windows-style path into a local one: drops "\\?\" (or "\\?\UNC\" to "//") and makes
-   every "\" a "/". The result is newly allocated. */
+/* Turns a Windows-style path into a local one: drops "\\?\" (or "\\?\UNC\" to "//") and a drive
+   letter, and makes every "\" a "/". The result is newly allocated. */
 static char *LocalPath(const char *Path)
 {
 	if (strncmp(Path, "\\\\?\\UNC\\", 8) == 0)
@@ -188,6 +188,12 @@ static char *LocalPath(const char *Path)
 		return R;
 	}
 	if (strncmp(Path, "\\\\?\\", 4) == 0) Path += 4;
+	/* A drive such as "C:\" is the one local root here. */
+	if (((Path[0] | 32) >= 'a' && (Path[0] | 32) <= 'z') && Path[1] == ':' && (Path[2] == '\\' || Path[2] == '/' || !Path[2]))
+	{
+		if (!Path[2]) return strdup("/");
+		Path += 2;
+	}
 	char *R = strdup(Path);
 	if (!R) return NULL;
 	for (char *P = R; *P; P++) if (*P == '\\') *P = '/';

@@ -139,7 +139,7 @@ namespace BelraTro {
             Console.WriteLine(SystemInfo.ProductName + " - Version " + SystemInfo.ApplicationVersion);
             Console.WriteLine(ProgramInfo.CopyrightMessage);
             Console.WriteLine(ProgramInfo.CompanyWebSite);
-            Console.WriteLine(SystemInfo.GetItem("OSVersion"));
+            Console.WriteLine(SystemInfo.OperatingSystem);
 
             if (TORTALIX.Company.TORTALIXLicense.RunNotAllowed == true) {
                 Logging.WriteLine("License message box is displayed and application execution is not allowed.");

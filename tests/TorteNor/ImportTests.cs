@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Reflection;
+using LorneTor;
+using Xunit;
+
+namespace TorteNor.Tests.TorteNor
+{
+    /// <summary>
+    /// The old-format project import, run through Import.ImportOldProject as the Import menu does.
+    /// </summary>
+    public class ImportTests
+    {
+        [Fact]
+        public void ImportOldProject_BuildsPairFromOldIniProject()
+        {
+            string Dir = Path.Combine(Path.GetTempPath(), "TorteNorImport_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            try
+            {
+                string Left = Path.Combine(Dir, "left");
+                string Right = Path.Combine(Dir, "right");
+                string FileName = Path.Combine(Dir, "old.ini");
+                // Section names in another case and a list given by key names only, as old files hold them.
+                File.WriteAllLines(FileName, new[]
+                {
+                    "; old project",
+                    "[Description]",
+                    "ShortDescription = Documents",
+                    "First Folder=" + Left,
+                    "Second Folder=" + Right,
+                    "ImageType=Laptop",
+                    "[sync logic]",
+                    "SyncDirection=2",
+                    "ModificationDate=13",
+                    "[File name groups]",
+                    "*.txt",
+                    "*.doc",
+                });
+
+                MethodInfo ImportOldProject = typeof(IniFile).Assembly.GetType("TorteNor.Import").GetMethod("ImportOldProject", BindingFlags.Static | BindingFlags.NonPublic);
+                SyncPair SP = (SyncPair)ImportOldProject.Invoke(null, new object[] { FileName, null });
+
+                Assert.Equal("Documents", SP.Description);
+                Assert.Equal(Left, SP.LeftSyncLocation.Path);
+                Assert.Equal(Right, SP.RightSyncLocation.Path);
+                Assert.Equal(SyncLocationImageType.Laptop, SP.RightSyncLocation.ImageType);
+                Assert.Equal(SyncDirectionType.RightToLeft, SP.SyncLogic.SyncDirection);
+                Assert.True(SP.SyncLogic.ModificationDateNewer);
+                Assert.False(SP.SyncLogic.ModificationDateOlder);
+                Assert.True(SP.SyncLogic.ModificationDateEqual);
+                Assert.Equal(new[] { "*.txt", "*.doc" }, SP.SyncLogic.FileIncludePatterns);
+            }
+            finally
+            {
+                Directory.Delete(Dir, true);
+            }
+        }
+    }
+}
