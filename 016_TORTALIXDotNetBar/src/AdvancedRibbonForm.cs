@@ -996,8 +996,8 @@ namespace TORTALIX.DotNetBar
                 {
                     switch (_SaveType)
                     {
-                        case FormSaveType.Size:
-                        case FormSaveType.Auto:
+                        case FormSaveType.Position:
+                        case FormSaveType.SizeAndPosition:
 
                             // A value of -1 means the dimension was never stored, so the designer
                             // value is kept.
@@ -1009,8 +1009,8 @@ namespace TORTALIX.DotNetBar
 
                     switch (_SaveType)
                     {
-                        case FormSaveType.Location:
-                        case FormSaveType.Auto:
+                        case FormSaveType.Position:
+                        case FormSaveType.SizeAndPosition:
 
                             if (oFormInfo.Dimensions.Width != -1) Width = oFormInfo.Dimensions.Width;
                             if (oFormInfo.Dimensions.Height != -1) Height = oFormInfo.Dimensions.Height;
@@ -1024,8 +1024,8 @@ namespace TORTALIX.DotNetBar
 
 					switch (_SaveType)
 					{
-						case FormSaveType.Location:
-						case FormSaveType.Auto:
+						case FormSaveType.Position:
+						case FormSaveType.SizeAndPosition:
 
 							// Normal bounds are captured before maximizing, so the size saved
 							// later is the restored size and not the maximized one.
@@ -1069,8 +1069,8 @@ namespace TORTALIX.DotNetBar
                 {
                     switch (_SaveType)
                     {
-                        case FormSaveType.Location:
-                        case FormSaveType.Auto:
+                        case FormSaveType.Position:
+                        case FormSaveType.SizeAndPosition:
 
                             oFormInfo.Dimensions.Width = _NormalStateDimensions.Width;
                             oFormInfo.Dimensions.Height = _NormalStateDimensions.Height;
@@ -1081,8 +1081,8 @@ namespace TORTALIX.DotNetBar
 
                     switch (_SaveType)
                     {
-                        case FormSaveType.Size:
-                        case FormSaveType.Auto:
+                        case FormSaveType.Position:
+                        case FormSaveType.SizeAndPosition:
 
                             oFormInfo.Dimensions.Top = _NormalStateDimensions.Top;
                             oFormInfo.Dimensions.Left = _NormalStateDimensions.Left;

@@ -10,8 +10,8 @@ using TORTALIX.Company;
 using TORTALIX.DiffApp.Properties;
 using TORTALIX.DotNetBar;
 using TORTALIX.General;
-using TORTALIX.General.DiffFiles;
-using TORTALIX.General.StreamTools;
+using FileType = TORTALIX.General.DiffFiles.FileType;
+using static TORTALIX.General.StreamTools;
 using TORTALIX.PrintPreview;
 using TORTALIX.WinControls;
 using TORTALIX.WinDiff;
@@ -20,7 +20,7 @@ namespace TORTALIX.DiffApp
 {
     public partial class DiffForm : AdvancedRibbonForm
     {
-        SettingsStore<DiffOptions> _OptionsStore = new SettingsStore<DiffOptions>(SettingsStoreLocation.ApplicationData, "TORTALIX Diff", "TORTALIXDiff", "DiffOptions.xml");
+        SettingsStore<DiffOptions> _OptionsStore = new SettingsStore<DiffOptions>(SettingsStoreLocation.UserApplicationLevel, "TORTALIX Diff", "TORTALIXDiff", "DiffOptions.xml");
         StyleManager _StyleManager;
         private string _FileName1 = string.Empty;
         private string _FileName2 = string.Empty;
@@ -53,11 +53,11 @@ namespace TORTALIX.DiffApp
 
         public void Initialize() {
             InitializeComponent();
-            HelpTopicId = (int)HelpTopic.MainFormIndex;
+            HelpTopicId = (int)DiffHelpTopics.MainWindow;
             TORTALIXLicense.FillSystemInfo();
-            _OptionsStore.Load();
+            _OptionsStore.Load(true);
 
-            FilePatternOptions.OptionsStore.Load();
+            FilePatternOptions.OptionsStore.Load(true);
             // The StyleManager is created only outside add-in mode, and only there is a color
             // style applied from the settings.
             if (AddIn) {
@@ -630,11 +630,11 @@ namespace TORTALIX.DiffApp
         }
 
         public void OpenFiles(string FileName1, string FileName2, string Description1, string Description2, bool ReadOnly1, bool ReadOnly2, long StartAt = 0, long Length = 0) {
-            OpenFiles(FileName1, FileName2, FileType.Unknown, FileType.Unknown, Description1, Description2, ReadOnly1, ReadOnly2, StartAt, Length);
+            OpenFiles(FileName1, FileName2, FileType.AutoDetect, FileType.AutoDetect, Description1, Description2, ReadOnly1, ReadOnly2, StartAt, Length);
         }
 
         public void OpenFiles(string FileName1, string FileName2, long StartAt = 0, long Length = 0) {
-            OpenFiles(FileName1, FileName2, FileType.Unknown, FileType.Unknown, string.Empty, string.Empty, false, false, StartAt, Length);
+            OpenFiles(FileName1, FileName2, FileType.AutoDetect, FileType.AutoDetect, string.Empty, string.Empty, false, false, StartAt, Length);
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace TORTALIX.DiffApp
             // before the possibly slow whole-file compare.
             DiffEditor.FileTypeDescription1 = DiffEditor.FileTypeDescription2 = "Binary";
             SetOptions();
-            long Index = FileTools.CompareFiles(FileName1, FileName2);
+            long Index = FileTools.CompareFiles(FileName1, FileName2, false);
             if (Index == -1) {
                 labFileSymbol.Text = "=";
                 SetOptions();
@@ -1036,9 +1036,9 @@ namespace TORTALIX.DiffApp
         private void SetOutlineMode(WinDiff.DiffEditor.OutlineMode Mode) {
             AppStatus.BusyOn("Setting up view");
             try {
-                butFullText.Checked = Mode == WinDiff.DiffEditor.OutlineMode.FullText;
-                butContextDiff.Checked = Mode == WinDiff.DiffEditor.OutlineMode.ContextDiff;
-                butDiffOnly.Checked = Mode == WinDiff.DiffEditor.OutlineMode.DiffsOnly;
+                butFullText.Checked = Mode == WinDiff.DiffEditor.OutlineMode.None;
+                butContextDiff.Checked = Mode == WinDiff.DiffEditor.OutlineMode.Context;
+                butDiffOnly.Checked = Mode == WinDiff.DiffEditor.OutlineMode.Changes;
                 DiffEditor.Outline = Mode;
             } finally {
                 AppStatus.BusyOff();
@@ -1456,21 +1456,21 @@ namespace TORTALIX.DiffApp
             if (AppStatus.Busy) {
                 return;
             }
-            SetOutlineMode(WinDiff.DiffEditor.OutlineMode.FullText);
+            SetOutlineMode(WinDiff.DiffEditor.OutlineMode.None);
         }
 
         private void butContextDiff_Click(object sender, EventArgs e) {
             if (AppStatus.Busy) {
                 return;
             }
-            SetOutlineMode(WinDiff.DiffEditor.OutlineMode.ContextDiff);
+            SetOutlineMode(WinDiff.DiffEditor.OutlineMode.Context);
         }
 
         private void butDiffOnly_Click(object sender, EventArgs e) {
             if (AppStatus.Busy) {
                 return;
             }
-            SetOutlineMode(WinDiff.DiffEditor.OutlineMode.DiffsOnly);
+            SetOutlineMode(WinDiff.DiffEditor.OutlineMode.Changes);
         }
 
         private void butShowFixedFonts_Click(object sender, EventArgs e) {
@@ -1774,7 +1774,7 @@ namespace TORTALIX.DiffApp
         }
 
         private void butVersionNotes_Click(object sender, EventArgs e) {
-            HelpTools.ShowTopic(this, (int)HelpTopic.VersionInformation);
+            HelpTools.ShowTopic(this, (int)DiffHelpTopics.VersionNotes);
         }
 
         private void butPrivacyPolicy_Click(object sender, EventArgs e) {

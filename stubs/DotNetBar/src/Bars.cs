@@ -145,10 +145,7 @@ namespace DevComponents.DotNetBar
             base.RebuildItems();
 
             // Wide enough for every item and for the title.
-            int liWidth = _Strip.Padding.Horizontal + Padding.Horizontal + 2;
-            foreach (ToolStripItem oView in _Strip.Items)
-                if (oView.Available)
-                    liWidth += oView.GetPreferredSize(Size.Empty).Width + oView.Margin.Horizontal;
+            int liWidth = _Strip.GetPreferredSize(Size.Empty).Width + Padding.Horizontal + 4;
             int liTitle = TextRenderer.MeasureText(_Title.Text, _Title.Font).Width + 8;
             Width = Math.Max(liWidth, liTitle);
         }
