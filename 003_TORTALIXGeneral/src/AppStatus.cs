@@ -50,8 +50,9 @@ namespace TORTALIX.General
         {
             get
             {
-                // True only on a thread that runs a Windows Forms message loop.
-                return Application.MessageLoop;
+                // True only on a thread that runs a Windows Forms message loop. Mono sets MessageLoop
+                // only after the main form's Shown event, so the thread of the open forms counts too.
+                return Application.MessageLoop || (Application.OpenForms.Count > 0 && !Application.OpenForms[0].InvokeRequired);
             }
         }
 

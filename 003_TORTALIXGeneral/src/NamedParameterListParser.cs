@@ -78,13 +78,13 @@ namespace TORTALIX.General
                 // and bare identifiers keep the default type and are stored as text.
                 while(Node != null)
                 {
-                    if (Node is ExpressionNodeValue)
-                    {
-                        Result[Result.Count - 1].Values.Add(new NamedParameterValue(((ExpressionNodeValue)Node).Value));
-                    }
-                    else if (Node is ExpressionNodeString)
+                    if (Node is ExpressionNodeString)
                     {
                         Result[Result.Count - 1].Values.Add(new NamedParameterValue(((ExpressionNodeString)Node).Value, NamedParameterDataType.String));
+                    }
+                    else if (Node is ExpressionNodeValue)
+                    {
+                        Result[Result.Count - 1].Values.Add(new NamedParameterValue(((ExpressionNodeValue)Node).Value));
                     }
                     else if (Node is ExpressionNodeIdentifier)
                     {

@@ -2,11 +2,11 @@ namespace LorneTor
 {
 	public enum AbortReason
 	{
+		None,
 		UserCancelled,
 		LostConnection,
 		LicenseExceeded,
-		OutOfMemory,
-		None
+		OutOfMemory
 	}
 
 	public enum CmdMode

@@ -1167,7 +1167,7 @@ namespace TORTALIX.RevisionArchiveApp
             this.Location = new System.Drawing.Point(0, 0);
             this.MinimumSize = new System.Drawing.Size(400, 300);
             this.Name = "RevisionArchiveForm";
-            this.SaveForm = TORTALIX.WinControls.FormSaveType.PositionAndSize;
+            this.SaveForm = TORTALIX.WinControls.FormSaveType.SizeAndPosition;
             this.Text = "TORTALIX Revision Archive";
             this.RibbonControl.ResumeLayout(false);
             this.RibbonControl.PerformLayout();

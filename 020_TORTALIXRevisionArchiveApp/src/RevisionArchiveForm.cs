@@ -36,7 +36,7 @@ namespace TORTALIX.RevisionArchiveApp
         // ---------------------------------------------------------------------------------
         private SettingsStore<RevisionArchiveOptions>
             _OptionsStore = new SettingsStore<RevisionArchiveOptions>(
-                SettingsStoreLocation.UserRoaming,
+                SettingsStoreLocation.UserApplicationLevel,
                 "TORTALIX Revision Archive", 
                 "TORTALIXRevisionArchive", 
                 "RevisionArchiveOptions.xml"
@@ -1085,10 +1085,14 @@ namespace TORTALIX.RevisionArchiveApp
         // ---------------------------------------------------------------------------------
         protected virtual void OnUndo(RevisionArchiveFormUndoEventArgs e)
         {
-            if (Undo != null) Undo(this, e);
+            // A handler that returns a result has done the restore itself; a failed one tells why.
+            RevisionArchiveOperationResult Result = Undo != null ? Undo(this, e) : null;
+            if (Result == null) return;
+            e.Handled = true;
+            if (!Result.Success) Prompt.Error(Result.Message);
         }
         // ---------------------------------------------------------------------------------
-        public delegate void UndoEventHandler(object Sender, RevisionArchiveFormUndoEventArgs e);
+        public delegate RevisionArchiveOperationResult UndoEventHandler(object Sender, RevisionArchiveFormUndoEventArgs e);
         // ---------------------------------------------------------------------------------
         public event UndoEventHandler Undo;
         // ---------------------------------------------------------------------------------
@@ -1144,7 +1148,7 @@ namespace TORTALIX.RevisionArchiveApp
 
             if (!Prompt.Confirm("You have choosen to extract the selected file revision into a temp file " +
                 "and open it with the Windows default associated program.  Continue?"
-                , true, true)) 
+                , true, true, OptionalDialogStoreType.Ok)) 
             {
                 return;
             }
@@ -1180,7 +1184,7 @@ namespace TORTALIX.RevisionArchiveApp
                 string TempDir = GetTempDir();
 
                 // CREATE TEMP FILE NAME
-                string OutputFileName = TempDir + @"\" + FileTools.GetFileName(OriginalFileName);
+                string OutputFileName = FileTools.CombinePath(TempDir, FileTools.GetFileName(OriginalFileName));
 
                 // EXTRACT FILE
                 ExtractRevision(RevisionNo, OutputFileName);
@@ -1232,7 +1236,7 @@ namespace TORTALIX.RevisionArchiveApp
                 string TempDir = GetTempDir();
 
                 // CREATE TEMP FILE NAME
-                string OutputFileName = TempDir + @"\" + FileTools.GetFileName(OriginalFileName);
+                string OutputFileName = FileTools.CombinePath(TempDir, FileTools.GetFileName(OriginalFileName));
 
                 // EXTRACT FILE
                 ExtractRevision(RevisionNo, OutputFileName);
@@ -1581,7 +1585,7 @@ namespace TORTALIX.RevisionArchiveApp
                 // The diff window copies the stay-on-top state, so it cannot open behind a pinned
                 // main window.
                 DiffForm.TopMost = this.TopMost;
-                DiffForm.ShowDialog(LeftFileName, RightFileName, DiffFiles.FileType.FlatFile, DiffFiles.FileType.FlatFile, _LeftDiffComment, _RightDiffComment, _LeftDiffReadOnly, _RightDiffReadOnly);
+                DiffForm.ShowDialog(LeftFileName, RightFileName, DiffFiles.FileType.AutoDetect, DiffFiles.FileType.AutoDetect, _LeftDiffComment, _RightDiffComment, _LeftDiffReadOnly, _RightDiffReadOnly);
             }
         }
         // ---------------------------------------------------------------------------------

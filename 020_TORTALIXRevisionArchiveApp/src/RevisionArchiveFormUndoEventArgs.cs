@@ -6,8 +6,6 @@ using TORTALIX.DotNetBar;
 using TORTALIX.General;
 using TORTALIX.RevisionArchiveApp.Properties;
 using TORTALIX.WinControls;
-using TORTALIX.WinControls.Collections;
-using TORTALIX.WinTree.VirtualTreeControl;
 using DevComponents.DotNetBar;
 using Infralution.Controls.VirtualTree;
 

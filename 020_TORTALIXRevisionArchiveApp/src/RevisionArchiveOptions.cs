@@ -207,11 +207,11 @@ namespace TORTALIX.RevisionArchiveApp
 			DeSerializer.ReadSectionStart( "SyncOptions" );
 			ObjectGenericDeSerializerItem Item;
 			// Peek first so the SectionEnd marker is left for ReadEndSection.
-			while ( (Item = DeSerializer.PeekItem()).Type != ObjectGenericDeSerializerItemType.SectionEnd )
+			while ( (Item = DeSerializer.PeekItem()).Type != ObjectGenericDeSerializerItemType.EndSection )
 			{
 				switch ( Item.Type )
 				{
-					case ObjectGenericDeSerializerItemType.SectionStart:
+					case ObjectGenericDeSerializerItemType.StartSection:
 						if ( Item.Name == "FilesHistory" )
 							DeSerializeFilesHistory( DeSerializer );
 						else
@@ -245,11 +245,11 @@ namespace TORTALIX.RevisionArchiveApp
 			// here.
 			DeSerializer.ReadSectionStart( "FilesHistory" );
 			ObjectGenericDeSerializerItem Item;
-			while ( (Item = DeSerializer.PeekItem()).Type != ObjectGenericDeSerializerItemType.SectionEnd )
+			while ( (Item = DeSerializer.PeekItem()).Type != ObjectGenericDeSerializerItemType.EndSection )
 			{
 				switch ( Item.Type )
 				{
-					case ObjectGenericDeSerializerItemType.SectionStart:
+					case ObjectGenericDeSerializerItemType.StartSection:
 						DeSerializer.ReadItem();
 						DeSerializer.ReadPastEndSection();
 						break;

@@ -22,7 +22,7 @@ namespace TORTALIX.RevisionArchiveApp
             if (Prompt.Confirm("If Active Backup has saved you from losing work or files we would love to know!" +
                 Environment.NewLine + Environment.NewLine +
                 "Would you like to give us a feedback testimonial?",
-                true, true, OptionalDialogStoreType.Application, false) == false) 
+                true, true, OptionalDialogStoreType.AnswerGiven, false) == false) 
                 { return; }
 
             WebTestimonial();

@@ -144,7 +144,7 @@ namespace TorteNor
             {
                 // A folder that is cut and waiting to be pasted is drawn in a different
                 // brightness.
-                if (_ExplorerForm.MainForm.FileHasBeenCut(_ExplorerForm.SyncPair, TORTALIX.General.FileTools.CombinePath(_ExplorerForm.LeftClipboardKey, _Dir.FilePath(_PrimarySide, false))))
+                if (_ExplorerForm.MainForm.FileHasBeenCut(_ExplorerForm.SyncPair, TORTALIX.General.FileTools.CombinePath(RootForm.CombinePath, _Dir.FilePath(_PrimarySide, false))))
                     icon = TORTALIX.General.DrawTools.ChangeImageBrightness(icon, 40);
             }
             

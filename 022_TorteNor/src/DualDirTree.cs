@@ -13,6 +13,17 @@ namespace TorteNor
         { }
 
         /// <summary>
+        /// The root of a pair's folders; its settings give the file systems that are read.
+        /// </summary>
+        public DualDirTree(SyncPair SyncPair) : this(SyncPair.RootDualFileSystemTreeNodeInfo)
+        {
+            _Settings = new DualDirTreeSettings();
+            _Settings.SyncPair = SyncPair;
+            _Settings.LeftFileSystem = SyncPair.LeftSyncLocation.FileSystem;
+            _Settings.RightFileSystem = SyncPair.RightSyncLocation.FileSystem;
+        }
+
+        /// <summary>
         /// Children are created as DualDirTree so the cast of Root in ReadDirectoryItems holds.
         /// </summary>
         protected override Tree<DualFileSystemTreeNodeInfo> CreateNewChild(DualFileSystemTreeNodeInfo Value)

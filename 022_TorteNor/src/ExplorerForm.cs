@@ -329,7 +329,7 @@ namespace TorteNor
         {
             // Reloads the children on every expand, so folders changed on disk since the last
             // visit appear.
-            e.Row.UpdateChildren(true);
+            e.Row.UpdateChildren(true, false);
         }
 
         private void vtDirs_GetParent(object sender, GetParentEventArgs e)
@@ -1144,12 +1144,12 @@ namespace TorteNor
             switch(((FileCheckBox)e.Control).CheckedStatus)
             {
                 case FileCheckedStatus.UnChecked:
-                case FileCheckedStatus.Partial:
+                case FileCheckedStatus.UnCheckedPartially:
                     SyncPair.SetChecked(CheckedPath(Dir));
                     break;
 
                 case FileCheckedStatus.Checked:
-                case FileCheckedStatus.PartialReverse:
+                case FileCheckedStatus.CheckedPartially:
                     SyncPair.SetUnChecked(CheckedPath(Dir));
                     break;
 
@@ -1180,12 +1180,12 @@ namespace TorteNor
             switch(((FileCheckBox)e.Control).CheckedStatus)
             {
                 case FileCheckedStatus.UnChecked:
-                case FileCheckedStatus.Partial:
+                case FileCheckedStatus.UnCheckedPartially:
                     SyncPair.SetChecked(CheckedPath(File));
                     break;
 
                 case FileCheckedStatus.Checked:
-                case FileCheckedStatus.PartialReverse:
+                case FileCheckedStatus.CheckedPartially:
                     SyncPair.SetUnChecked(CheckedPath(File));
                     break;
 
@@ -1714,7 +1714,7 @@ namespace TorteNor
                 return;
             }
 
-            MainForm.CreateSyncPlanCurrent(SelectedDir.FilePath(SyncPair.PrimaryFileNameSide, false), false);
+            MainForm.CreateSyncPlanCurrent(SelectedDir.FilePath(SyncPair.PrimaryFileNameSide, false), false, null);
         }
 
         private void miDirSyncPlanCustom_Click(object sender, EventArgs e)
@@ -1724,7 +1724,7 @@ namespace TorteNor
                 return;
             }
 
-            MainForm.CreateSyncPlanCurrent(SelectedDir.FilePath(SyncPair.PrimaryFileNameSide, false), true);
+            MainForm.CreateSyncPlanCurrent(SelectedDir.FilePath(SyncPair.PrimaryFileNameSide, false), true, null);
         }
 
         private void miDebugShowFolderContent_Click(object sender, EventArgs e)

@@ -98,7 +98,7 @@ namespace TorteNor {
     }
     public string SelectedCombinedDirPath {
       get {
-        return FileTools.CombinePath(FileTools.PathRoot, SelectedDir.FilePath(SyncPair.PrimaryFileNameSide, false));
+        return FileTools.CombinePath(RootForm.CombinePath, SelectedDir.FilePath(SyncPair.PrimaryFileNameSide, false));
       }
     }
     public string SelectedRelativeCombinedDirPath {
@@ -331,7 +331,7 @@ namespace TorteNor {
     }
     private string SelectedCombinedFileName {
       get {
-        return FileTools.CombinePath(FileTools.PathRoot, FilePath(SelectedFile));
+        return FileTools.CombinePath(RootForm.CombinePath, FilePath(SelectedFile));
       }
     }
     private string SelectedLeftFileName {

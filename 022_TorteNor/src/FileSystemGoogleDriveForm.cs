@@ -228,7 +228,7 @@ namespace TorteNor
 
         private void butGoogleDrive_Click(object sender, EventArgs e)
         {
-            TORTALIX.General.FileTools.RunFile(TORTALIX.General.ProgramInfo.GoogleDriveURL);
+            TORTALIX.General.FileTools.RunFile("https://drive.google.com/");
         }
 
         private void butResetConnection_Click(object sender, EventArgs e)

@@ -45,7 +45,7 @@ namespace TorteNor
             new SettingsStore<SyncProjectVolatile>
             {
                 EncryptionPassword = EncryptionPassword,
-                FileName           = FileTools.FileNameChangeExt (FileName, SyncProjectVolatile.FileExt),
+                FileName           = FileTools.FileNameChangeExt (FileName, "ajcsv"),
                 Settings           = Project.VolatileInfo
             }.Load (true, true);
 
@@ -256,7 +256,7 @@ namespace TorteNor
                           &&  (SP.SyncLogic.SizeLarger            == false)
                           &&  (SP.SyncLogic.SizeSmaller           == false)
                           &&  (SP.SyncLogic.SizeEqual             == false)
-                          &&  (SP.SyncLogic.SyncFileContent       == SyncFileContentType.DoNotChecK)
+                          &&  (SP.SyncLogic.SyncFileContent       == SyncFileContentType.Any)
                         )
                         {
                             SP.SyncLogic.LogicType = SyncLogicType.Synchronize;

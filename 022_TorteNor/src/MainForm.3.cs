@@ -410,14 +410,14 @@ namespace TorteNor
 
       // StartPath is the selected explorer directory, resolved on the current pair's primary file
       // name side.
-      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide), false, null);
+      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide, false), false, null);
     }
 
     private void butExplorerSyncPlan2_Click(System.Object sender, System.EventArgs e)
     {
       if (AppStatus.Busy) { return; }
 
-      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide), false, null);
+      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide, false), false, null);
     }
 
     private void butExplorerSyncPlanSelected_Click(System.Object sender, System.EventArgs e)
@@ -433,14 +433,14 @@ namespace TorteNor
 
       // These two handlers read _CurrentSyncPair, while the non-custom handlers read
       // CurrentSyncPair.
-      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(_CurrentSyncPair.PrimaryFileNameSide), true, null);
+      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(_CurrentSyncPair.PrimaryFileNameSide, false), true, null);
     }
 
     private void butExplorerSyncPlanCustom2_Click(System.Object sender, System.EventArgs e)
     {
       if (AppStatus.Busy) { return; }
 
-      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(_CurrentSyncPair.PrimaryFileNameSide), true, null);
+      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(_CurrentSyncPair.PrimaryFileNameSide, false), true, null);
     }
 
     private void butExplorerSyncPlanCustomSelected_Click(System.Object sender, System.EventArgs e)
@@ -469,7 +469,7 @@ namespace TorteNor
         return;
       }
 
-      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide), CustomLogic, SelectedFiles.ToArray());
+      CreateSyncPlanCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide, false), CustomLogic, SelectedFiles.ToArray());
     }
 
     #endregion
@@ -1078,7 +1078,7 @@ namespace TorteNor
         return;
       }
 
-      SyncCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide), null);
+      SyncCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide, false), null);
     }
 
     private void butExplorerSync2_Click(System.Object sender, System.EventArgs e)
@@ -1088,7 +1088,7 @@ namespace TorteNor
         return;
       }
 
-      SyncCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide), null);
+      SyncCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide, false), null);
     }
 
     /// <summary>
@@ -1113,7 +1113,7 @@ namespace TorteNor
         return;
       }
 
-      SyncCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide), SelectedFiles.ToArray());
+      SyncCurrent(ExplorerForm.SelectedDir.FilePath(CurrentSyncPair.PrimaryFileNameSide, false), SelectedFiles.ToArray());
     }
     #endregion
 

@@ -90,31 +90,31 @@ namespace TorteNor
 			// help is shown.
 			if (HomeShowing)
 			{
-				HelpTools.ShowTopic(this, (int)Help.HomeForm);
+				HelpTools.ShowTopic(this, HelpTopics.HomeTab);
 				return;
 			}
 
 			if (ExplorerShowing)
 			{
-				HelpTools.ShowTopic(this, (int)Help.ExplorerForm);
+				HelpTools.ShowTopic(this, HelpTopics.ExplorerTab);
 				return;
 			}
 
 			if (SyncPlanShowing)
 			{
-				HelpTools.ShowTopic(this, (int)Help.SyncPlanForm);
+				HelpTools.ShowTopic(this, HelpTopics.SyncPlanTab);
 				return;
 			}
 
 			if (HistoryShowing)
 			{
-				HelpTools.ShowTopic(this, (int)Help.HistoryForm);
+				HelpTools.ShowTopic(this, HelpTopics.HistoryTab);
 				return;
 			}
 
 			if (ReportShowing)
 			{
-				HelpTools.ShowTopic(this, (int)Help.ReportForm);
+				HelpTools.ShowTopic(this, HelpTopics.ReportTab);
 				return;
 			}
 		}

@@ -777,7 +777,7 @@ namespace TorteNor
 
 				// A replacement file name is set only when the given name has a recognised path
 				// type.
-				if (FileTools.GetPathType(FileName) != PathType.None)
+				if (FileTools.GetPathType(FileName) != FileTools.DirPathType.Unknown)
 				{
 					ra.ReplacementFileName = FileName;
 				}
@@ -790,7 +790,7 @@ namespace TorteNor
 			{			
 				// Restoring is refused when the file exists and its archive version check
 				// succeeds, reported as already restored.
-				ra.Undo += delegate(object sender, RevisionArchiveOperationEventArgs e)
+				ra.Undo += delegate(object sender, RevisionArchiveFormUndoEventArgs e)
 				{
 					RevisionArchiveForm f = (RevisionArchiveForm)sender;
 
@@ -804,7 +804,8 @@ namespace TorteNor
 						}
 					}
 
-					return f.Undo(null, e, FileName, FileSystem);
+					FileSystem.ExtractArchive(FileName, e.RevisionNo);
+					return new RevisionArchiveOperationResult(true, string.Empty);
 				};
 
 				ra.ShowDialog(Folder);

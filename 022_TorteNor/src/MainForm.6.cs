@@ -9,7 +9,7 @@ using DevComponents.DotNetBar;
 
 using TORTALIX.General;
 using TORTALIX.ArchiveCommon;
-using TORTALIX.DiffApp.DiffArchive;
+using TORTALIX.DotNetBar;
 using TORTALIX.WinControls;
 
 using TORTALIX.Cloud;
@@ -87,7 +87,7 @@ namespace TorteNor
             // Files with the legacy project extension carry a single pair and go through the old
             // importer; any other extension, including All Files picks, is read as the current
             // format, which may yield several pairs.
-            if (FileTools.GetFileExt(of.FileName).ToLower() == ProgramInfo.LegacyProjectExt)
+            if (FileTools.GetFileExt(of.FileName).ToLower() == Parameters.OldProjectExt)
             {
                 // No project is passed here, unlike ImportOldProject, which hands the current
                 // Project to the importer.
@@ -284,7 +284,7 @@ namespace TorteNor
         }
         private void butVersionNotes_Click(object sender, EventArgs e)
         {
-            HelpTools.ShowTopic(this, (int)HelpContexts.Versions);
+            HelpTools.ShowTopic(this, HelpTopics.VersionNotes);
         }
 
         protected override void Dispose(bool disposing)

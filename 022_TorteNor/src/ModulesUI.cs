@@ -11,6 +11,11 @@ namespace TorteNor
     /// </summary>
     public static class FreeEditionPrompts
     {
+        /// <summary>
+        /// Shown in place of a command line that the free edition may not run.
+        /// </summary>
+        public const string FreeEditionModeMessage = "Licesense Required: Please purchase a license to perform tasks from the command line.";
+
         public static void MaxItemsExceeded()
         {
             // Environment.NewLine and the literal "\r\n" produce the same line break on Windows.
@@ -54,6 +59,8 @@ namespace TorteNor
     /// </summary>
     public class ModulesUI
     {
+        public const string CachingDescription = "Last Synced Caching";
+
         public static bool TransformsAllowedOrShowError()
         {
             if (!LorneTor.Modules.TransformsAllowed)

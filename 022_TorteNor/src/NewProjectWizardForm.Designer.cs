@@ -12,7 +12,6 @@ using TORTALIX.WinControls;
 using TORTALIX.General;
 using TORTALIX.WinTree;
 using TORTALIX.DiffApp;
-using TORTALIX.QWhaleCommon;
 using TORTALIX.ArchiveCommon;
 
 using DevComponents.DotNetBar;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using TORTALIX.ArchiveCommon;
 using TORTALIX.DiffApp;
 using TORTALIX.General;
-using TORTALIX.QWhaleCommon;
 using TORTALIX.WinControls;
 using LorneTor;
 using DevComponents.DotNetBar;

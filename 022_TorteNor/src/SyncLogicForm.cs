@@ -151,11 +151,11 @@ namespace TorteNor
         if (this.WizardFinish)
           this.butOk.Text = LorneTor.Language.Strings(723);
         else
-          this.butOk.Text = TORTALIX.General.Language.Strings(216);
+          this.butOk.Text = Language.Strings(216);
       }
       else
       {
-        this.butOk.Text = TORTALIX.General.Language.Strings(217);
+        this.butOk.Text = Language.Strings(217);
       }
 
       this.LoadSettings();

@@ -5,7 +5,6 @@ using TORTALIX.WinTree;
 using ValvaZo;
 using TorteNor;
 using LorneTor;
-using LorneTor.Objects;
 using Infralution.Controls.VirtualTree;
 using System;
 using System.Collections.Generic;
@@ -328,7 +327,7 @@ namespace TorteNor
                             MainForm.CheckSyncPairs();
                         }
                         return false;
-                    case AbortReason.LicenseExceeded: if (Interactive) ValvaZo.FreeEditionPrompts.MaxItemsExceeded(); break;
+                    case AbortReason.LicenseExceeded: if (Interactive) FreeEditionPrompts.MaxItemsExceeded(); break;
                     case AbortReason.OutOfMemory:
                         Prompt.Info("Sync aborted because there is not enough memory to load the file list diff in this folder.");
                         break;
@@ -563,13 +562,13 @@ namespace TorteNor
         /// </summary>
         private void RemoveFile(SyncPlanPair PlanPair, SyncTree File)
         {
-            if (File.Value.Action != DualDirectoryListItemAction.None)
+            if (File.Value.Action != SyncActionType.None)
             {
                 PlanPair.Stats.DecTotals(File);
                 if (_ListFiles != null) _ListFiles.Remove(File);
             }
-            foreach (var Child in File.AllChildren())
-                if (Child.Value.Action != DualDirectoryListItemAction.None)
+            foreach (SyncTree Child in File.AllChildren())
+                if (Child.Value.Action != SyncActionType.None)
                 {
                     PlanPair.Stats.DecTotals(Child);
                     if (_ListFiles != null) _ListFiles.Remove(Child);

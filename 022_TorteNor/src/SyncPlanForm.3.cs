@@ -418,7 +418,7 @@ namespace TorteNor
             }
             // The hint about searching again is shown only for the first find, before any find
             // type has been stored.
-            if (_LastFindType == FindType.NotSet)
+            if (_LastFindType == FindType.None)
             {
                 Prompt.Info(Lang.MsgEndSearchRestarted + Environment.NewLine + Environment.NewLine + Lang.MsgPressF3ToSearchAgain, true);
             }
@@ -434,7 +434,7 @@ namespace TorteNor
         }
 
         /// <summary>
-        /// Repeats the last find exactly. Calling it before any find passes FindType.NotSet, which
+        /// Repeats the last find exactly. Calling it before any find passes FindType.None, which
         /// reaches the default case of the switch.
         /// </summary>
         internal void FindAgain()
@@ -469,7 +469,7 @@ namespace TorteNor
             SelectedFile = SelectedFile;
             Boolean LeftChanged;
             Boolean RightChanged;
-            TORTALIX.DiffApp.DiffTools.ShowDiff(
+            DiffTools.ShowDiff(
                 SyncPair, MainForm.Options, SyncPair.LeftSyncLocation.FileSystem, SyncPair.RightSyncLocation.FileSystem, SyncPair.SyncTransforms,
                 SelectedPrimaryFileName, SelectedLeftFileName, SelectedRightFileName,
                 SelectedFile.Value.Item.LeftInfo.LastWriteTimeUtc, SelectedFile.Value.Item.RightInfo.LastWriteTimeUtc, out LeftChanged, out RightChanged);

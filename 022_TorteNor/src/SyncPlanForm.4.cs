@@ -7,8 +7,6 @@ using TORTALIX.WinTree;
 using LorneTor;
 using DevComponents.DotNetBar;
 using Infralution.Controls.VirtualTree;
-using TORTALIX.Common;
-using TORTALIX.Common.Security;
 
 namespace TorteNor
 {
@@ -25,7 +23,7 @@ namespace TorteNor
 					// its place.
 					e.CanShowToolTip = false;
 					// Items with no planned action have no notes to show.
-					if (tn.Value.Action != SyncActions.None)
+					if (tn.Value.Action != SyncActionType.None)
 					{
 						// The flag must be set before ShowTooltip, since
 						// sstMain_BeforeTooltipDisplay reads it during the call; the finally
@@ -88,7 +86,7 @@ namespace TorteNor
 			{
 				if (this.vtSyncList.HoveredColumn == this.tcListAction)
 				{
-					if (tn.Value.Action != SyncActions.None)
+					if (tn.Value.Action != SyncActionType.None)
 					{
 						_ShowListToolTip = true;
 						try

@@ -3,18 +3,16 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using TORTALIX.WinControls;
-using TORTALIX.WinControls.Controller;
 using LorneTor;
 
 using DevComponents.DotNetBar;
 
 using TORTALIX.General;
 using TORTALIX.WinTree;
-using Treeview;
 using TORTALIX.Company;
+using TorteNor.Properties;
 using System.Runtime.ConstrainedExecution;
 using TORTALIX.DiffApp;
-using Arcana.Pascal;
 namespace TorteNor
 {
     public partial class SyncPlanForm : SubForm

@@ -2,7 +2,6 @@ using System.Threading;
 using System.Windows.Forms;
 using TORTALIX.DotNetBar;
 using TORTALIX.General;
-using TORTALIX.Properties;
 using TORTALIX.RevisionArchiveApp;
 using TORTALIX.WinControls;
 using TORTALIX.WinTree;

@@ -206,11 +206,11 @@ namespace TorteNor
                          + Environment.NewLine
                          + SyncPlanFormUIMsgStrings.MSG_TO_BE_REPLACED_WITH_XLATED_TEXT;
             }
-            // Only Nothing and LostConnection are expected; any other reason, including
+            // Only None and LostConnection are expected; any other reason, including
             // UserCancelled, reaches the default branch and throws.
             switch (AbortReason)
             {
-                case AbortReason.Nothing:
+                case AbortReason.None:
                     break;
                 case AbortReason.LostConnection:
 					// The lost-connection text goes in front of any failed-items text already
@@ -238,7 +238,7 @@ namespace TorteNor
                 {
                     if (Prompt.Confirm(SyncPlanFormUIMsgStrings.MSG_TO_BE_REPLACED_WITH_XLATED_TEXT, true, true,
                                    OptionalDialogStoreType.Cancel, false))
-						HelpTools.ShowTopic(this, WindowsHelpTopicIDs.AccessDeniedErrors);
+						HelpTools.ShowTopic(this, HelpTopics.AccessDeniedError);
                 }
             }
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WinTree=Infralution.Controls.VirtualTree;
-using Diff=TORTALIX.DiffApp.Diff;
+using Diff=TORTALIX.General.Diff;
 using System.Drawing;
 using LorneTor;
 
@@ -35,11 +35,11 @@ namespace TorteNor
     private TORTALIX.General.BackgroundProcess _SyncRunProcess=null;
     SyncRunner _SyncRunner = null;
     private bool _MultipleStats=true;
-    private FindType _LastFindType = FindType.All;
+    private FindType _LastFindType = FindType.None;
     private string _LastFindText = "";
     private bool _LastFindIgnoreCase = true;
     private bool _LastFindUseRegularExpressions = false;
-    private FindAction _FindAction = FindAction.Next;
+    private FindAction _FindAction = FindAction.NextThisSyncPair;
     private Side _FindSide = Side.None;
     private bool? _FindDirectory = null;
 
@@ -423,10 +423,9 @@ namespace TorteNor
     {
       for (int I = 0; I < vtSyncTree.SelectedItems.Count; ++I)
       {
-        // The cast assumes the control's SelectedItems is a NotificationList of SyncTree; anything
-        // else throws an InvalidCastException on the first item.
-        NotificationList<SyncTree> NL_ST = (NotificationList<SyncTree>)vtSyncTree.SelectedItems;
-        yield return (NL_ST[I]);
+        // The cast assumes the control's SelectedItems holds SyncTree items; anything else throws
+        // an InvalidCastException on the first item.
+        yield return ((SyncTree)vtSyncTree.SelectedItems[I]);
       }
     }
     
@@ -465,7 +464,7 @@ namespace TorteNor
     internal IEnumerable<SyncTree> GetSelectedFilesWithAction(bool IncludeChildren)
     {
       // With no flat list built yet, selected rows are walked in visible tree order and items
-      // whose action is Nothing or Equal are dropped. Once a list exists, every selected item is
+      // whose action is None are dropped. Once a list exists, every selected item is
       // returned with no action filter and in selection order, so callers get different sets
       // depending on whether the flat view was ever opened.
       if (_ListFiles == null)
@@ -476,7 +475,7 @@ namespace TorteNor
           {
             if (ST == SelST)
             {
-              if ((ST.Value.Action != SyncAction.Nothing) && (ST.Value.Action != SyncAction.Equal))
+              if (ST.Value.Action != SyncActionType.None)
               {
                 yield return (ST);
               }
@@ -515,7 +514,6 @@ namespace TorteNor
     //---------------------------------------------------------------
     
     //---------------------------------------------------------------
-    internal enum ChangeDirectionType { Left=1, Right, Swap }
     /// <summary>
     /// Direction defaults to Swap, which is what HaveSelectedFilesCanSetDirection uses to enable
     /// the menu item. Left and Right yield only items not already going that way and where either
@@ -532,24 +530,24 @@ namespace TorteNor
           {
             switch (Direction)
             {
-              case ChangeDirectionType.Left:
-                if ((ThisTree.Value.Direction != SyncDirection.LeftToRight) &&
-                    ThisTree.Value.Item.EitherSideCanUpdateDirection())
+              case ChangeDirectionType.LeftToRight:
+                if ((ThisTree.Value.Action != SyncActionType.CopyLeftToRight) &&
+                    (ThisTree.Value.Action != SyncActionType.None))
                 {
                   yield return (ThisTree);
                   break;
                 }
                 else continue;
-              case ChangeDirectionType.Right:
-                if ((ThisTree.Value.Direction != SyncDirection.RightToLeft) &&
-                    ThisTree.Value.Item.EitherSideCanUpdateDirection())
+              case ChangeDirectionType.RightToLeft:
+                if ((ThisTree.Value.Action != SyncActionType.CopyRightToLeft) &&
+                    (ThisTree.Value.Action != SyncActionType.None))
                 {
                   yield return (ThisTree);
                   break;
                 }
                 else continue;
               case ChangeDirectionType.Swap:
-                if ((ThisTree.Value.Action != SyncAction.Nothing) && (ThisTree.Value.Action != SyncAction.Equal))
+                if (ThisTree.Value.Action != SyncActionType.None)
                 {
                   yield return (ThisTree);
                   break;
@@ -569,7 +567,7 @@ namespace TorteNor
         {
           if (ThisTree == SelST)
           {
-            if (!ThisTree.Value.Item.TimeSame())
+            if (ThisTree.Value.Item.CompareLastWriteTime() != 0)
             {
               yield return (ThisTree);
             }
@@ -977,12 +975,11 @@ namespace TorteNor
         vtSyncList.SortColumn = tcListPath;
         vtSyncList.SortColumn.SortDirection = System.ComponentModel.ListSortDirection.Ascending;
         _ListFiles = new List<SyncTree>();
-        // Only items with an action other than Nothing go into the flat list, so Equal items still
-        // appear there. The sort column is set before the data source is bound, so the list is
+        // Only items with an action other than None go into the flat list. The sort column is set before the data source is bound, so the list is
         // sorted by path, ascending, from the start.
         foreach (LorneTor.SyncTree ST in _SyncTree.AllChildren())
         {
-          if (ST.Value.Action != SyncAction.Nothing)
+          if (ST.Value.Action != SyncActionType.None)
           {
             _ListFiles.Add(ST);
           }
@@ -1021,10 +1018,10 @@ namespace TorteNor
     //---------------------------------------------------------------
     private IEnumerable<SyncTree> GetSelectedListFiles()
     {
-      NotificationList<SyncTree> NL_SS = (NotificationList<SyncTree>)vtSyncList.SelectedItems;
+      System.Collections.IList NL_SS = vtSyncList.SelectedItems;
       for (int I = 0; I < NL_SS.Count; ++I)
       {
-        yield return (NL_SS[I]);
+        yield return ((SyncTree)NL_SS[I]);
       }
     }
 

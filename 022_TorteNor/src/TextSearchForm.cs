@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using TORTALIX.General;
 using TORTALIX.WinControls;
 
-using static LorneTor.WinGlobals;
 
 namespace TorteNor
 {

@@ -8,8 +8,6 @@ using LorneTor;
 using TORTALIX.DiffApp;
 using TORTALIX.General;
 
-using static LorneTor.WinGlobals;
-using static LorneTor.SyncGlobals;
 
 namespace TorteNor
 {

@@ -4,8 +4,6 @@ using TORTALIX.WinControls;
 using TORTALIX.General;
 using LorneTor;
 
-using static LorneTor.WinGlobals;
-using static LorneTor.SyncGlobals;
 
 
 namespace TorteNor

@@ -12,6 +12,7 @@ namespace TorteNor.Tests.WinDiff
 	/// <summary>
 	/// The side-by-side compare control as the Diff window uses it (needs a display: xvfb-run).
 	/// </summary>
+	[Collection("TORTALIXLicense")] // with DiffFormTests: Mono's printer list must not load twice at once
 	public class DiffEditorTests : IDisposable
 	{
 		private Form _Form = new Form();
