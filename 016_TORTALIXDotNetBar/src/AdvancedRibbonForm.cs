@@ -1009,7 +1009,7 @@ namespace TORTALIX.DotNetBar
 
                     switch (_SaveType)
                     {
-                        case FormSaveType.Position:
+                        case FormSaveType.Size:
                         case FormSaveType.SizeAndPosition:
 
                             if (oFormInfo.Dimensions.Width != -1) Width = oFormInfo.Dimensions.Width;
@@ -1024,7 +1024,7 @@ namespace TORTALIX.DotNetBar
 
 					switch (_SaveType)
 					{
-						case FormSaveType.Position:
+						case FormSaveType.Size:
 						case FormSaveType.SizeAndPosition:
 
 							// Normal bounds are captured before maximizing, so the size saved
@@ -1069,7 +1069,7 @@ namespace TORTALIX.DotNetBar
                 {
                     switch (_SaveType)
                     {
-                        case FormSaveType.Position:
+                        case FormSaveType.Size:
                         case FormSaveType.SizeAndPosition:
 
                             oFormInfo.Dimensions.Width = _NormalStateDimensions.Width;

@@ -215,9 +215,11 @@ namespace DevComponents.DotNetBar
 
         /// <summary>
         /// Bars added without a dock (such as bars built at run time) line up after the others.
+        /// When the bars are wider than the panel, the panel scrolls to them.
         /// </summary>
         protected override void OnLayout(LayoutEventArgs levent)
         {
+            int liWidth = Padding.Horizontal;
             Control[] oControls = new Control[Controls.Count];
             Controls.CopyTo(oControls, 0);
             foreach (Control oControl in oControls)
@@ -227,7 +229,11 @@ namespace DevComponents.DotNetBar
                     oControl.Dock = DockStyle.Left;
                     oControl.BringToFront();
                 }
+                if (oControl is RibbonBar && oControl.Visible)
+                    liWidth += oControl.Width;
             }
+            if (AutoScrollMinSize.Width != liWidth)
+                AutoScrollMinSize = new Size(liWidth, 0);
             base.OnLayout(levent);
         }
 
