@@ -55,6 +55,13 @@ namespace LorneTor
                 SourceFileDrive += System.IO.Path.DirectorySeparatorChar;
                 SourceFilePath = SourceFilePath.Substring(SourceFileDrive.Length, SourceFilePath.Length - SourceFileDrive.Length);
             }
+            // A path rooted without a drive, as on Linux, has its root separator taken off and
+            // added back in the same way.
+            else if (SourceFilePath.StartsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+            {
+                SourceFileDrive = System.IO.Path.DirectorySeparatorChar.ToString();
+                SourceFilePath = SourceFilePath.Substring(1);
+            }
             string SourceFileNameOnly = FileTools.GetFileName(SourceFileName);
 
             ReportSB.AppendLine("Source file: " + SourceFileName);

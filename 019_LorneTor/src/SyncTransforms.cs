@@ -234,6 +234,12 @@ namespace LorneTor {
 				SourceDrive += Path.DirectorySeparatorChar;
 				SourceFilePath = SourceFilePath.Substring(SourceDrive.Length, SourceFilePath.Length - SourceDrive.Length);
 			}
+			// A path rooted without a drive, as on Linux, has its root separator taken off and
+			// added back in the same way.
+			else if (SourceFilePath.StartsWith(Path.DirectorySeparatorChar.ToString())) {
+				SourceDrive = Path.DirectorySeparatorChar.ToString();
+				SourceFilePath = SourceFilePath.Substring(1);
+			}
 			string SourceFileNameNoPath = FileTools.GetFileName(SourceFileName);
 
 			SyncDirectionType ReverseDirection;

@@ -6,7 +6,7 @@ using System.Drawing;
 namespace TorteNor
 {
     /// <summary>
-    /// Tree control that uses DirNameWidget for the "Value" column so folder cells show
+    /// Tree control that uses DirNameWidget for the folder column (tcDir) so folder cells show
     /// side-coloured icons.
     /// </summary>
     public class DualDirDisplayTree : AdvancedVirtualTree
@@ -27,7 +27,7 @@ namespace TorteNor
 
         protected override CellWidget CreateCellWidget(RowWidget rowWidget, Column column)
         {
-            if (column.Name == "Value")
+            if (column.Name == "tcDir")
                 return new DirNameWidget(this, rowWidget, column, ExplorerForm, PrimarySide, (DualDirTree)rowWidget.Row.Item);
             else
                 return base.CreateCellWidget(rowWidget, column);

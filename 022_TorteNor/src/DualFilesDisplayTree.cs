@@ -5,7 +5,7 @@ using Infralution.Controls.VirtualTree;
 namespace TorteNor
 {
     /// <summary>
-    /// Tree control for the file list that uses FileNameWidget for the "Value" column.
+    /// Tree control for the file list that uses FileNameWidget for the name column (tcName).
     /// </summary>
     public class DualFilesDisplayTree : AdvancedVirtualTree
     {
@@ -25,7 +25,7 @@ namespace TorteNor
 
         protected override CellWidget CreateCellWidget(RowWidget rowWidget, Column column)
         {
-            if (column.Name == "Value")
+            if (column.Name == "tcName")
                 return new FileNameWidget(rowWidget, column, ExplorerForm, PrimarySide, (DualDirectoryListItem)rowWidget.Row.Item);
             else
                 return base.CreateCellWidget(rowWidget, column);

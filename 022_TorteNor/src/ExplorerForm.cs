@@ -1107,7 +1107,7 @@ namespace TorteNor
         #region Check box selection cell editor
         /// <summary>
         /// Key for a folder in the pair's check tree. The root uses RootForm.CombinePath, and any
-        /// other folder path gets a "." prefix.
+        /// other folder path is joined under it, as the plan creator reads the tree.
         /// </summary>
         string CheckedPath(DualDirTree Dir)
         {
@@ -1118,16 +1118,16 @@ namespace TorteNor
             }
             else
             {
-                Path="."+Path;
+                Path=FileTools.CombinePath(RootForm.CombinePath, Path);
             }
             return Path;
         }
 
         string CheckedPath(DualDirectoryListItem File)
         {
-            // A file's key is its folder's key, then "/", then its primary name, so the file and
+            // A file's key is its folder's key joined with its primary name, so the file and
             // folder keys nest.
-            return CheckedPath(SelectedDir)+"/"+File.GetFileName(SyncPair.PrimaryFileNameSide);
+            return FileTools.CombinePath(CheckedPath(SelectedDir), File.GetFileName(SyncPair.PrimaryFileNameSide));
         }
 
         private void ceDirCheckBox_InitializeControl(object sender, CellEditorInitializeEventArgs e)

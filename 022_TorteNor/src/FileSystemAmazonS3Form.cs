@@ -125,8 +125,8 @@ namespace TorteNor
 			FS.ConnectionUserName = _TestFS.ConnectionUserName;
 			FS.ConnectionPassword = _TestFS.ConnectionPassword;
 			FS.UseSSL = _TestFS.UseSSL;
-			// For example, bucket "photos" and folder "img/raw" give "/photos/img/raw".
-			FS.RootDirectory = "/" + _TestFS.Bucket + "/" + dePath.DirectoryName;
+			// For example, bucket "photos" and folder "img/raw" give "AS3:photos:img/raw".
+			FS.RootDirectory = "AS3:" + _TestFS.Bucket + ":" + dePath.DirectoryName;
 			return true;
 		}
 

@@ -67,9 +67,9 @@ namespace TorteNor {
             FS.ConnectionUserName = _TestFS.ConnectionUserName;
             FS.ConnectionPassword = _TestFS.ConnectionPassword;
 
-            // The bucket is the first path segment, e.g. bucket "photos" and folder "raw" give
-            // "/photos/raw".
-            FS.RootDirectory = "/" + _TestFS.BucketName + "/" + dePath.DirectoryName;
+            // The bucket is the second field, e.g. bucket "photos" and folder "raw" give
+            // "BackblazeB2:photos:raw".
+            FS.RootDirectory = "BackblazeB2:" + _TestFS.BucketName + ":" + dePath.DirectoryName;
 			return true;
 		}
 

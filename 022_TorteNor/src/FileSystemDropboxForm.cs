@@ -100,9 +100,9 @@ namespace TorteNor
          FS.AccessToken = _AccessToken;
          FS.RefreshToken = _RefreshToken;
 
-         // The stored root is the fixed Dropbox prefix, the account id, a slash, then the chosen
-         // folder; with account id "abc" and folder "Docs" it ends in "abc/Docs".
-         FS.RootDirectory = Constants.DropboxRootDirectory + _DropboxUserId + @"/" + dePath.DirectoryName;
+         // The stored root is the chosen folder; the account id, which itself holds a colon
+         // ("dbid:..."), is kept in ConnectionUserName above.
+         FS.RootDirectory = dePath.DirectoryName;
 
          return true;
          }

@@ -150,7 +150,7 @@ namespace TorteNor
             FS.TopLevelRootDirectory = _TestFS.TopLevelRootDirectory;
             // The stored root combines the host with the folder picked through the test
             // connection.
-            FS.RootDirectory = "FTP://" + FS.ConnectionHost + "/" + dePath.DirectoryName;
+            FS.RootDirectory = "FTP:" + FS.ConnectionHost + ":" + dePath.DirectoryName;
             if (cmbTimeDifference.SelectedIndex == 1)
             {
                 // This is the reverse of the split done in OnShowing. Combo index 1 turns the

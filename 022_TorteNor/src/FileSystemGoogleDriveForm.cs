@@ -108,9 +108,9 @@ namespace TorteNor
             // the dialog opened.
             FS.ConnectionUserName = _UserEmail;
             FS.AccessData = _AccessData;
-            // Saved as "::" + email + "::" + folder. For example, account user and folder /Docs
-            // give "::user::/Docs".
-            FS.RootDirectory = "::" + _UserEmail + "::" + dePath.DirectoryName;
+            // Saved as "GDrive:" + email + ":" + folder. For example, account user and folder /Docs
+            // give "GDrive:user:/Docs".
+            FS.RootDirectory = "GDrive:" + _UserEmail + ":" + dePath.DirectoryName;
 
             return true;
         }

@@ -100,8 +100,8 @@ namespace TorteNor
       FS.AccessToken = _AccessToken;
 
       // The stored root combines drive and folder, e.g. drive id "abc" and folder "/Docs" give
-      // "/drives/abc/root:/Docs".
-      FS.RootDirectory = "/drives/" + _TestFS.DriveId + "/root:" + dePath.DirectoryName;
+      // "OneDrive:abc:/Docs".
+      FS.RootDirectory = "OneDrive:" + _TestFS.DriveId + ":" + dePath.DirectoryName;
 
       return true;
     }

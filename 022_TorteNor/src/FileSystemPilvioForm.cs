@@ -109,10 +109,10 @@ namespace TorteNor
 		    FS.ConnectionPassword = _TestFS.ConnectionPassword;
             FS.UseSSL = _TestFS.UseSSL;
 
-            // Stored as "/bucket/folder". The bucket comes from the connection that passed
+            // Stored as "Pilvio:bucket:folder". The bucket comes from the connection that passed
             // testing, not from the combo text, so the bucket and folder that are saved are the
             // ones the tree browsed.
-            FS.RootDirectory = "/" + _TestFS.Bucket + @"/" + dePath.DirectoryName;
+            FS.RootDirectory = "Pilvio:" + _TestFS.Bucket + @":" + dePath.DirectoryName;
 			return true;
 		}
 

@@ -195,8 +195,8 @@ public class FileSystemTORTALIXForm : FileSystemBaseForm
 		
 		FS.TopLevelRootDirectory = _TestFS.TopLevelRootDirectory;
 		// The root is built from the host and the chosen folder. For example, host "srv" and
-		// folder "docs" give "/srv/docs".
-		FS.RootDirectory = "/" + FS.ConnectionHost + "/"
+		// folder "docs" give "TORTALIX:srv:docs".
+		FS.RootDirectory = "TORTALIX:" + FS.ConnectionHost + ":"
 			+ dePath.DirectoryName;
 		FS.SendBufferSize = _SendBufferSize;
 		FS.ReceiveBufferSize = _ReceiveBufferSize;

@@ -128,7 +128,7 @@ namespace TorteNor
             FS.Region = (TORTALIX.AWS.WasabiRegion)cmbRegion.SelectedIndex;
             FS.UseSSL = this._TestFS.UseSSL;
 
-            FS.RootDirectory = "wasabi://" + _TestFS.Bucket + @"\" + dePath.DirectoryName;
+            FS.RootDirectory = "Wasabi:" + _TestFS.Bucket + @":" + dePath.DirectoryName;
 
             return true;
         }

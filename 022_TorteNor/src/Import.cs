@@ -449,7 +449,7 @@ namespace TorteNor
             // quotes becomes *.txt. A value shorter than two characters makes Substring throw.
             if (Section.ContainsKey ("Amount"))
             {
-                for (int Cnt=0; Cnt<Section.Count; Cnt++)
+                for (int Cnt=0; Cnt<Section.Count - 1; Cnt++)
                 {
                     string S       = Section[Cnt.ToString()];
                     Result.Add (S.Substring(1, S.Length - 2));

@@ -661,9 +661,9 @@ namespace TorteNor
 			AppStatus.BusyOn("Opening file in text editor...");
 			try
 			{
-				// Every %FILE% in the configured parameters is replaced by the work file path. For
-				// example, "-n %FILE%" with C:\w\a.txt becomes "-n C:\w\a.txt".
-				FileTools.RunProgram(Options.TextEditorProgram, Options.TextEditorProgramParams.Replace("%FILE%", FileName), null, false, false);
+				// Every %1 in the configured parameters is replaced by the work file path. For
+				// example, "-n %1" with C:\w\a.txt becomes "-n C:\w\a.txt".
+				FileTools.RunProgram(Options.TextEditorProgram, Options.TextEditorProgramParams.Replace("%1", FileName), null, false, false);
 			}
 			finally
 			{

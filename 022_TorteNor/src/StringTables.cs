@@ -5,9 +5,11 @@ namespace TorteNor
 
 	internal static class ProtectedStrings
 	{
+		// The key is given with its table's name, so that where a lookup names a stored setting
+		// (the Quick Folders recent list) the setting's name does not begin with a digit.
 		public static string Get(int Id)
 		{
-			return Id.ToString();
+			return nameof(ProtectedStrings) + Id.ToString();
 		}
 	}
 

@@ -645,8 +645,6 @@ namespace Infralution.Controls.VirtualTree
             Row Found;
             if (_RowsByItem.TryGetValue(item, out Found) && !Found.Detached)
                 return Found;
-            if (GetParent == null)
-                return null;
 
             List<object> Chain = new List<object>();
             object Current = item;
@@ -655,6 +653,12 @@ namespace Infralution.Controls.VirtualTree
                 if (Chain.Count > 10000)
                     return null;
                 Chain.Insert(0, Current);
+                if (GetParent == null)
+                {
+                    // Without a GetParent handler an item is taken to be a child of the root.
+                    Current = _RootRow.Item;
+                    break;
+                }
                 GetParentEventArgs e = new GetParentEventArgs(Current);
                 GetParent(this, e);
                 Current = e.Parent;
@@ -1280,7 +1284,8 @@ namespace Infralution.Controls.VirtualTree
                 int First = Math.Max(0, RowIndexAt(HeaderBottom));
                 GraphicsState State = graphics.Save();
                 graphics.SetClip(RowsArea);
-                for (int i = First; i < _VisibleRows.Count; i++)
+                // A handler run while painting may change the rows; the rest is painted on the next pass.
+                for (int i = First; i < _VisibleRows.Count && i < _RowTops.Count; i++)
                 {
                     int Top = HeaderBottom + _RowTops[i] - _ScrollY;
                     if (Top >= RowsArea.Bottom)
