@@ -484,6 +484,9 @@ namespace TORTALIX.General
 
 				Security.UseLatestTLS();
 				SMTP.Send(Message);
+				// Mono's MailMessage.Dispose leaves the attachments open, which keeps an attached
+				// report file locked for the next run.
+				foreach (Attachment A in Message.Attachments) A.Dispose();
 			}
 
 			return true;

@@ -262,7 +262,9 @@ namespace TORTALIX.WinTree
             if (DirPath == FileSystem.RootDirectory.ToLower())
                 return true;
             string RootDir = FileSystem.RootDirectory.ToLower();
-            if (!RootDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            // A generic file system's root such as "\" ends with its own separator, which is not the
+            // host's under Mono.
+            if (!RootDir.EndsWith(Path.DirectorySeparatorChar.ToString()) && !RootDir.EndsWith("\\"))
             {
                 RootDir = RootDir + Path.DirectorySeparatorChar.ToString();
             }

@@ -77,14 +77,14 @@ namespace TORTALIX.WinTree
                     string RootDirect = FileSystem.RootDirectory.ToLower();
                     // The trailing separator makes the prefix check match whole folder names, so a
                     // root of "c:\data" does not accept "c:\database\x".
-                    if (!RootDirect.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
+                    if (!RootDirect.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()) && !RootDirect.EndsWith("\\"))
                         RootDirect += System.IO.Path.DirectorySeparatorChar.ToString();
                     if (!DirPath.StartsWith(RootDirect))
                         throw new Exception("DirPath must start with FileSystem RootDirectory");
 
                     // For example, root "C:\Data" and value "C:\Data\A\B" give "a\b", relative to
                     // the tree root.
-                    DirPath = DirPath.Substring(RootDirect.Length, DirPath.Length - RootDirect.Length).TrimStart(System.IO.Path.DirectorySeparatorChar);
+                    DirPath = DirPath.Substring(RootDirect.Length, DirPath.Length - RootDirect.Length).TrimStart(System.IO.Path.DirectorySeparatorChar, '\\');
 				}
 
 				GoToPath(DirPath);
