@@ -22,12 +22,12 @@ namespace TORTALIX.RevisionArchiveApp
 
 	/// <summary>
 	/// Plain stand-in for the protection runtime of the standalone archive program (not in these
-	/// sources): it holds the state it is given, starts unlicensed with no key values, and loads no
-	/// licence.
+	/// sources): it starts as a protected build with no licence, no key values and no trial time
+	/// left, and loads no licence.
 	/// </summary>
 	internal class RevisionArchiveReactor : IDotNetReactor
 	{
-		public bool Evaluation_Lock_Enabled { get; set; }
+		public bool Evaluation_Lock_Enabled { get; set; } = true;
 		public bool Licensed { get; set; }
 		public SortedList KeyValueList { get; set; } = new SortedList();
 		public int Evaluation_Time { get; set; }
