@@ -1592,7 +1592,7 @@ namespace TORTALIX.RevisionArchiveApp
         private void ShowAlternativeDiff(string LeftFileName, string RightFileName)
         {
             // The alternative program receives both file paths.
-            FileTools.RunProgram(Options.AlternativeDiff, "\"" + LeftFileName + "\" \"" + RightFileName, null, true, false);
+            FileTools.RunProgram(Options.AlternativeDiff, "\"" + LeftFileName + "\" \"" + RightFileName + "\"", null, true, false);
         }
         // ---------------------------------------------------------------------------------
         private void lnkDiffToLatestFile_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

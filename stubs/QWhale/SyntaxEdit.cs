@@ -235,8 +235,8 @@ namespace QWhale.Editor
 		}
 
 		/// <summary>
-		/// Finds Text (exact case) after the selection, or before it with BackwardSearch, and
-		/// selects it. Returns false when there is no further match.
+		/// Finds Text (any case) after the selection, or before it with BackwardSearch, going on
+		/// from the other end of the text, and selects it. Returns false when there is no match.
 		/// </summary>
 		public bool Find(string Text, SearchOptions Options)
 		{
@@ -246,9 +246,10 @@ namespace QWhale.Editor
 			GetSelection(out Start, out End);
 			if ((Options & SearchOptions.BackwardSearch) == 0)
 			{
-				for (int y = End.Y; y < _Lines.Count; y++)
+				for (int n = 0; n <= _Lines.Count; n++)
 				{
-					int i = _Lines[y].IndexOf(Text, y == End.Y ? End.X : 0, StringComparison.Ordinal);
+					int y = (End.Y + n) % _Lines.Count;
+					int i = _Lines[y].IndexOf(Text, n == 0 ? End.X : 0, StringComparison.OrdinalIgnoreCase);
 					if (i >= 0)
 					{
 						Select(new Point(i, y), new Point(i + Text.Length, y));
@@ -258,12 +259,13 @@ namespace QWhale.Editor
 			}
 			else
 			{
-				for (int y = Start.Y; y >= 0; y--)
+				for (int n = 0; n <= _Lines.Count; n++)
 				{
-					int Limit = y == Start.Y ? Start.X : _Lines.GetLength(y);
+					int y = (Start.Y - n + _Lines.Count) % _Lines.Count;
+					int Limit = n == 0 ? Start.X : _Lines.GetLength(y);
 					if (Limit < Text.Length)
 						continue;
-					int i = _Lines[y].LastIndexOf(Text, Limit - 1, StringComparison.Ordinal);
+					int i = _Lines[y].LastIndexOf(Text, Limit - 1, StringComparison.OrdinalIgnoreCase);
 					if (i >= 0)
 					{
 						Select(new Point(i + Text.Length, y), new Point(i, y));

@@ -106,6 +106,37 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         /// <summary>
+        /// Next Error / Previous Error on the Report tab step through the "*** Error: ... ***"
+        /// lines the sync report writes, in the full and the summary view, from where a run
+        /// leaves the caret (after the last line it added).
+        /// </summary>
+        [Fact]
+        public void ReportNextPrevError_StepsThroughErrorLinesInBothViews()
+        {
+            const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            using (ReportForm Form = new ReportForm())
+            {
+                string[] Lines = { "Sync started", "*** Error: first ***", "Copied b.txt", "*** Error: second ***", "Done" };
+                foreach (string Line in Lines)
+                {
+                    typeof(ReportForm).GetMethod("AddText", Any).Invoke(Form, new object[] { Line });
+                    typeof(ReportForm).GetMethod("AddSummaryText", Any).Invoke(Form, new object[] { Line });
+                }
+                foreach (bool Summary in new[] { false, true })
+                {
+                    typeof(ReportForm).GetProperty("SummaryMode", Any).SetValue(Form, Summary);
+                    var Editor = (QWhale.Editor.SyntaxEdit)typeof(ReportForm).GetField(Summary ? "teSummaryReport" : "teReport", Any).GetValue(Form);
+                    typeof(ReportForm).GetMethod("FindNextError", Any).Invoke(Form, null);
+                    Assert.Equal(1, Editor.Position.Y);
+                    typeof(ReportForm).GetMethod("FindNextError", Any).Invoke(Form, null);
+                    Assert.Equal(3, Editor.Position.Y);
+                    typeof(ReportForm).GetMethod("FindPrevError", Any).Invoke(Form, null);
+                    Assert.Equal(1, Editor.Position.Y);
+                }
+            }
+        }
+
+        /// <summary>
         /// The report of a sync mailed through the project's own SendEmailReport, with the settings
         /// the project settings form writes, reaches the SMTP sink .ci/run starts on
         /// 127.0.0.1:1025 (log /tmp/smtp-sink.log). Mono's SmtpClient refuses
