@@ -43,7 +43,7 @@ namespace TORTALIX.General
     public void Clear()
     {
       // A fresh root node plus cleared invalidations means every directory must be read from disk
-      // again.
+      // again. Paths are kept below this root, split on the separator FileTools builds them with.
       _Tree = new FileSystemTree(new FileSystemTreeNodeInfo(new DirectoryListItem("root")));
       ClearInvalidatedPaths();
     }
@@ -64,7 +64,7 @@ namespace TORTALIX.General
     public bool HasDirBeenRead(string DirPath)
     {
       // Returns false when the path is not in the tree, so unknown directories count as unread.
-      var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(DirPath, true);
+      var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(DirPath, true, false, false, Path.DirectorySeparatorChar.ToString());
       if (TreeNode != null)
         return TreeNode.Value.Read;
       else
@@ -87,7 +87,7 @@ namespace TORTALIX.General
       }
       else
       {
-        var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(DirPath, true);
+        var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(DirPath, true, false, false, Path.DirectorySeparatorChar.ToString());
         if (TreeNode != null)
         {
           // invalidate it
@@ -111,7 +111,7 @@ namespace TORTALIX.General
       _InvalidatedPaths.Remove(DirPath);
 
       // add the dir, if it doesn't exist
-      var TreeNode = (FileSystemTree)_Tree.ForcePath(DirPath);
+      var TreeNode = (FileSystemTree)_Tree.ForcePath(DirPath, false, Path.DirectorySeparatorChar.ToString(), out _);
       // The old total is kept so the change can be passed up to the ancestors further down.
       var OldSize = TreeNode.Value.Item.Info.Size;
 
@@ -162,7 +162,7 @@ namespace TORTALIX.General
     /// <param name="FilePath"></param>
     public void DeleteItem(string FilePath)
     {
-      var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(FilePath, true);
+      var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(FilePath, true, false, false, Path.DirectorySeparatorChar.ToString());
       if (TreeNode != null)
       {
         // This size already includes all descendants, so one subtraction per ancestor keeps the
@@ -189,7 +189,7 @@ namespace TORTALIX.General
     /// <returns></returns>
     public IEnumerable<DirectoryListItem> DirectoryGetList(string DirPath, string FileIncludePatterns = "*.*", string FileExcludePatterns = "")
     {
-      var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(DirPath, true);
+      var TreeNode = (FileSystemTree)_Tree.FindNodeFromPath(DirPath, true, false, false, Path.DirectorySeparatorChar.ToString());
       if (TreeNode != null)
       {
         foreach (FileSystemTree Child in TreeNode.Children)

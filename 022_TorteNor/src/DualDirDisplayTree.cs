@@ -160,9 +160,9 @@ namespace TorteNor
             //Prepare the brush
             System.Drawing.Color textRowColor = System.Drawing.SystemColors.WindowText;
             // Special attention wins over the hidden or system grey. The trailing backslash marks
-            // the path as a folder. Unlike the cut check above, _ExplorerForm is not null-checked
-            // here.
-            if (_ExplorerForm.HasSpecialAttention(_Dir.FilePath(_ExplorerForm.SyncPair.PrimaryFileNameSide, false) + "\\"))
+            // the path as a folder. As in the cut check above, a tree without an Explorer (the file
+            // selector) skips it.
+            if (_ExplorerForm != null && _ExplorerForm.HasSpecialAttention(_Dir.FilePath(_ExplorerForm.SyncPair.PrimaryFileNameSide, false) + "\\"))
                 textRowColor = System.Drawing.Color.Red;
             else if ((_Dir.Value.Item.Hidden) || (_Dir.Value.Item.System))
                 textRowColor = System.Drawing.SystemColors.ControlDarkDark;

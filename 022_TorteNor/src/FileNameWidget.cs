@@ -94,7 +94,7 @@ namespace TorteNor
             int left = fileIcon.Width + 2;
             Color textColor = SystemColors.WindowText;
             // A flagged entry shows red even when it is also hidden or system.
-            if (_ExplorerForm.HasSpecialAttention(_ExplorerForm.FileSpecialAttentionPath(_File))) {
+            if (_ExplorerForm != null && _ExplorerForm.HasSpecialAttention(_ExplorerForm.FileSpecialAttentionPath(_File))) {
                 textColor = Color.Red;
             }
             else if (_File.Hidden || _File.System) {

@@ -138,6 +138,33 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         [Fact]
+        public void InfectionControlFileSelectorDrawsBothTrees()
+        {
+            MainForm Frm = NewMainForm(1);
+            try
+            {
+                // Sync Pair Settings > Infection Detection > Add opens the selector without an Explorer.
+                SyncPair Pair = SyncProjectStore.Project.SyncPairs[0];
+                Directory.CreateDirectory(Path.Combine(Pair.LeftSyncLocation.Path, "sub"));
+                File.WriteAllText(Path.Combine(Pair.LeftSyncLocation.Path, "control.doc"), "control");
+                using (FileSelectorForm Selector = new FileSelectorForm(Pair))
+                {
+                    Selector.Show();
+                    foreach (string Name in new[] { "vtDirs", "vtFiles" })
+                    {
+                        Control Tree = (Control)Field(Selector, Name);
+                        using (System.Drawing.Bitmap Shot = new System.Drawing.Bitmap(Tree.Width, Tree.Height))
+                            Tree.DrawToBitmap(Shot, new System.Drawing.Rectangle(0, 0, Tree.Width, Tree.Height));
+                    }
+                }
+            }
+            finally
+            {
+                Frm.Dispose();
+            }
+        }
+
+        [Fact]
         public void PasswordSetInProjectSettingsResavesTheProjectEncrypted()
         {
             const string Password = "Pr0ject!Secure#42";
