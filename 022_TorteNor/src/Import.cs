@@ -148,9 +148,9 @@ namespace TorteNor
                     if (Section["Second Folder"].StartsWith ("ftp://"))
                     {
                         SP.RightSyncLocation.FileSystemClass = typeof(TORTALIX.FTP.FileSystemFTP);
-                        // Only the path part is kept here, with slashes turned into the platform
-                        // separator. The full FTP path is rebuilt below once the account is known.
-                        SP.RightSyncLocation.Path            = StrTools.ExtractStr (Section["Second Folder"], "/", 1).Replace ('/', Path.DirectorySeparatorChar);
+                        // Only the folder after the host is kept here, with slashes turned into the
+                        // platform separator. The FTP root is rebuilt below once the account is known.
+                        SP.RightSyncLocation.Path            = ("/" + StrTools.TextAfterItem (Section["Second Folder"].Substring (6), "/")).Replace ('/', Path.DirectorySeparatorChar);
                     }
                     else
                     {
@@ -169,7 +169,7 @@ namespace TorteNor
                         Section = ini.Sections["Second Folder\\FTP"];
 
                         if (!Section.ContainsKey ("FTPAccount")) throw new Exception(Strings.Get(10080));
-                        SP.RightSyncLocation.Path = "ftp://" + Section["FTPAccount"] + "/" + SP.RightSyncLocation.Path;
+                        SP.RightSyncLocation.Path = "FTP:" + Section["FTPAccount"] + ":" + SP.RightSyncLocation.Path;
 
                         // The port is parsed and then turned back into a string, so a non-numeric
                         // value fails the import instead of being stored.
@@ -357,10 +357,10 @@ namespace TorteNor
 
                         foreach (string FileName2 in FilesToWorkOn)
                         {
-                            // Blank entries are skipped. The leading backslash turns each legacy
-                            // name into a path relative to the pair root before it is marked
-                            // unchecked.
-                            if (FileName2.Trim() != string.Empty) SP.SetUnChecked (@"\" + FileName2);
+                            // Blank entries are skipped. Each legacy name is joined under the check
+                            // tree's root, as the Explorer and the plan creator key it, before it
+                            // is marked unchecked.
+                            if (FileName2.Trim() != string.Empty) SP.SetUnChecked (FileTools.CombinePath (RootForm.CombinePath, FileName2.Replace ('\\', Path.DirectorySeparatorChar)));
                         }
                     }
                     #endregion section 'Files to work on'

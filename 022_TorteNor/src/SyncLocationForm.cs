@@ -107,6 +107,9 @@ public class SyncLocationForm : AdvancedForm
 
     protected override void OnShown(EventArgs e)
     {
+        // Mono's ShowDialog disables every open form, and the embedded form is open since OnShowing
+        // showed it; it is enabled again here unless its type is unlicensed.
+        FileSystemForm.Enabled = _FileSystemTypeInfo.Licensed;
         base.OnShown(e);
         FileSystemForm.FocusFirstControl();
     }

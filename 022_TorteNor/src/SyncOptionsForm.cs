@@ -622,10 +622,10 @@ namespace TorteNor
             // 
             this.cmbHomePairDoubleClick.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbHomePairDoubleClick.Items.AddRange(new object[] {
-            "Synchronise",
             "Edit Settings",
             "Open Folders",
-            "Compare Folders"});
+            "Compare Folders",
+            "Synchronise"});
             this.cmbHomePairDoubleClick.Location = new System.Drawing.Point(205, 227);
             this.cmbHomePairDoubleClick.Name = "cmbHomePairDoubleClick";
             this.cmbHomePairDoubleClick.Size = new System.Drawing.Size(237, 21);

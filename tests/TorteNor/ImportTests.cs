@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Reflection;
 using LorneTor;
+using TORTALIX.FTP;
+using TORTALIX.General;
 using Xunit;
 
 namespace TorteNor.Tests.TorteNor
@@ -81,6 +83,61 @@ namespace TorteNor.Tests.TorteNor
                 SyncPair SP = (SyncPair)ImportOldProject.Invoke(null, new object[] { FileName, null });
 
                 Assert.Equal(new[] { "temp", "cache" }, SP.SyncLogic.FolderExcludePatterns);
+            }
+            finally
+            {
+                File.Delete(FileName);
+            }
+        }
+
+        [Fact]
+        public void ImportOldProject_ListedFilesAreUncheckedUnderTheCheckTreeRoot()
+        {
+            SyncPair SP = ImportLines(
+                "[Description]",
+                "First Folder=" + Path.GetTempPath(),
+                "Second Folder=" + Path.GetTempPath(),
+                "[Sync Logic]",
+                "SyncDirection=0",
+                "[Files to work on]",
+                @"sub\c.txt",
+                "d.txt");
+
+            // The keys the Explorer and the plan creator look up: the root node "Root", then the path.
+            Assert.Equal(FileCheckedStatus.UnChecked, SP.CheckTree.GetCheckedStatus(Path.Combine("Root", "sub", "c.txt")));
+            Assert.Equal(FileCheckedStatus.UnChecked, SP.CheckTree.GetCheckedStatus(Path.Combine("Root", "d.txt")));
+            Assert.Equal(FileCheckedStatus.Checked, SP.CheckTree.GetCheckedStatus(Path.Combine("Root", "e.txt")));
+        }
+
+        [Fact]
+        public void ImportOldProject_FtpSecondFolderConnects()
+        {
+            // Needs the FTP server on 127.0.0.1:2121 (user tortftp/tortftp) that .ci/run starts.
+            SyncPair SP = ImportLines(
+                "[Description]",
+                "First Folder=" + Path.GetTempPath(),
+                "Second Folder=ftp://127.0.0.1/home/tortftp",
+                @"[Second Folder\FTP]",
+                "FTPAccount=127.0.0.1",
+                "Port=2121",
+                "PassiveMode=1",
+                "UserName=" + Encrypt.Legacy("tortftp"),
+                "Password=" + Encrypt.Legacy("tortftp"),
+                "[Sync Logic]",
+                "SyncDirection=0");
+
+            Assert.Equal(SyncLocationStatus.Available, SP.RightSyncLocation.CheckStatus());
+            Assert.Equal("/home/tortftp", ((FileSystemFTP)SP.RightSyncLocation.FileSystem).RootDirectory);
+        }
+
+        private static SyncPair ImportLines(params string[] Lines)
+        {
+            string FileName = Path.Combine(Path.GetTempPath(), "TorteNorImport_" + Guid.NewGuid().ToString("N") + ".ini");
+            try
+            {
+                File.WriteAllLines(FileName, Lines);
+                MethodInfo ImportOldProject = typeof(IniFile).Assembly.GetType("TorteNor.Import").GetMethod("ImportOldProject", BindingFlags.Static | BindingFlags.NonPublic);
+                return (SyncPair)ImportOldProject.Invoke(null, new object[] { FileName, null });
             }
             finally
             {

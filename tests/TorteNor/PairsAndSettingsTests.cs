@@ -188,5 +188,33 @@ namespace TorteNor.Tests.TorteNorGui
                 Frm.Dispose();
             }
         }
+
+        [Fact]
+        public void OptionsDoubleClickChoiceIsStoredAsTheActionItNames()
+        {
+            HomePairDoubleClick Before = SyncOptionsStore.Options.HomePairDoubleClick;
+            SyncOptionsForm Form = new SyncOptionsForm();
+            try
+            {
+                Form.Show();
+                ComboBox Choice = (ComboBox)Field(Form, "cmbHomePairDoubleClick");
+                // Each text of the Options list and the Home action it runs (HomeForm.vtPairs_ViewItem).
+                foreach (var Item in new[] { ("Edit Settings", HomePairDoubleClick.Settings), ("Open Folders", HomePairDoubleClick.Explorer),
+                                             ("Compare Folders", HomePairDoubleClick.SyncPlan), ("Synchronise", HomePairDoubleClick.SyncNow) })
+                {
+                    Choice.SelectedItem = Item.Item1;
+                    Call(Form, "SaveOptions");
+                    Assert.Equal(Item.Item2, SyncOptionsStore.Options.HomePairDoubleClick);
+                    Choice.SelectedIndex = -1;
+                    Call(Form, "LoadOptions");
+                    Assert.Equal(Item.Item1, Choice.Text);
+                }
+            }
+            finally
+            {
+                SyncOptionsStore.Options.HomePairDoubleClick = Before;
+                Form.Close();
+            }
+        }
     }
 }
