@@ -1,5 +1,8 @@
 using System;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.ServiceModel;
+using System.Threading;
 using TelvoDex;
 
 namespace ValvaZo
@@ -28,7 +31,41 @@ namespace ValvaZo
 
             ChannelFactory<IFileServerService> MyChannelFactory = new ChannelFactory<IFileServerService>(SvcBinding, EndPoint);
 
-            return MyChannelFactory.CreateChannel();
+            return (IFileServerService)new CallWithoutSyncContext(MyChannelFactory.CreateChannel()).GetTransparentProxy();
+        }
+
+        /// <summary>
+        /// Makes each call on the channel with no SynchronizationContext. Under Mono the web request
+        /// behind a call awaits with the caller's context, so on a window's thread the rest of the
+        /// request is posted to that thread while the call holds it waiting for the reply.
+        /// </summary>
+        private class CallWithoutSyncContext : RealProxy
+        {
+            private IFileServerService _Channel;
+
+            public CallWithoutSyncContext(IFileServerService Channel) : base(typeof(IFileServerService))
+            {
+                _Channel = Channel;
+            }
+
+            public override IMessage Invoke(IMessage Msg)
+            {
+                IMethodCallMessage Call = (IMethodCallMessage)Msg;
+                SynchronizationContext Context = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(null);
+                try
+                {
+                    return new ReturnMessage(Call.MethodBase.Invoke(_Channel, Call.Args), null, 0, Call.LogicalCallContext, Call);
+                }
+                catch (System.Reflection.TargetInvocationException E)
+                {
+                    return new ReturnMessage(E.InnerException, Call);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(Context);
+                }
+            }
         }
 
 

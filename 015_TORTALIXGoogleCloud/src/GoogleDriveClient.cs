@@ -14,8 +14,9 @@ using System.Threading;
 namespace TORTALIX.GoogleCloud
 {
   /// <summary>
-  /// Works with Drive items by slash-separated path, resolving each path to an item id through a
-  /// cached tree of names and ids that is filled from live folder listings.
+  /// Works with Drive items by path, separated by '\' (as FileSystemGoogleDrive names them) or the
+  /// host's separator, resolving each path to an item id through a cached tree of names and ids
+  /// that is filled from live folder listings.
   /// </summary>
   public class GoogleDriveClient
   {
@@ -300,7 +301,7 @@ namespace TORTALIX.GoogleCloud
     /// </summary>
     public bool ItemExists(string DirPath)
     {
-      DirPath = DirPath.Trim(Path.DirectorySeparatorChar);
+      DirPath = DirPath.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
 
       string ParentPath = TORTALIX.General.FileTools.GetFilePath(DirPath);
       string DirId = TryFilePathToId(ParentPath);
@@ -321,7 +322,7 @@ namespace TORTALIX.GoogleCloud
 
     public bool DirExists(string DirPath)
     {
-      DirPath = DirPath.Trim(Path.DirectorySeparatorChar);
+      DirPath = DirPath.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
 
       string ParentPath = TORTALIX.General.FileTools.GetFilePath(DirPath);
       string DirId = TryFilePathToId(ParentPath);
@@ -341,7 +342,7 @@ namespace TORTALIX.GoogleCloud
 
     public bool FileExists(string FileName)
     {
-      FileName = FileName.Trim(Path.DirectorySeparatorChar);
+      FileName = FileName.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
 
       string ParentPath = TORTALIX.General.FileTools.GetFilePath(FileName);
       string DirId = TryFilePathToId(ParentPath);
@@ -359,7 +360,7 @@ namespace TORTALIX.GoogleCloud
 
     public void CreateDir(string DirPath)
     {
-      DirPath = DirPath.Trim(Path.DirectorySeparatorChar);
+      DirPath = DirPath.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
 
       // Creating a folder that already exists is a no-op. A file at the same path is an error.
       var ExistingItem = TryGetFileInfo(DirPath);
@@ -396,8 +397,8 @@ namespace TORTALIX.GoogleCloud
       if (ItemExists(DestFileName))
         throw new Exception("Destination filename already exists: " + DestFileName);
 
-      SourceFileName = SourceFileName.Trim(Path.DirectorySeparatorChar);
-      DestFileName = DestFileName.Trim(Path.DirectorySeparatorChar);
+      SourceFileName = SourceFileName.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
+      DestFileName = DestFileName.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
 
       string SourceParent = TORTALIX.General.FileTools.GetFilePath(SourceFileName);
       string DestFolder = TORTALIX.General.FileTools.GetFilePath(DestFileName);
@@ -839,7 +840,7 @@ namespace TORTALIX.GoogleCloud
         _GoogleDriveTree = new GoogleDriveTree(new GoogleDriveTreeNodeInfo("root", "root"));
       }
 
-      FilePath = FilePath.Trim(Path.DirectorySeparatorChar);
+      FilePath = FilePath.Replace('\\', Path.DirectorySeparatorChar).Trim(Path.DirectorySeparatorChar);
 
       bool PartialSearch;
       var Item1 = (GoogleDriveTree)_GoogleDriveTree.FindNodeFromPath(FilePath, true, false, true, Path.DirectorySeparatorChar.ToString(), out PartialSearch);

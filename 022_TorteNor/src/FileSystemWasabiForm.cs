@@ -523,19 +523,19 @@ namespace TorteNor
             // 
             this.cmbRegion.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbRegion.Items.AddRange(new object[] {
-            "Asia: Singapore (us-central)",
-            "European Union: Amsterdam (eu-central-1)",
-            "Europe: GB (eu-central-2)",
-            "Europe: France (eu-west-1)",
             "US: East-1 (us-east-1)",
             "US: East-2 (us-east-2)",
             "US: Central-1 (us-central-1)",
-            "US: West-1 (us-west-1)",
             "US: West-1 (us-west-1) - Oregon",
+            "Canada: Toronto (ca-central-1)",
+            "European Union: Amsterdam (eu-central-1)",
+            "Europe: Frankfurt (eu-central-2)",
+            "Europe: GB (eu-west-1)",
+            "Europe: France (eu-west-2)",
+            "Asia: Tokyo (ap-northeast-1)",
             "Asia: Osaka (ap-northeast-2)",
             "Asia: Singapore (ap-southeast-1)",
-            "Asia: Tokyo (ap-northeast-1)",
-            "Asia: Melbourne (ap-south-1)"});
+            "Asia: Sydney (ap-southeast-2)"});
             this.cmbRegion.Location = new System.Drawing.Point(108, 65);
             this.cmbRegion.Name = "cmbRegion";
             this.cmbRegion.Size = new System.Drawing.Size(121, 21);

@@ -135,6 +135,34 @@ namespace TorteNor.Tests.Cloud
         }
 
         [Fact]
+        public void GoogleDriveTakesTheBackslashPathsItsFormSaves()
+        {
+            FileSystemGoogleDrive Drive = new FileSystemGoogleDrive();
+            Drive.GoogleDriveAppClientId = "standin-app";
+            Drive.GoogleDriveAppClientSecret = "standin-secret";
+            Drive.AccessData = "{\"refresh_token\":\"rt-tests\"}";
+            // The form saves the folders under the top folder "\"; the engine joins the rest on.
+            Drive.RootDirectory = "GDrive:user@example.test:\\";
+            Drive.OpenConnection();
+            try
+            {
+                string Name = "jobs-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                string Sub = FileTools.CombinePath("\\" + Name, "sub");
+                Drive.CreateDirectory("\\" + Name);
+                Drive.CreateDirectory(Sub);
+                Assert.Contains(Drive.DirectoryGetList("\\", "*"), i => i.FileName == Name && i.Info.Directory);
+                _Local.TransferFileToAnotherFileSystem(LocalFile("a.txt"), FileTools.CombinePath(Sub, "a.txt"), Drive, true);
+                Drive.TransferFileToAnotherFileSystem(FileTools.CombinePath(Sub, "a.txt"), LocalFile("a.down"), _Local, true);
+                Assert.Equal("first file", File.ReadAllText(LocalFile("a.down")));
+                Drive.DeleteDirectory("\\" + Name, true);
+            }
+            finally
+            {
+                Drive.CloseConnection();
+            }
+        }
+
+        [Fact]
         public void RefusedTokenFailsTheConnect()
         {
             FileSystemDropbox Dropbox = new FileSystemDropbox();

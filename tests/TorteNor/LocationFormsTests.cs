@@ -1,6 +1,8 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using Amazon.S3.Model;
+using TORTALIX.AWS;
 using TORTALIX.FTP;
 using Xunit;
 
@@ -8,7 +10,8 @@ namespace TorteNor.Tests.TorteNorGui
 {
     /// <summary>
     /// The root a location form saves is read back by its file system class. Needs the FTP server
-    /// on 127.0.0.1:2121 (user tortftp/tortftp) that .ci/run starts.
+    /// on 127.0.0.1:2121 (user tortftp/tortftp) and the moto_server on 127.0.0.1:5055 that .ci/run
+    /// starts.
     /// </summary>
     public class LocationFormsTests
     {
@@ -32,6 +35,36 @@ namespace TorteNor.Tests.TorteNorGui
                 ReadBack.CheckRootForHostName();
                 Assert.Equal("127.0.0.1", ReadBack.ConnectionHost);
                 Assert.Equal(((FileSystemFTP)Form.FileSystem).TopLevelRootDirectory, ReadBack.RootDirectory);
+            }
+            finally
+            {
+                Form.Close();
+            }
+        }
+
+        [Theory]
+        [InlineData("US: East-1 (us-east-1)", WasabiRegion.us_east_1)]
+        [InlineData("Asia: Tokyo (ap-northeast-1)", WasabiRegion.ap_norteast_1)]
+        public void WasabiForm_SavesTheRegionChosenInTheList(string Region, WasabiRegion Saved)
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("TORTALIX_S3_SERVICE_URL")))
+                Environment.SetEnvironmentVariable("TORTALIX_S3_SERVICE_URL", "http://127.0.0.1:5055");
+            using (Amazon.S3.AmazonS3Client Client = S3.MakeClient("key", "secret"))
+                Client.PutBucket(new PutBucketRequest { BucketName = "tort-" + Guid.NewGuid().ToString("N") });
+            FileSystemWasabiForm Form = new FileSystemWasabiForm();
+            try
+            {
+                Form.FileSystem = new FileSystemWasabi();
+                Form.Show();
+                Set(Form, "txtAccessKey", "key");
+                Set(Form, "txtSecretAccessKey", "secret");
+                ((ComboBox)Field(Form, "cmbRegion")).SelectedItem = Region;
+
+                Assert.True(Form.Valid());
+
+                FileSystemWasabi ReadBack = new FileSystemWasabi();
+                ReadBack.SetCustomConnectionDetails(Form.FileSystem.GetCustomConnectionDetails());
+                Assert.Equal(Saved, ReadBack.Region);
             }
             finally
             {
