@@ -331,6 +331,14 @@ public class DualDirectoryListItem
 	}
 
 	/// <summary>
+	/// Only an item on both sides can take its direction from either side. A one-sided item can
+	/// only be copied toward its missing side.
+	/// </summary>
+	public bool EitherSideCanUpdateDirection() {
+		return HasBoth;
+	}
+
+	/// <summary>
 	/// Returns 1 when only the left exists and -1 when only the right exists, so a missing side
 	/// sorts as older. A negative DaysOldFileDateNoTime turns off the date-only rule.
 	/// </summary>

@@ -542,7 +542,7 @@ namespace TorteNor
                 {
                     if (Permanently)
                     {
-                        SyncPair.SetUnChecked(CombinedPath(File));
+                        SyncPair.SetUnChecked(FileTools.CombinePath(RootForm.CombinePath, File.FilePath(SyncPair.PrimaryFileNameSide, false)));
                         this.MainForm.ExplorerChanged();
                     }
                     RemoveFile(_SyncPlanPair, File);

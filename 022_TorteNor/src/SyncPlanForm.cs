@@ -516,9 +516,10 @@ namespace TorteNor
     //---------------------------------------------------------------
     /// <summary>
     /// Direction defaults to Swap, which is what HaveSelectedFilesCanSetDirection uses to enable
-    /// the menu item. Left and Right yield only items not already going that way and where either
-    /// side can update direction; Swap yields any item with a real action. Each 'continue' skips
-    /// just that selected item and moves on to the next one.
+    /// the menu item. LeftToRight and RightToLeft yield only items with an action, not already
+    /// copying that way, and where either side can update direction (items on both sides); Swap
+    /// yields any item with an action. Each 'continue' skips just that selected item and moves on
+    /// to the next one.
     /// </summary>
     internal IEnumerable<SyncTree> GetSelectedFilesCanSetDirection(ChangeDirectionType Direction=ChangeDirectionType.Swap)
     {
@@ -532,7 +533,8 @@ namespace TorteNor
             {
               case ChangeDirectionType.LeftToRight:
                 if ((ThisTree.Value.Action != SyncActionType.CopyLeftToRight) &&
-                    (ThisTree.Value.Action != SyncActionType.None))
+                    (ThisTree.Value.Action != SyncActionType.None) &&
+                    ThisTree.Value.Item.EitherSideCanUpdateDirection())
                 {
                   yield return (ThisTree);
                   break;
@@ -540,7 +542,8 @@ namespace TorteNor
                 else continue;
               case ChangeDirectionType.RightToLeft:
                 if ((ThisTree.Value.Action != SyncActionType.CopyRightToLeft) &&
-                    (ThisTree.Value.Action != SyncActionType.None))
+                    (ThisTree.Value.Action != SyncActionType.None) &&
+                    ThisTree.Value.Item.EitherSideCanUpdateDirection())
                 {
                   yield return (ThisTree);
                   break;

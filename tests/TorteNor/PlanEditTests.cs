@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using LorneTor;
 using TORTALIX.General;
 using Xunit;
@@ -45,8 +46,11 @@ namespace TorteNor.Tests.TorteNorGui
             return null;
         }
 
-        [Fact]
-        public void DirectionAndEqualChangeTheSelectedPlanItems()
+        /// <summary>
+        /// Makes a pair on two temp folders (Files fills them), builds its plan and hands the plan
+        /// to the Sync Plan screen as the program does: the plan, then its pair in the combo.
+        /// </summary>
+        static void WithPlan(Action<string, string> Files, Action<SyncPlanForm, SyncPair, SyncTree, Infralution.Controls.VirtualTree.VirtualTree> Edit)
         {
             string Root = Path.Combine(Path.GetTempPath(), "planedit-" + Guid.NewGuid().ToString("N"));
             string Left = Path.Combine(Root, "L");
@@ -55,10 +59,7 @@ namespace TorteNor.Tests.TorteNorGui
             Directory.CreateDirectory(Right);
             try
             {
-                File.WriteAllText(Path.Combine(Left, "diff.txt"), "left");
-                File.WriteAllText(Path.Combine(Right, "diff.txt"), "right text");
-                File.SetLastWriteTimeUtc(Path.Combine(Right, "diff.txt"), DateTime.UtcNow.AddDays(-1));
-                File.WriteAllText(Path.Combine(Left, "onlyL.txt"), "only left");
+                Files(Left, Right);
 
                 CustomBuild.AddData();
                 TORTALIX.Company.TORTALIXLicense.Initialize(new global::TorteNor.DotNetReactor());
@@ -75,29 +76,12 @@ namespace TorteNor.Tests.TorteNorGui
                     Pair.CheckStatus();
 
                     SyncPlan Plan = new SyncPlanCreator(SyncOptionsStore.Options, SyncProjectStore.Project, new SyncPair[] { Pair }).Create();
-                    SyncTree Tree = Plan.Pairs[0].SyncTree;
-                    SyncTree Diff = Find(Tree, "diff.txt");
-                    SyncTree OnlyLeft = Find(Tree, "onlyL.txt");
-                    Assert.Equal(SyncActionType.CopyLeftToRight, Diff.Value.Action);
-
-                    // As the plan screen takes a finished plan: the plan, then its pairs in the combo.
                     SyncPlanForm Form = (SyncPlanForm)typeof(MainForm).GetProperty("SyncPlanForm", Any).GetValue(Frm);
                     typeof(SyncPlanForm).GetField("_SyncPlan", Any).SetValue(Form, Plan);
                     object Pairs = typeof(SyncPlanForm).GetField("cmbPairs", Any).GetValue(Form);
                     Pairs.GetType().GetProperty("SyncPairs").SetValue(Pairs, new List<SyncPair>(new SyncPair[] { Pair }));
                     Pairs.GetType().GetProperty("SelectedSyncPair").SetValue(Pairs, Pair);
-                    Infralution.Controls.VirtualTree.VirtualTree View = (Infralution.Controls.VirtualTree.VirtualTree)typeof(SyncPlanForm).GetField("vtSyncTree", Any).GetValue(Form);
-
-                    View.SelectedItems = new ArrayList { Diff };
-                    Call(Form, "ChangeTransferDirection", Direction("RightToLeft"));
-                    Assert.Equal(SyncActionType.CopyRightToLeft, Diff.Value.Action);
-                    Call(Form, "ChangeTransferDirection", Direction("Swap"));
-                    Assert.Equal(SyncActionType.CopyLeftToRight, Diff.Value.Action);
-
-                    View.SelectedItems = new ArrayList { OnlyLeft };
-                    Call(Form, "MarkItemsToStampEqual");
-                    Assert.Equal(SyncActionType.StampLeftToRight, OnlyLeft.Value.Action);
-                    Assert.Equal(SyncActionType.CopyLeftToRight, Diff.Value.Action);
+                    Edit(Form, Pair, Plan.Pairs[0].SyncTree, (Infralution.Controls.VirtualTree.VirtualTree)typeof(SyncPlanForm).GetField("vtSyncTree", Any).GetValue(Form));
                 }
                 finally
                 {
@@ -109,6 +93,93 @@ namespace TorteNor.Tests.TorteNorGui
             {
                 Directory.Delete(Root, true);
             }
+        }
+
+        [Fact]
+        public void DirectionAndEqualChangeTheSelectedPlanItems()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "diff.txt"), "left");
+                File.WriteAllText(Path.Combine(Right, "diff.txt"), "right text");
+                File.SetLastWriteTimeUtc(Path.Combine(Right, "diff.txt"), DateTime.UtcNow.AddDays(-1));
+                File.WriteAllText(Path.Combine(Left, "onlyL.txt"), "only left");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                SyncTree Diff = Find(Tree, "diff.txt");
+                SyncTree OnlyLeft = Find(Tree, "onlyL.txt");
+                Assert.Equal(SyncActionType.CopyLeftToRight, Diff.Value.Action);
+
+                View.SelectedItems = new ArrayList { Diff };
+                Call(PlanForm, "ChangeTransferDirection", Direction("RightToLeft"));
+                Assert.Equal(SyncActionType.CopyRightToLeft, Diff.Value.Action);
+                Call(PlanForm, "ChangeTransferDirection", Direction("Swap"));
+                Assert.Equal(SyncActionType.CopyLeftToRight, Diff.Value.Action);
+
+                View.SelectedItems = new ArrayList { OnlyLeft };
+                Call(PlanForm, "MarkItemsToStampEqual");
+                Assert.Equal(SyncActionType.StampLeftToRight, OnlyLeft.Value.Action);
+                Assert.Equal(SyncActionType.CopyLeftToRight, Diff.Value.Action);
+            });
+        }
+
+        [Fact]
+        public void RightLeavesRightOnlyItemsCopyingLeft()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Right, "rightonly.txt"), "only right");
+                Directory.CreateDirectory(Path.Combine(Right, "rdir"));
+                File.WriteAllText(Path.Combine(Right, "rdir", "in.txt"), "in");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                // The Right button sets LeftToRight; a one-sided item has no left side to copy from.
+                View.SelectedItems = new ArrayList { Find(Tree, "rightonly.txt"), Find(Tree, "rdir") };
+                Call(PlanForm, "ChangeTransferDirection", Direction("LeftToRight"));
+                Assert.Equal(SyncActionType.CopyRightToLeft, Find(Tree, "rightonly.txt").Value.Action);
+                Assert.Equal(SyncActionType.CopyRightToLeft, Find(Tree, "rdir").Value.Action);
+            });
+        }
+
+        [Fact]
+        public void RemovePermanentlyUnchecksTheItemsForTheNextPlan()
+        {
+            WithPlan((Left, Right) =>
+            {
+                Directory.CreateDirectory(Path.Combine(Left, "docs", "sub"));
+                File.WriteAllText(Path.Combine(Left, "docs", "sub", "a.txt"), "a");
+                File.WriteAllText(Path.Combine(Left, "gone.txt"), "gone");
+                File.WriteAllText(Path.Combine(Left, "kept.txt"), "kept");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                View.SelectedItems = new ArrayList { Find(Tree, "docs"), Find(Tree, "gone.txt") };
+                // Answers Yes to the confirmation, as a user would.
+                Timer Answer = new Timer { Interval = 200 };
+                Answer.Tick += delegate
+                {
+                    Form Top = null;
+                    foreach (Form Open in Application.OpenForms)
+                        if (Open.Visible) Top = Open;
+                    if (Top != null && Top.GetType().Name == "PromptForm")
+                        Top.DialogResult = DialogResult.Yes;
+                };
+                Answer.Start();
+                try
+                {
+                    Call(PlanForm, "RemoveSelectedItems", true);
+                }
+                finally
+                {
+                    Answer.Stop();
+                }
+                Assert.Null(Find(Tree, "docs"));
+                SyncProjectStore.SaveProject();
+
+                SyncTree Next = new SyncPlanCreator(SyncOptionsStore.Options, SyncProjectStore.Project, new SyncPair[] { Pair }).Create().Pairs[0].SyncTree;
+                Assert.Null(Find(Next, "docs"));
+                Assert.Null(Find(Next, "gone.txt"));
+                Assert.NotNull(Find(Next, "kept.txt"));
+            });
         }
     }
 }
