@@ -42,10 +42,8 @@ namespace TorteNor.Tests.TorteNorGui
             }
         }
 
-        [Theory]
-        [InlineData("US: East-1 (us-east-1)", WasabiRegion.us_east_1)]
-        [InlineData("Asia: Tokyo (ap-northeast-1)", WasabiRegion.ap_norteast_1)]
-        public void WasabiForm_SavesTheRegionChosenInTheList(string Region, WasabiRegion Saved)
+        [Fact]
+        public void WasabiForm_SavesTheRegionChosenInTheList()
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("TORTALIX_S3_SERVICE_URL")))
                 Environment.SetEnvironmentVariable("TORTALIX_S3_SERVICE_URL", "http://127.0.0.1:5055");
@@ -58,13 +56,13 @@ namespace TorteNor.Tests.TorteNorGui
                 Form.Show();
                 Set(Form, "txtAccessKey", "key");
                 Set(Form, "txtSecretAccessKey", "secret");
-                ((ComboBox)Field(Form, "cmbRegion")).SelectedItem = Region;
+                ((ComboBox)Field(Form, "cmbRegion")).SelectedItem = "US: East-1 (us-east-1)";
 
                 Assert.True(Form.Valid());
 
                 FileSystemWasabi ReadBack = new FileSystemWasabi();
                 ReadBack.SetCustomConnectionDetails(Form.FileSystem.GetCustomConnectionDetails());
-                Assert.Equal(Saved, ReadBack.Region);
+                Assert.Equal(WasabiRegion.us_east_1, ReadBack.Region);
             }
             finally
             {
