@@ -62,32 +62,19 @@ namespace TorteNor.Tests.TorteNor
         [Fact]
         public void ImportOldProject_ReadsCountedQuotedList()
         {
-            string FileName = Path.Combine(Path.GetTempPath(), "TorteNorImport_" + Guid.NewGuid().ToString("N") + ".ini");
-            try
-            {
-                // A list with an "Amount" key holds its entries under "0", "1"... in quotes.
-                File.WriteAllLines(FileName, new[]
-                {
-                    "[Description]",
-                    "First Folder=" + Path.GetTempPath(),
-                    "Second Folder=" + Path.GetTempPath(),
-                    "[Sync Logic]",
-                    "SyncDirection=0",
-                    "[Dir name group not]",
-                    "Amount=2",
-                    "0=\"temp\"",
-                    "1=\"cache\"",
-                });
+            // A list with an "Amount" key holds its entries under "0", "1"... in quotes.
+            SyncPair SP = ImportLines(
+                "[Description]",
+                "First Folder=" + Path.GetTempPath(),
+                "Second Folder=" + Path.GetTempPath(),
+                "[Sync Logic]",
+                "SyncDirection=0",
+                "[Dir name group not]",
+                "Amount=2",
+                "0=\"temp\"",
+                "1=\"cache\"");
 
-                MethodInfo ImportOldProject = typeof(IniFile).Assembly.GetType("TorteNor.Import").GetMethod("ImportOldProject", BindingFlags.Static | BindingFlags.NonPublic);
-                SyncPair SP = (SyncPair)ImportOldProject.Invoke(null, new object[] { FileName, null });
-
-                Assert.Equal(new[] { "temp", "cache" }, SP.SyncLogic.FolderExcludePatterns);
-            }
-            finally
-            {
-                File.Delete(FileName);
-            }
+            Assert.Equal(new[] { "temp", "cache" }, SP.SyncLogic.FolderExcludePatterns);
         }
 
         [Fact]
