@@ -3395,11 +3395,11 @@ namespace TorteNor
 			// 
 			// butChooseRightLocation
 			// 
-			this.butChooseRightLocation.Location = new System.Drawing.Point(625, 104);
+			this.butChooseRightLocation.Location = new System.Drawing.Point(617, 104);
 			this.butChooseRightLocation.Name = "butChooseRightLocation";
-			this.butChooseRightLocation.Size = new System.Drawing.Size(107, 23);
+			this.butChooseRightLocation.Size = new System.Drawing.Size(115, 23);
 			this.butChooseRightLocation.TabIndex = 17;
-			this.butChooseRightLocation.Text = "Choose Left Folder...";
+			this.butChooseRightLocation.Text = "Choose Right Folder...";
 			this.butChooseRightLocation.Click += new System.EventHandler(this.butChooseRightLocation_Click);
 			// 
 			// butChooseSyncLogic
