@@ -70,7 +70,7 @@ namespace TORTALIX.ArchiveCommon
                 NameOffset = 7;
             } else if(ArchiveFileName.ToUpper().StartsWith("UNC_")) {
                 Result = @"\\";
-                NameOffset = 4;
+                NameOffset = 3;
             } else if(ArchiveFileName.StartsWith("ROOT/")) {
                 Result = "/";
                 NameOffset = 4;
@@ -78,7 +78,7 @@ namespace TORTALIX.ArchiveCommon
                 // Names that match neither prefix do not map to a real path.
                 return null;
             }
-            // For "UNC_srv\x" the separator at position 4 is skipped, giving "\\" plus "srv\x".
+            // For "UNC_srv\x" everything after the prefix is kept, giving "\\" plus "srv\x".
             if(ArchiveFileName.Length > NameOffset) Result += StrTools.Right(ArchiveFileName, ArchiveFileName.Length - (NameOffset+1));
             return Result;            
         }
