@@ -446,7 +446,7 @@ namespace TORTALIX.Cloud
             {
                 if (c > 127)
                 {
-                    string encodedValue = "\\u" + ((int)c).ToString("x4");
+                    string encodedValue = c.ToString();
                     sb.Append(encodedValue);
                 }
                 else
@@ -551,7 +551,8 @@ namespace TORTALIX.Cloud
             // The placeholder is included so that the folder marker is deleted too.
             foreach (BackblazeB2File item in ListFiles(Bucket, DirPath, true, null, true))
             {
-                DeleteItem(item.FullPath, item.Id);
+                if (item.IsDir) DeleteDir(Bucket, item.FullPath);
+                else DeleteItem(item.FullPath, item.Id);
             }
         }
 
@@ -629,11 +630,14 @@ namespace TORTALIX.Cloud
             SourceData.Add("src_last_modified_millis", FileModified);
             Dictionary<string, object> Result = GetItemData("b2_start_large_file", new Dictionary<string, object>()
                     { { "bucketId", Bucket.Id },
-                { "fileName", EncodePathForHeader(DestPath) },
+                { "fileName", EncodePathForJson(DestPath) },
                 { "contentType", "b2/x-auto" },
                 { "fileInfo", SourceData } });
 
             string fileId = Result["fileId"].ToString();
+            // A part upload URL belongs to one large file, so a new one is fetched for each file.
+            _ChunkedUploadTokens.Remove(Bucket.Id);
+            _ChunkedUploadUrls.Remove(Bucket.Id);
 
             if (!_ChunkedUploadTokens.ContainsKey(Bucket.Id) || !_ChunkedUploadUrls.ContainsKey(Bucket.Id))
             {
