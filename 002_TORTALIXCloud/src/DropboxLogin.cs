@@ -188,21 +188,27 @@ You can close this browser window
 
             http.Prefixes.Add(this.LoopbackHost);
             http.Start();
+            try
+            {
 
-            Process.Start(authorizeUri.ToString());
+                Process.Start(authorizeUri.ToString());
 
-            // Handle OAuth2 redirect and send URL fragment to local server using JS.
-            await this.HandleOAuth2Redirect(http);
-            // Handle redirect from JS and process OAuth response.
-            var redirectUri = await this.HandleJSRedirect(http);
+                // Handle OAuth2 redirect and send URL fragment to local server using JS.
+                await this.HandleOAuth2Redirect(http);
+                // Handle redirect from JS and process OAuth response.
+                var redirectUri = await this.HandleJSRedirect(http);
 
-            var tokenResult = await OAuthFlow.ProcessCodeFlowAsync(redirectUri, this.ApiKey, this.RedirectUri.ToString(), state, null);
+                var tokenResult = await OAuthFlow.ProcessCodeFlowAsync(redirectUri, this.ApiKey, this.RedirectUri.ToString(), state, null);
 
-            this.AccessToken = tokenResult.AccessToken;
-            this.RefreshToken = tokenResult.RefreshToken;
-            this.UserId = tokenResult.Uid;
+                this.AccessToken = tokenResult.AccessToken;
+                this.RefreshToken = tokenResult.RefreshToken;
+                this.UserId = tokenResult.Uid;
 
-            http.Stop();
+            }
+            finally
+            {
+                http.Stop();
+            }
 
             return this.UserId;
         }
