@@ -444,6 +444,10 @@ namespace TORTALIX.Cloud
 
         private void Upload(string SourceFileName, string DestFileName, bool AllowOverwrite)
         {
+            if (!AllowOverwrite && this._Client.FileExists(Bucket, DestFileName))
+            {
+                throw new Exception("Destination file \"" + DestFileName + "\" already exists");
+            }
             if (!this._Client.UploadFile(Bucket, SourceFileName, DestFileName))
             {
                 throw new Exception("Upload was cancelled");
