@@ -488,6 +488,10 @@ namespace TORTALIX.Cloud
 
         private void Upload(string SourceFileName, string DestFileName, bool AllowOverwrite)
         {
+            if (!AllowOverwrite && this._Client.FileExists(DestFileName))
+            {
+                throw new Exception("Destination file \"" + DestFileName + "\" already exists");
+            }
             if (!this._Client.UploadFile(SourceFileName, DestFileName))
             {
                 throw new Exception("Upload was cancelled");
