@@ -865,6 +865,10 @@ namespace TORTALIX.Cloud
         /// <param name="AllowOverwrite">Whether to allow overwrite</param>
         private void Upload(string SourceFileName, string DestFileName, bool AllowOverwrite)
         {
+            // Optionally prevent overwriting
+            if (!AllowOverwrite && _Client.FileExists(DriveId, DestFileName))
+                throw new Exception("Destination file \"" + DestFileName + "\" already exists");
+
             // Upload the file
             if (!_Client.Upload(SourceFileName, DriveId, DestFileName))
                 throw new Exception("Upload was cancelled");
