@@ -67,6 +67,7 @@ namespace TORTALIX.Cloud
             else if (e.Url.AbsoluteUri.Contains("code="))
             {
                 bool StateValid = true;
+                bool StateSeen = false;
                 string[] Pairs = StrTools.Split(StrTools.TextAfterItem(e.Url.AbsoluteUri, "?", false), "&", true, true);
                 foreach (string Pair in Pairs)
                 {
@@ -78,12 +79,13 @@ namespace TORTALIX.Cloud
                             _AuthCode = Value;
                             break;
                         case "state":
+                            StateSeen = true;
                             if (Value != _State) { StateValid = false; DialogResult = DialogResult.Cancel; }
                             break;
                     }
                 }
                 // An empty or missing code cancels even when state matched.
-                if (StateValid && !string.IsNullOrEmpty(AuthCode)) { DialogResult = DialogResult.OK; } else { DialogResult = DialogResult.Cancel; }
+                if (StateValid && StateSeen && !string.IsNullOrEmpty(AuthCode)) { DialogResult = DialogResult.OK; } else { DialogResult = DialogResult.Cancel; }
             }
         }
     }
