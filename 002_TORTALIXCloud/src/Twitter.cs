@@ -48,32 +48,36 @@ namespace TORTALIX.Cloud
                 // For a POST the parameters go into the JSON body instead.
                 if (!Post) { Url = WebTools.MakeUrl(Url, Parameters); }             // For a GET, add parameters to URL
             }
-            HttpWebRequest Request = (HttpWebRequest)WebRequest.Create(Url);
-            if (Post)
+            Func<HttpWebRequest> MakeRequest = () =>
             {
-                Request.Method = "POST";
-            }
-            else
-            {
-                Request.Method = "GET";
-            }
-            Request.Headers.Add("Authorization", "Bearer " + _Token);
-            Request.ContentType = "application/json; charset=utf-8";
-            if (Parameters != null)
-            {
+                HttpWebRequest Request = (HttpWebRequest)WebRequest.Create(Url);
                 if (Post)
-                {                                                           // For a POST, add parameters as JSON in the request body
-                    string PostData = JsonTools.Serialize(Parameters);
-                    byte[] ByteArray = Encoding.UTF8.GetBytes(PostData.ToString());
-                    // ContentLength has to be set before the request stream is opened.
-                    Request.ContentLength = ByteArray.Length;
-                    using (Stream Stream = Request.GetRequestStream())
-                    {
-                        Stream.Write(ByteArray, 0, ByteArray.Length);
-                        Stream.Close();
+                {
+                    Request.Method = "POST";
+                }
+                else
+                {
+                    Request.Method = "GET";
+                }
+                Request.Headers.Add("Authorization", "Bearer " + _Token);
+                Request.ContentType = "application/json; charset=utf-8";
+                if (Parameters != null)
+                {
+                    if (Post)
+                    {                                                           // For a POST, add parameters as JSON in the request body
+                        string PostData = JsonTools.Serialize(Parameters);
+                        byte[] ByteArray = Encoding.UTF8.GetBytes(PostData.ToString());
+                        // ContentLength has to be set before the request stream is opened.
+                        Request.ContentLength = ByteArray.Length;
+                        using (Stream Stream = Request.GetRequestStream())
+                        {
+                            Stream.Write(ByteArray, 0, ByteArray.Length);
+                            Stream.Close();
+                        }
                     }
                 }
-            }
+                return Request;
+            };
 
             // Send request, get response
             string ResponseText = null;
@@ -84,6 +88,7 @@ namespace TORTALIX.Cloud
                 _Retryer.Call(() =>
                 {
                     WaitSinceLastRequest(DelaySeconds);
+                    HttpWebRequest Request = MakeRequest();
                     HttpWebResponse Response = (HttpWebResponse)Request.GetResponse();
                     Stream Stream = Response.GetResponseStream();
                     StreamReader Reader = new StreamReader(Stream);
