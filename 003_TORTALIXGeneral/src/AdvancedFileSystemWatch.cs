@@ -85,6 +85,7 @@ namespace TORTALIX.General
 			// Raising events is turned off before the status is judged, so a failed watcher stops
 			// feeding the queue.
 			Stop();
+			_ErrorMessage = e.GetException().Message;
 			// A short pause lets a vanishing drive or share settle before its existence is
 			// checked.
 			Thread.Sleep(1000);
