@@ -1238,7 +1238,7 @@ namespace TORTALIX.General
 					{
 						i++;
 					}
-					if (!this.Watching)
+					if (!DoThemAllNow && !this.Watching)
 					{
 						break;
 					}
