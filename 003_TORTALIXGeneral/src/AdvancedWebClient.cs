@@ -237,7 +237,7 @@ namespace TORTALIX.General
 			try
 			{
 				base.OnUploadDataCompleted(e);
-				TransferCompleted(e.Cancelled, e.Result);
+				TransferCompleted(e.Cancelled, e.Cancelled ? null : e.Result);
 			}
 			catch (Exception ex)
 			{
@@ -250,7 +250,7 @@ namespace TORTALIX.General
 			try
 			{
 				base.OnUploadFileCompleted(e);
-				TransferCompleted(e.Cancelled, e.Result);
+				TransferCompleted(e.Cancelled, e.Cancelled ? null : e.Result);
 			}
 			catch (Exception ex)
 			{
@@ -263,7 +263,7 @@ namespace TORTALIX.General
 			try
 			{
 				base.OnDownloadDataCompleted(e);
-				TransferCompleted(e.Cancelled, e.Result);
+				TransferCompleted(e.Cancelled, e.Cancelled ? null : e.Result);
 			}
 			catch (Exception ex)
 			{
