@@ -130,11 +130,12 @@ namespace TORTALIX.General
 
         /// <summary>
         /// When NodeName is null, it takes the name of the first open element seen, so the call
-        /// returns when that element closes. LastNode is only checked after each Read, so a node
-        /// that was already closed before the call can be returned again.
+        /// returns when that element closes. LastNode is cleared at the start of each call, so a
+        /// node that was already closed before the call is not returned again.
         /// </summary>
         public AdvancedXmlReaderNode ReadNextNode(string NodeName = null, bool Keep = true)
         {
+            _LastNode = null;
             while (Read())
             {
                 if (NodeName == null && this.CurrentNode != null)
