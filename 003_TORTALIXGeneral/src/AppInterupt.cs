@@ -46,7 +46,7 @@ namespace TORTALIX.General
 
         /// <summary>
         /// Call this often inside long loops. It turns a pending cancel request into Cancelled, and
-        /// returns false once a cancel has been asked for.
+        /// returns false once a cancel has been asked for an operation that can be cancelled.
         /// </summary>
         public static bool LongOperation()
         {
@@ -54,7 +54,7 @@ namespace TORTALIX.General
             {
                 // OperationCancelled only changes here, so it stays false until the next check
                 // after CancelOperation.
-                _Data.Cancelled = _Data.RequestCancel;
+                _Data.Cancelled = _Data.CanBeCancelled && _Data.RequestCancel;
                 return !_Data.Cancelled;
             }
         }
