@@ -295,7 +295,14 @@ namespace TORTALIX.General
 				return WrappedObjects[ObjectIndex];
 
 			if (!ObjectDef.IsClass)
+			{
+				// Enums and Color are declared as String in the generated classes.
+				if ((ObjectDef.DataType == typeof(string)) && (ObjectValue.GetType().IsEnum))
+					return StrTools.IdentifierToNiceName(ObjectValue.ToString(), true);
+				if ((ObjectDef.DataType == typeof(string)) && (ObjectValue.GetType() == typeof(Color)))
+					return ObjectValue.ToString();
 				return ObjectValue;
+			}
 
 			// auto create a new object
 			object WrappedObject = Assembly.CreateInstance(NameSpace + "." + ObjectDef.DataType.Name);
@@ -311,6 +318,8 @@ namespace TORTALIX.General
 			PropertyInfo[] Properties = ObjectDef.DataType.GetProperties(BindingFlags.Public | BindingFlags.Instance);
 			foreach (var UnWrappedProperty in Properties)
 			{
+				if ((UnWrappedProperty.PropertyType.IsInterface) || (UnWrappedProperty.PropertyType.IsAssignableFrom(typeof(System.Drawing.Image))) || (!UnWrappedProperty.CanRead))
+					continue;
 				object UnWrappedValue = UnWrappedProperty.GetValue(ObjectValue, null);
 				// The generated field is matched by the property name.
 				FieldInfo GeneratedField = WrappedObject.GetType().GetField(UnWrappedProperty.Name, BindingFlags.Public | BindingFlags.Instance);
@@ -320,6 +329,20 @@ namespace TORTALIX.General
 				object Value = WrapClassInstance(UnWrappedProperty.PropertyType, UnWrappedValue, Assembly, NameSpace, Objects, WrappedObjects);
 				GeneratedField.SetValue(WrappedObject, Value);
 			}
+
+			// copy the fields
+			FieldInfo[] Fields = ObjectDef.DataType.GetFields(BindingFlags.Public | BindingFlags.Instance);
+			foreach (var UnWrappedField in Fields)
+				if ((!UnWrappedField.FieldType.IsInterface) && (!UnWrappedField.FieldType.IsAssignableFrom(typeof(System.Drawing.Image))))
+				{
+					object UnWrappedValue = UnWrappedField.GetValue(ObjectValue);
+					FieldInfo GeneratedField = WrappedObject.GetType().GetField(UnWrappedField.Name, BindingFlags.Public | BindingFlags.Instance);
+					if (GeneratedField == null)
+						throw new Exception("Auto generated class, could not get field " + ObjectDef.DataType.Name + "." + UnWrappedField.Name);
+
+					object Value = WrapClassInstance(UnWrappedField.FieldType, UnWrappedValue, Assembly, NameSpace, Objects, WrappedObjects);
+					GeneratedField.SetValue(WrappedObject, Value);
+				}
 
 			// Popping afterwards keeps only ancestors on the stack, so an object reached through
 			// two separate branches gets a separate wrapper each time.
