@@ -217,6 +217,22 @@ namespace TORTALIX.General
 
 		private void SetListSequences(IList List, int RangeStart, List<SequenceInfo> SequenceInfos, PropertyInfo PInfo, int IntSize)
 		{
+			long Limit = IntSize == 16 ? short.MaxValue : (IntSize == 32 ? int.MaxValue : long.MaxValue);
+			if (SequenceInfos.Any(x => x.Sequence > Limit))
+			{
+				// Values past the range of the property type are renumbered with the largest gap
+				// that fits, so 40 short items get 819, 1638 and so on up to 32760.
+				long Gap = Limit / SequenceInfos.Count;
+				if (Gap < 1)
+					throw new OverflowException("Sequence value is outside the range of the SequenceProperty type");
+				long OrderNo = Gap;
+				foreach (var Item in SequenceInfos)
+				{
+					Item.Sequence = OrderNo;
+					OrderNo += Gap;
+				}
+			}
+
 			int Index = RangeStart;
 			foreach (var SequenceItem in SequenceInfos)
 			{
@@ -224,7 +240,7 @@ namespace TORTALIX.General
 				{
 					switch (IntSize)
 					{
-						// The narrowing casts wrap without error when a value is outside the range
+						// Values are checked above, so the narrowing casts stay within the range
 						// of short or int.
 						case 16: PInfo.SetValue(List[Index], (short)SequenceItem.Sequence, null); break;
 						case 32: PInfo.SetValue(List[Index], (int)SequenceItem.Sequence, null); break;
