@@ -288,8 +288,9 @@ namespace TORTALIX.General
 
             if (Sorted) // Need to get sorted AFTER we know what column to sort by
             {
-                // The count is rebuilt from the sorted pass, so rows rejected while assigning sort
-                // keys are not included in RowsReadCount.
+                // The count is rebuilt from the sorted pass, and rows rejected while assigning sort
+                // keys are added back afterwards.
+                int SortKeyRejectedCount = _RowsRejectedCount;
                 _RowsReadCount = 0;
 
                 // sort and call event handlers
@@ -319,6 +320,7 @@ namespace TORTALIX.General
                 {
                     Reject(Last, LastRowArgs.ErrorMessage);
                 }
+                _RowsReadCount += SortKeyRejectedCount;
             }
 
             // For example, 10 rows with 3 empty ones give a final count of 7.
@@ -390,9 +392,9 @@ namespace TORTALIX.General
             List<object> parms = new List<object>();
 
             // and add the error message:
-            for (int i = 0; i < Params.Count; i++)
+            for (int i = 0; Params != null && i < Params.Count; i++)
                 parms.Add(Params.AsString(i));
-            int ErrorMessageColumn = Params.Count;
+            int ErrorMessageColumn = Params == null ? 0 : Params.Count;
             if (_ErrorMessageColumn > -1)
             {
                 // Short ragged rows are padded with nulls so the message always lands in the error
