@@ -97,7 +97,7 @@ namespace TORTALIX.General
     {
       // The sign is dropped, so negative spans print like positive ones.
       if (TheTimeSpan.Ticks < 0) TheTimeSpan = new TimeSpan(-TheTimeSpan.Ticks);
-      return TheTimeSpan.TotalHours.ToString("n0") + ":" + TheTimeSpan.Minutes.ToString("d2") + ":" + TheTimeSpan.Seconds.ToString("d2") + ":" + TheTimeSpan.Milliseconds.ToString();
+      return Math.Floor(TheTimeSpan.TotalHours).ToString("n0") + ":" + TheTimeSpan.Minutes.ToString("d2") + ":" + TheTimeSpan.Seconds.ToString("d2") + ":" + TheTimeSpan.Milliseconds.ToString();
     }
 
     public static string TimeSpanDispStrN(TimeSpan? TheTimeSpan, bool IncludeSeconds = false) { if (TheTimeSpan.HasValue == false) return string.Empty; else return TimeSpanDispStr(TheTimeSpan.Value, IncludeSeconds); }
@@ -115,7 +115,7 @@ namespace TORTALIX.General
         DateTime Result = new DateTime(Convert.ToInt16(DateBits[2]), Convert.ToInt16(DateBits[1]), Convert.ToInt16(DateBits[0]));
         if (DateParts.Length > 1)
         {
-          var TimeBits = DateParts[1].Split(':');
+          var TimeBits = DateParts[1].Split(new[] { ":", CultureInfo.CurrentCulture.DateTimeFormat.TimeSeparator }, StringSplitOptions.None);
           // Hours and minutes alone mean zero seconds, and a single time field fails.
           if (TimeBits.Length == 2) Result = Result + new TimeSpan(Convert.ToInt16(TimeBits[0]), Convert.ToInt16(TimeBits[1]), 0);
           else Result = Result + new TimeSpan(Convert.ToInt16(TimeBits[0]), Convert.ToInt16(TimeBits[1]), Convert.ToInt16(TimeBits[2]));
@@ -279,8 +279,9 @@ namespace TORTALIX.General
               else if (DayIndex < 32) // Try last month
               {
                 // Subtracting today's day number lands on the last day of the previous month,
-                // whose Month is used.
-                if (DateTime.TryParse(Text + "/" + DateTime.Today.Subtract(new TimeSpan(DateTime.Today.Day, 0, 0, 0)).Month.ToString(), out TheResult)) return TheResult;
+                // whose Month and Year are used.
+                var PrevMonth = DateTime.Today.Subtract(new TimeSpan(DateTime.Today.Day, 0, 0, 0));
+                if (DateTime.TryParse(Text + "/" + PrevMonth.Month.ToString() + "/" + PrevMonth.Year.ToString(), out TheResult)) return TheResult;
               }
             }
           }
