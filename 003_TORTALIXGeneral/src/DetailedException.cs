@@ -51,13 +51,13 @@ public class DetailedException : Exception {
 				if (Data.Contains("Details")) {
 					// ToString is used because anything else placed under the "Details" key is
 					// still returned as text.
-					return Data["Details"].ToString();
+					return Data["Details"] == null ? null : Data["Details"].ToString();
 				}
 				return null;
 			}
 			set {
-				// Assigning null keeps the key with a null value, and the getter would then call
-				// ToString on null.
+				// Assigning null keeps the key with a null value, which the getter returns as
+				// null.
 				Data["Details"] = value;
 			}
 		}
