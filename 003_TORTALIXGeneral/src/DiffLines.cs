@@ -203,13 +203,13 @@ public class DiffLines {
 	public bool Search(string SearchText,bool IgnoreCase,bool UseRegularExpressions) {
 		System.Text.RegularExpressions.Regex Regex = null;
 
-		if (IgnoreCase) {
-			// With IgnoreCase and a regular expression the pattern itself is lowercased, which
-			// also changes case-sensitive escapes such as \D or \S.
+		if (IgnoreCase && !UseRegularExpressions) {
+			// A regular expression pattern is not lowercased, so case-sensitive escapes such as
+			// \D or \S keep their meaning; the regex ignores case through its options instead.
 			SearchText = SearchText.ToLower();
 		}
 		if (UseRegularExpressions) {
-			Regex = new System.Text.RegularExpressions.Regex(SearchText);
+			Regex = new System.Text.RegularExpressions.Regex(SearchText,IgnoreCase ? System.Text.RegularExpressions.RegexOptions.IgnoreCase : System.Text.RegularExpressions.RegexOptions.None);
 		}
 		foreach (DiffLine Item in this) {
 			string Text;
