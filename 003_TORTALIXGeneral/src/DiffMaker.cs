@@ -405,8 +405,14 @@ namespace TORTALIX.General
             //Read an sstream and throw an exception if not the expected number of bytes
             if ((ExpectedBytesRead < 0) || (ExpectedBytesRead > Buffer.Length - 1))
                 throw new Exception("Invalid block size");
-            if (S.Read(Buffer, 1, ExpectedBytesRead) != ExpectedBytesRead)
-                throw new Exception("Unexpected end of stream");
+            int TotalRead = 0;
+            while (TotalRead < ExpectedBytesRead)
+            {
+                int Count = S.Read(Buffer, 1 + TotalRead, ExpectedBytesRead - TotalRead);
+                if (Count <= 0)
+                    throw new Exception("Unexpected end of stream");
+                TotalRead += Count;
+            }
         }
 
 
