@@ -298,6 +298,8 @@ public class DiffResult {
 	/// Clear the indicators on the full diff
 	/// </summary>
 	public void ClearIndicatorsPartialDiff() {
+		_DiffContext1 = _DiffChanges1 = _DiffChangesSingle1 = null;
+		_DiffContext2 = _DiffChanges2 = _DiffChangesSingle2 = null;
 		if (_IndicatorsSet == false) {
 			return;
 		}
@@ -767,6 +769,7 @@ public class DiffResult {
 
 	private void UndoCopyChanges(UndoData UndoData,DiffLines Source,DiffLines Dest) {
 		ChangeCount++;
+		ClearIndicatorsPartialDiff();
 		int Index = UndoData.Index;
 
 		// Decrement the rest of the lines by the deleted lines
