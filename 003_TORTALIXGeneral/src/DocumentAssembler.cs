@@ -66,8 +66,8 @@ namespace TORTALIX.General
 			{
 				case Format.PlainText:
 					LiteralEscapeChar = '\\';
-					NewLineFormatString = Environment.NewLine;
-					ParagraphFormatString = Environment.NewLine;
+					NewLineFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
+					ParagraphFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
 					break;
 
 				case Format.RichText:
@@ -94,6 +94,7 @@ namespace TORTALIX.General
 					// arrive as "&lt;" and "&gt;".
 					CommandReplaceFormatText.Add(new Replacement("&lt;", "<"));
 					CommandReplaceFormatText.Add(new Replacement("&gt;", ">"));
+					CommandReplaceFormatText.Add(new Replacement("&amp;", "&"));
 					// These patterns match on the tag-name prefix, so "<w:r.*?>" also removes tags
 					// such as "<w:rPr>". A paragraph start becomes a line break, so a command
 					// spread over paragraphs turns into several program lines.
@@ -158,8 +159,8 @@ namespace TORTALIX.General
 			set { _RtfSuffix = value; }
 		}
 
-		private string _NewLineFormatString = Environment.NewLine;
-		private string _ParagraphFormatString = Environment.NewLine;
+		private string _NewLineFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
+		private string _ParagraphFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
 		private string _RtfPrefix = string.Empty;
 		private string _RtfSuffix = string.Empty;
 		private bool _Base64EncodeRtf = false;
