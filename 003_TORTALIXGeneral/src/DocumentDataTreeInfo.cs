@@ -113,8 +113,8 @@ namespace TORTALIX.General
                 // Each command is handed to IFormattable.ToString with the example; the string
                 // examples are passed through unchanged, so the command text here never reaches a
                 // formatter in this class.
-                yield return new DocumentDataTypeFormat("Upper case"	, "lower"		, "");
-                yield return new DocumentDataTypeFormat("Lower case"	, "upper"		, "");
+                yield return new DocumentDataTypeFormat("Upper case"	, "upper"		, "");
+                yield return new DocumentDataTypeFormat("Lower case"	, "lower"		, "");
             }
 
             else if ((DataType == typeof(short)) || (DataType == typeof(int)) || (DataType == typeof(long)))
