@@ -47,21 +47,24 @@ namespace TORTALIX.General
         {
             if (string.IsNullOrEmpty(Password))
                 throw new Exception("You must specify a Password");
+            bool DestOpened = false;
             try
             {
                 using (FileStream SourceStream = new FileStream(SourceFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (FileStream EncryptedStream = new FileStream(DestFile, FileMode.Create, FileAccess.Write, FileShare.Read))
                     {
+                        DestOpened = true;
                         Create(SourceStream, EncryptedStream);
                     }
                 }
             }
             catch
             {
-                // A partly written output file is removed on any failure, and the exception is
-                // then passed on.
-                FileTools.DeleteFile(DestFile);
+                // A partly written output file is removed on any failure after it was opened, and
+                // the exception is then passed on.
+                if (DestOpened)
+                    FileTools.DeleteFile(DestFile);
                 throw;
             }
         }
@@ -123,19 +126,22 @@ namespace TORTALIX.General
         {
             if (string.IsNullOrEmpty(Password))
                 throw new Exception("You must specify a Password");
+            bool DestOpened = false;
             try
             {
                 using (FileStream SourceStream = new FileStream(SourceFile, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (FileStream DecryptedStream = new FileStream(DestFile, FileMode.Create, FileAccess.Write, FileShare.Read))
                     {
+                        DestOpened = true;
                         Extract(SourceStream, DecryptedStream);
                     }
                 }
             }
             catch
             {
-                FileTools.DeleteFile(DestFile);
+                if (DestOpened)
+                    FileTools.DeleteFile(DestFile);
                 throw;
             }
 
