@@ -153,9 +153,12 @@ namespace TORTALIX.General
                 }
                 else
                 {
-                    // After a lone "=", any non-operator character ends it, so "=a" splits into
-                    // "=" and "a" while "==" or "=<" stay joined.
-                    if (_Value == "=" && IsStandardOpChar(_CEnnum.Current) == false)
+                    // After a pending operator, any non-operator character ends it, so "=a" splits into
+                    // "=" and "a" while "==" or "=<" stay joined; a lone sign before a number in
+                    // operand position stays joined so "-5" remains a value.
+                    Boolean SignedNumber = (_Value == "-" || _Value == "+") && (Char.IsDigit(_CEnnum.Current) || _CEnnum.Current == '.')
+                        && (Node.LastNode == null || Node.LastNode is ExpressionNodeOperator || Node.LastNode is ExpressionNodeDelimiter);
+                    if (_State == ParseState.GotValue && _Value.Length > 0 && IsStandardOpChar(_Value[_Value.Length - 1]) && SignedNumber == false)
                     {
                         ProcessValue(Node);
                     }
