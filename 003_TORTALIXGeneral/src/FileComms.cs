@@ -154,8 +154,15 @@ namespace TORTALIX.General
         {
             // Returns false on timeout. An abandoned mutex left by a dead process throws
             // AbandonedMutexException instead.
-            if (!_Mutex.WaitOne(LockTimeout, false))
-                throw new Exception("Timed out waiting for comms lock");
+            try
+            {
+                if (!_Mutex.WaitOne(LockTimeout, false))
+                    throw new Exception("Timed out waiting for comms lock");
+            }
+            catch (AbandonedMutexException)
+            {
+                // The lock is now held by this thread even though the previous owner exited without releasing it.
+            }
         }
 
         private void ReleaseLock()
