@@ -12,6 +12,8 @@ namespace TORTALIX.General
 
 	public class FileSystemTree : Tree<FileSystemTreeNodeInfo>
 	{
+		private bool _DummyAdded;
+
 		// ----------------------------------------
 		// Constructors
 		// ----------------------------------------
@@ -66,11 +68,12 @@ namespace TORTALIX.General
 					// READ DIRECTORY TOO
 					if (Value.Item.Info.Directory)
 					{
-						// Assumes the only existing child of an unread directory is the
-						// placeholder at index 0.
-						if (AddDummyForUnread && (base.Children.Count > 0))
+						// Removes the placeholder added by an earlier call without reading,
+						// so it is not kept among the real children.
+						if (_DummyAdded && (base.Children.Count > 0))
 						{
 							base.Children.RemoveAt(0);
+							_DummyAdded = false;
 						}
 						Read();
 					}
@@ -82,6 +85,7 @@ namespace TORTALIX.General
 					{
 						// Add dummy child as placeholder
 						AppendChild(new FileSystemTreeNodeInfo(new DirectoryListItem("*")));
+						_DummyAdded = true;
 					}
 				}
 			}
