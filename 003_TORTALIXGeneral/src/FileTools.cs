@@ -572,8 +572,9 @@ namespace TORTALIX.General
                 {
                     // Both output streams are read to the end before WaitForExit. ExitCode is
                     // valid only after the wait.
+                    var StdErrorTask = P.StandardError.ReadToEndAsync();
                     StdOut = P.StandardOutput.ReadToEnd();
-                    StdError = P.StandardError.ReadToEnd();
+                    StdError = StdErrorTask.Result;
 
                     P.WaitForExit();
                     Result = P.ExitCode;
@@ -632,7 +633,7 @@ namespace TORTALIX.General
             {
                 // Saved as UTF-8 without a byte order mark.
                 SaveText(TempFileName, Commands, null, false);
-                RunProgram("cmd.exe", "/C " + TempFileName, null, WaitUntilExit, RunElevated);
+                RunProgram("cmd.exe", "/C \"" + TempFileName + "\"", null, WaitUntilExit, RunElevated);
             }
             finally
             {
@@ -1149,16 +1150,16 @@ namespace TORTALIX.General
         {
             try
             {
-                if (!IsLongPath(FileName))
+                if (!IsLongPath(FileName) && !FileExists(FileName))
                 {
                     new FileIOPermission(FileIOPermissionAccess.Read | FileIOPermissionAccess.Write, FileName).Demand();
                     return true;
                 }
                 else
                 {
-                    // The long-path check clears read-only, opens the existing file for read and
-                    // write, and restores the flag in finally. A missing file fails the open and
-                    // gives false.
+                    // For a long path or an existing file, this clears read-only, opens the file
+                    // for read and write, and restores the flag in finally. A missing long-path
+                    // file fails the open and gives false.
                     bool ReadOnlyFile = GetFileReadOnly(FileName);
                     if (ReadOnlyFile)
                         SetFileReadOnly(FileName, false);
@@ -1608,11 +1609,11 @@ namespace TORTALIX.General
             // their read-only flag before deletion.
             if (DeleteContents)
             {
-                foreach (DirectoryListItem DLI in FileTools.DirectoryGetList(DirectoryPath))
+                foreach (DirectoryListItem DLI in FileTools.DirectoryGetList(DirectoryPath, "*.*", false))
                 {
                     string SourceFullPath = CombinePath(DirectoryPath, DLI.FileName);
                     if (DLI.Info.Directory)
-                        DeleteDirectory(SourceFullPath, true);
+                        DeleteDirectory(SourceFullPath, !DLI.Info.SymbolicSoftLink);
                     else
                         DeleteFile(SourceFullPath, true);
                 }
@@ -2237,8 +2238,8 @@ namespace TORTALIX.General
             // below.
             if (CreateDirectoriesAsNeeded)
                 FileTools.CreateDirectory(FileTools.GetFilePath(ToDirectoryName));
-            // This is a case-insensitive text containment test on the two paths as given.
-            if (ToDirectoryName.ToUpper().Contains(FromDirectoryName.ToUpper()))
+            // This is a case-insensitive test on the full paths, each ending in a separator.
+            if ((CompletePath(ToDirectoryName).ToUpper() + Path.DirectorySeparatorChar).StartsWith(CompletePath(FromDirectoryName).ToUpper() + Path.DirectorySeparatorChar, StringComparison.Ordinal))
                 throw new Exception("Destination directory cannot be the same or a sub directory of the source");
 
             CreateDirectory(ToDirectoryName);
