@@ -20,7 +20,7 @@ namespace TORTALIX.General
             if (StoreStyle)
                 Serializer.NameValue("Style", ((int)Font.Style).ToString());
             if (StoreSize)
-                Serializer.NameValue("Size", Font.Size.ToString());
+                Serializer.NameValue("Size", Font.Size.ToString(System.Globalization.CultureInfo.InvariantCulture));
             Serializer.EndSection();
         }
 
@@ -59,7 +59,12 @@ namespace TORTALIX.General
                         else if (Item.Name == "Style")
                             FontStyle = int.Parse(Item.Value.ToString());
                         else if (Item.Name == "Size")
-                            FontSize = float.Parse(Item.Value.ToString());
+                        {
+                            // Sizes are written with the invariant culture; a size saved earlier
+                            // with the machine's culture, such as "9,75", still reads.
+                            if (!float.TryParse(Item.Value.ToString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out FontSize))
+                                FontSize = float.Parse(Item.Value.ToString());
+                        }
                         break;
                     default:
                         throw new Exception("Invalid item type");
