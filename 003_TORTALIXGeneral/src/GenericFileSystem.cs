@@ -747,6 +747,7 @@ namespace TORTALIX.General
 
             DoMoveFile(FromFileName, ToFileName, CreateDirectoriesAsNeeded);
 
+            InvalidateCacheFile(FromFileName);
             InvalidateCacheFile(ToFileName);
         }
 
@@ -770,6 +771,9 @@ namespace TORTALIX.General
 
             DoMoveDirectory(FromDirectoryName, ToDirectoryName, CreateDirectoriesAsNeeded);
 
+            InvalidateCacheFile(FromDirectoryName);
+            InvalidateCachePath(FromDirectoryName, true);
+            InvalidateCacheFile(ToDirectoryName);
             InvalidateCachePath(ToDirectoryName);
         }
 
@@ -1107,7 +1111,10 @@ namespace TORTALIX.General
             }
             catch
             {
-                FileTools.DeleteDirectory(FileTools.GetFilePath(Data.WorkFileName), true);
+                if (Data.IsTempFile)
+                {
+                    FileTools.DeleteDirectory(FileTools.GetFilePath(Data.WorkFileName), true);
+                }
                 throw;
             }
 
@@ -1281,6 +1288,8 @@ namespace TORTALIX.General
         public void ExtractArchive(string FileName, int RevisionNo)
         {
             if (!ArchivingSupported()) ThrowFileSystemNotSupported("ArchiveFile");
+
+            CheckUnderRoot(FileName);
 
             RevisionArchive Archive = new RevisionArchive(GetArchiveFileName(FileName));
             DoExtractArchive(Archive, FileName, RevisionNo);
