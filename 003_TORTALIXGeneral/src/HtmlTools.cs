@@ -785,12 +785,11 @@ namespace TORTALIX.General
         {
             HtmlDocument HtmlDoc = new HtmlDocument();
             HtmlDoc.LoadHtml(HTML);
-            HtmlNode Link = HtmlDoc.DocumentNode.SelectSingleNode("//a");
+            HtmlNode Link = HtmlDoc.DocumentNode.SelectSingleNode("//a[@href]");
             if (Link == null) {
                 return null;
             }
-            // SelectSingleNode("//a") also matches anchors with no href, and this line throws when
-            // that attribute is absent.
+            // Only anchors that carry an href are selected, so the attribute is present here.
             return Link.Attributes["href"].Value;
         }
 
