@@ -141,9 +141,9 @@ namespace TORTALIX.General
         /// <returns>The number of decimal places</returns>
         public static int DecimalPlacesCount(double Amount)
         {
-            // F20 pads with zeros that are trimmed here, but binary rounding can leave extra
-            // digits, e.g. 0.1 gives more than 1.
-            return StrTools.TextAfterItem(Amount.ToString("F20"), ".", false).TrimEnd('0').Length;
+            // A custom format avoids exponent notation and rounds away binary digits, so 0.1
+            // gives 1; any trailing zeros are trimmed here.
+            return StrTools.TextAfterItem(Amount.ToString("0.####################"), ".", false).TrimEnd('0').Length;
         }
 
         /// <summary>
@@ -199,8 +199,8 @@ namespace TORTALIX.General
         public static int NoOfElementsInRepeatedCycle(
             int CycleLength, int ElementStart, int TotalNoOfElements, int ElementToCount)
         {
-            // ElementStart must be below CycleLength; with CycleLength 3, start 3 is rejected.
-            if (ElementStart > CycleLength - 1) {
+            // ElementStart must not exceed CycleLength; with CycleLength 3, start 4 is rejected.
+            if (ElementStart > CycleLength) {
                 throw new Exception("ElementStart too high");
             }
 
