@@ -25,12 +25,13 @@ namespace TORTALIX.General
         /// </summary>
         public static void Send(string ListId, string Message, object Data, string ToAddress = null, object Sender = null, string FromAddress = null)
         {
+            List<IMessageAnnouncerReceiver> Receivers;
             lock (_LockToken)
             {
                 if (!_Lists.ContainsKey(ListId))
                     return;
+                Receivers = GetReceivers(ListId, Sender, ToAddress);
             }
-            List<IMessageAnnouncerReceiver> Receivers = GetReceivers(ListId, Sender, ToAddress);
             foreach (IMessageAnnouncerReceiver Receiver in Receivers)
                 Receiver.MessageAnnouncement(ListId, Message, Data, Sender, FromAddress);
         }
