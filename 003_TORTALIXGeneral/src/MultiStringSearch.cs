@@ -51,10 +51,18 @@ namespace TORTALIX.General
 			int Index = 0;
 			if(_Regex != null)
 			{
-				// A zero-length match would not advance Index, so it would loop forever.
+				// A zero-length match is not reported; the search resumes one character further on.
 				var match = _Regex.Match(Source, Index, Source.Length - Index);
 				while(match.Success)
 				{
+					if(match.Length == 0)
+					{
+						if(match.Index >= Source.Length)
+							break;
+						match = _Regex.Match(Source, match.Index + 1, Source.Length - match.Index - 1);
+						continue;
+					}
+
 					if(match.Index > Index)
 						CallResult(false, Source.Substring(Index, match.Index - Index), Index);
 
