@@ -63,8 +63,8 @@ namespace TORTALIX.General
             if (UniqueToSession)
                 Server += Process.GetCurrentProcess().SessionId.ToString(); // pipe specific to same session
             _Server = new NamedPipeServerStream(Server, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
-            _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
             _IsOpen = true;
+            _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
         }
 
         public void End()
@@ -84,91 +84,111 @@ namespace TORTALIX.General
             // from using a closed stream.
             if (!IsOpen)
                 return;
-            this._Server.EndWaitForConnection(result);
-
-            List<KeyValuePair<string, string>> ParameterValues = ArchiveFormatter.ReadVariableList(_Server, "*end*");
-
-            // Extract Command and ReturnRequired parameters
-            string Command = null;
-            bool? ReturnRequired = null;
-            Dictionary<string, object> Parameters = new Dictionary<string, object>();
-            foreach (KeyValuePair<string, string> Entry in ParameterValues)
+            bool WaitStarted = false;
+            try
             {
-                string Name = Entry.Key.ToLower();
-                string Value = Entry.Value;
-                // Names are lower-cased. Only the first command and returnrequired entries count,
-                // and repeated parameters become a List<string>, mirroring the client's parsing.
-                if (Name == "command" && Command == null)
-                    Command = Entry.Value;
-                else if (Name == "returnrequired" && !ReturnRequired.HasValue)
-                    ReturnRequired = StrTools.ToBool(Entry.Value);
-                else
+                this._Server.EndWaitForConnection(result);
+
+                List<KeyValuePair<string, string>> ParameterValues = ArchiveFormatter.ReadVariableList(_Server, "*end*");
+
+                // Extract Command and ReturnRequired parameters
+                string Command = null;
+                bool? ReturnRequired = null;
+                Dictionary<string, object> Parameters = new Dictionary<string, object>();
+                foreach (KeyValuePair<string, string> Entry in ParameterValues)
                 {
-                    object ExistingValue;
-                    if (Parameters.TryGetValue(Name, out ExistingValue))
-                    {
-                        if (ExistingValue is List<string>)
-                            ((List<string>)ExistingValue).Add(Value);
-                        else
-                        {
-                            List<string> Strings = new List<string>();
-                            Strings.Add(ExistingValue.ToString());
-                            Strings.Add(Value);
-                            Parameters[Name] = Strings;
-                        }
-                    }
+                    string Name = Entry.Key.ToLower();
+                    string Value = Entry.Value;
+                    // Names are lower-cased. Only the first command and returnrequired entries count,
+                    // and repeated parameters become a List<string>, mirroring the client's parsing.
+                    if (Name == "command" && Command == null)
+                        Command = Entry.Value;
+                    else if (Name == "returnrequired" && !ReturnRequired.HasValue)
+                        ReturnRequired = StrTools.ToBool(Entry.Value);
                     else
-                        Parameters.Add(Name, Value);
+                    {
+                        object ExistingValue;
+                        if (Parameters.TryGetValue(Name, out ExistingValue))
+                        {
+                            if (ExistingValue is List<string>)
+                                ((List<string>)ExistingValue).Add(Value);
+                            else
+                            {
+                                List<string> Strings = new List<string>();
+                                Strings.Add(ExistingValue.ToString());
+                                Strings.Add(Value);
+                                Parameters[Name] = Strings;
+                            }
+                        }
+                        else
+                            Parameters.Add(Name, Value);
+                    }
                 }
-            }
-            if (!ReturnRequired.HasValue)
-                ReturnRequired = false;
+                if (!ReturnRequired.HasValue)
+                    ReturnRequired = false;
 
-            // If no return required, can release client immediately, else do it later
-            if (!ReturnRequired.Value)
-            {
-                // "Each server instance can only manage one client connection at a time. That's why it's necessary to create a new server instance each time a client connects. 
-                // The server uses the WaitForConnection method to wait for a client connection. Once a connection is made the server can read and write from / to the stream. 
-                // As soon as the connection is closed the stream object can't be reused. The server has to create a new server instance for the next client connection."
-                _Server.Disconnect();
-                _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
-            }
-
-            CmdServerCommandEventArgs ReceivedCommandEventArgs = new CmdServerCommandEventArgs(Command, Parameters, ReturnRequired.Value);
-
-            // A missing command never reaches the handler. With a reply required, the client gets
-            // Success false and this message.
-            if (Command == null)
-                ReceivedCommandEventArgs.ReturnMessage = "No command specified";
-            else
-                OnCommand(ReceivedCommandEventArgs);
-
-            if (!ReturnRequired.Value)
-            {
-                if (ReceivedCommandEventArgs.EndServer)
+                // If no return required, can release client immediately, else do it later
+                if (!ReturnRequired.Value)
                 {
-                    // The next wait was already started above, so the pipe may be connected to a
-                    // new client. It is disconnected before closing.
+                    // "Each server instance can only manage one client connection at a time. That's why it's necessary to create a new server instance each time a client connects. 
+                    // The server uses the WaitForConnection method to wait for a client connection. Once a connection is made the server can read and write from / to the stream. 
+                    // As soon as the connection is closed the stream object can't be reused. The server has to create a new server instance for the next client connection."
+                    _Server.Disconnect();
+                    _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
+                    WaitStarted = true;
+                }
+
+                CmdServerCommandEventArgs ReceivedCommandEventArgs = new CmdServerCommandEventArgs(Command, Parameters, ReturnRequired.Value);
+
+                // A missing command never reaches the handler. With a reply required, the client gets
+                // Success false and this message.
+                if (Command == null)
+                    ReceivedCommandEventArgs.ReturnMessage = "No command specified";
+                else
+                    OnCommand(ReceivedCommandEventArgs);
+
+                if (!ReturnRequired.Value)
+                {
+                    if (ReceivedCommandEventArgs.EndServer)
+                    {
+                        // The next wait was already started above, so the pipe may be connected to a
+                        // new client. It is disconnected before closing.
+                        if (_Server.IsConnected)
+                            _Server.Disconnect();
+                        End();
+                    }
+                    return;
+                }
+
+                // Batch up all return values
+                ArchiveFormatter.WriteVariable(_Server, "Success", ReceivedCommandEventArgs.Success.ToString());
+                ArchiveFormatter.WriteVariable(_Server, "ReturnMessage", ReceivedCommandEventArgs.ReturnMessage);
+                ArchiveFormatter.WriteVariableList(_Server, ReceivedCommandEventArgs.ReturnParameters, "*end*");
+
+                // The reply path only releases the client after writing, so a slow handler blocks
+                // other clients until then.
+                _Server.Disconnect();
+
+                if (ReceivedCommandEventArgs.EndServer)
+                    End();
+                else
+                    _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
+            }
+            catch (Exception)
+            {
+                // Release the failed client and wait for the next one, unless a wait is already pending.
+                if (!IsOpen || WaitStarted)
+                    return;
+                try
+                {
                     if (_Server.IsConnected)
                         _Server.Disconnect();
-                    End();
+                    _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
                 }
-                return;
+                catch (Exception)
+                {
+                }
             }
-
-            // Batch up all return values
-            ArchiveFormatter.WriteVariable(_Server, "Success", ReceivedCommandEventArgs.Success.ToString());
-            ArchiveFormatter.WriteVariable(_Server, "ReturnMessage", ReceivedCommandEventArgs.ReturnMessage);
-            ArchiveFormatter.WriteVariableList(_Server, ReceivedCommandEventArgs.ReturnParameters, "*end*");
-
-            // The reply path only releases the client after writing, so a slow handler blocks
-            // other clients until then.
-            _Server.Disconnect();
-
-            if (ReceivedCommandEventArgs.EndServer)
-                End();
-            else
-                _Server.BeginWaitForConnection(WaitForConnectionAsyncCallback, null);
         }
 
         protected virtual void OnCommand(CmdServerCommandEventArgs e)
