@@ -127,9 +127,9 @@ namespace TORTALIX.General
         /// </summary>
         public double ValueAsDouble
         {
-            // double.Parse uses the current culture, so the decimal separator follows the
-            // machine's settings.
-            get { return double.Parse(ValueAsString); }
+            // double.Parse uses the invariant culture, so the decimal separator does not depend on
+            // the machine's settings.
+            get { return double.Parse(ValueAsString, System.Globalization.CultureInfo.InvariantCulture); }
         }
 
         /// <summary>
