@@ -23,7 +23,7 @@ namespace TORTALIX.General
 				// Blank lines are skipped and never end a record that is still being joined.
 				if (string.IsNullOrEmpty(L2))
 					continue;
-				Parser.Parse(L2);
+				Parser.Parse(L2, PrevParams != null);
 				if (AllowMultiLine && Parser.IsUnterminatedString)
 				{
 					if (PrevParams == null)
