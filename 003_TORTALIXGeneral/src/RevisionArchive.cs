@@ -1284,7 +1284,7 @@ namespace TORTALIX.General
 			try
 			{
 				// Extract contents into open file
-				using (FileStream OutputStream = FileTools.NewFileStream(RealOutputFileName, FileMode.OpenOrCreate,
+				using (FileStream OutputStream = FileTools.NewFileStream(RealOutputFileName, FileMode.Create,
 													  FileAccess.Write, FileShare.None, false, 0))
 				{
 					// Copy file contents from archive file into the file
