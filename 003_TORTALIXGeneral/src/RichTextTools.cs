@@ -162,28 +162,30 @@ namespace TORTALIX.General
             _RichText.Refresh();
 
             // The bitmap is at least 1x1 because Bitmap throws on a zero size.
-            var Image = new Bitmap(Math.Max(1, Rect.Width), Math.Max(1, Rect.Height));
-            using (var Graph = Graphics.FromImage(Image))
+            using (var Image = new Bitmap(Math.Max(1, Rect.Width), Math.Max(1, Rect.Height)))
             {
-                Graph.CopyFromScreen(ParentControl.PointToScreen(new Point(Rect.Left, Rect.Top)), new Point(0, 0), new Size(Rect.Width, Rect.Height));
-            }
+                using (var Graph = Graphics.FromImage(Image))
+                {
+                    Graph.CopyFromScreen(ParentControl.PointToScreen(new Point(Rect.Left, Rect.Top)), new Point(0, 0), new Size(Rect.Width, Rect.Height));
+                }
 
-            IntPtr PrintControlHDC = IntPtr.Zero;
-            try
-            {
-                // Painting stops while the control is taken off, so the parent does not flicker.
-                User32.SendMessage(ParentControl.Handle, WM_SETREDRAW, 0, IntPtr.Zero); // Suspend paint of corver control 
-                PrintControlHDC = User32.SendMessage(ParentControl.Handle, EM_GETEVENTMASK, 0, IntPtr.Zero);
-                _RichText.Parent = null;
+                IntPtr PrintControlHDC = IntPtr.Zero;
+                try
+                {
+                    // Painting stops while the control is taken off, so the parent does not flicker.
+                    User32.SendMessage(ParentControl.Handle, WM_SETREDRAW, 0, IntPtr.Zero); // Suspend paint of corver control 
+                    PrintControlHDC = User32.SendMessage(ParentControl.Handle, EM_GETEVENTMASK, 0, IntPtr.Zero);
+                    _RichText.Parent = null;
+                }
+                finally
+                {
+                    // Puts the saved event mask back and turns painting on again even if taking the
+                    // control off throws.
+                    User32.SendMessage(ParentControl.Handle, EM_SETEVENTMASK, 0, PrintControlHDC);
+                    User32.SendMessage(ParentControl.Handle, WM_SETREDRAW, 1, IntPtr.Zero); // Restart paint
+                }
+                G.DrawImage(Image, new Point(Rect.X, Rect.Y));
             }
-            finally
-            {
-                // Puts the saved event mask back and turns painting on again even if taking the
-                // control off throws.
-                User32.SendMessage(ParentControl.Handle, EM_SETEVENTMASK, 0, PrintControlHDC);
-                User32.SendMessage(ParentControl.Handle, WM_SETREDRAW, 1, IntPtr.Zero); // Restart paint
-            }
-            G.DrawImage(Image, new Point(Rect.X, Rect.Y));
         }
     }
 
