@@ -539,7 +539,13 @@ namespace TORTALIX.General
 			// TryAgainTime.
 			if (TriggerArgs.TryAgainTime != null)
 			{
-				ScheduleJob(Job, DateTime.Now + TriggerArgs.TryAgainTime.Value, true);
+				bool JobExistsForRetry = false;
+				_Locker.Enter(() => 
+				{
+					JobExistsForRetry = _Jobs.ContainsKey(Job.Id);
+				});
+				if (JobExistsForRetry)
+					ScheduleJob(Job, DateTime.Now + TriggerArgs.TryAgainTime.Value, true);
 				return;
 			}
 
@@ -861,8 +867,8 @@ namespace TORTALIX.General
 
 		/// <summary>
 		/// Weekday filters apply only to repeat types of a day or shorter. With an interval of 7
-		/// days or a multiple of 7, the weekday never changes, so a day not in the set never ends
-		/// the loop.
+		/// days or a multiple of 7, the weekday never changes, so a Day repeat that cannot reach a
+		/// day in the set throws.
 		/// </summary>
 		private void MoveToAllowedDay()
 		{
@@ -875,8 +881,13 @@ namespace TORTALIX.General
 					// An empty set allows every day.
 					if (DaysOfWeek.Count > 0)
 					{
+						int Steps = 0;
 						while (!IsOnDayOfWeek(DueTime.Value.DayOfWeek))
+						{
+							if ((RepeatType == TimePeriodType.Day) && (++Steps > 7))
+								throw new Exception("No day in DaysOfWeek can be reached with this RepeatInterval");
 							DueTime = DateTools.AddTimePeriod(DueTime.Value, RepeatType, RepeatInterval);
+						}
 					}
 					break;
 				case TimePeriodType.Week:
