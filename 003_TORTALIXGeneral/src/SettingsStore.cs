@@ -208,7 +208,7 @@ namespace TORTALIX.General
       {
         _ProductName = value;
         // Rebuilds the path and resets the settings, dropping what was loaded.
-        SetupLocation(Location, _ProductName, _ApplicationName, FileName);
+        SetupLocation(Location, _ProductName, _ApplicationName, Location == SettingsStoreLocation.SpecifiedFile ? FileName : Path.GetFileName(FileName));
       }
     }
 
@@ -221,7 +221,7 @@ namespace TORTALIX.General
       set
       {
         _ApplicationName = value;
-        SetupLocation(Location, _ProductName, _ApplicationName, FileName);
+        SetupLocation(Location, _ProductName, _ApplicationName, Location == SettingsStoreLocation.SpecifiedFile ? FileName : Path.GetFileName(FileName));
       }
     }
 
