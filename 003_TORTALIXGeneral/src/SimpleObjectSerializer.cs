@@ -76,7 +76,7 @@ namespace TORTALIX.General
                                     ResultProperty.SetValue(Result, enumValue, null);
                         }
                         else
-                            ResultProperty.SetValue(Result, PropertyValue, null);
+                            ResultProperty.SetValue(Result, Convert.ChangeType(PropertyValue, Nullable.GetUnderlyingType(ResultProperty.PropertyType) ?? ResultProperty.PropertyType), null);
                         break;
                     }
                 }
