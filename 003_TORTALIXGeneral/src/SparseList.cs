@@ -109,9 +109,9 @@ namespace TORTALIX.General
             foreach(KeyValuePair<int,T> Pair in GetFilledItems())
             {
                 // Stored values are never default, so a search for the default value returns -1
-                // even when gaps exist, and Contains returns false for it. A null Item throws only
-                // if a stored value is null.
-                if(Pair.Value.Equals(Item))
+                // even when gaps exist, and Contains returns false for it. A null Item matches a
+                // stored null value.
+                if(EqualityComparer<T>.Default.Equals(Pair.Value, Item))
                 {
                     return Pair.Key;
                 }
