@@ -104,7 +104,7 @@ namespace TORTALIX.General
             else if (ObjectType == typeof(long))
                 return DataTypeFormatting.Int;
             else if (ObjectType == typeof(double))
-                return DataTypeFormatting.Int;
+                return DataTypeFormatting.Decimal;
             else if (ObjectType == typeof(float))
                 return DataTypeFormatting.Decimal;
             else if (ObjectType == typeof(decimal))
