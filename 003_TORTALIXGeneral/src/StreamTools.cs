@@ -109,10 +109,10 @@ namespace TORTALIX.General
             long Pos = 0;
             while (true)
             {
-                int n1 = Stream1.Read(Block1, 0, BlockSize);
-                int n2 = Stream2.Read(Block2, 0, BlockSize);
-                // A short read on one side is treated as a difference, even though a stream may
-                // return fewer bytes than requested before its end.
+                int n1 = ReadFull(Stream1, Block1, BlockSize);
+                int n2 = ReadFull(Stream2, Block2, BlockSize);
+                // Each block is filled until it is full or its stream ends, so differing counts
+                // mean the stream lengths differ.
                 if (n1 != n2)
                 {
                     if (Quick) return Pos;
@@ -300,6 +300,18 @@ namespace TORTALIX.General
         private static int CompareBytes(byte[] Bytes1, byte[] Bytes2, int Length)
         {
             return CompareBytes(Bytes1, Bytes2, 0, 0, Length);
+        }
+
+        private static int ReadFull(Stream S, byte[] Buffer, int Count)
+        {
+            int Total = 0;
+            while (Total < Count)
+            {
+                int n = S.Read(Buffer, Total, Count - Total);
+                if (n == 0) break;
+                Total += n;
+            }
+            return Total;
         }
 
 
