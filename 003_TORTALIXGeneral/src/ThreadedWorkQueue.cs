@@ -193,7 +193,11 @@ namespace TORTALIX.General
 					if (_WorkingQueue.Count == 0)
 					{
 						if (_MainLoopStopWhenQueueEmpty == true)
-							break;
+						{
+							lock (_WaitingQueue)
+								if (_WaitingQueue.Count == 0)
+									break;
+						}
 					}
 					else
 					{
