@@ -853,9 +853,9 @@ namespace TORTALIX.General
         {
             foreach (Tree<T> Child in Children)
             {
-                // Throws when a child's Value is null. The search is depth-first and returns the
-                // first match in pre-order.
-                if (Child.Value.Equals(Value))
+                // A child whose Value is null is compared safely. The search is depth-first and
+                // returns the first match in pre-order.
+                if (EqualityComparer<T>.Default.Equals(Child.Value, Value))
                 {
                     return Child;
                 }
@@ -1069,6 +1069,10 @@ namespace TORTALIX.General
             {
                 Path = this.Path(true, Delimiter) + Delimiter + Path;
             }
+            else if (!IsRoot)
+            {
+                Path = Parent.Path(true, Delimiter) + Delimiter + Path;
+            }
 
             //We found the complete path, so we can return it immediately
             if (Path == FoundPath)
@@ -1240,8 +1244,10 @@ namespace TORTALIX.General
 
             //We can't be less/more than if they & we don't have a common parent, so we just give their parents' order
             //as comparision
-            var MyToCheck = Parent.IsRoot ? this : Parent;
-            var OtherToCheck = OtherNode.Parent.IsRoot ? OtherNode : OtherNode.Parent;
+            var MyDepth = Depth;
+            var OtherDepth = OtherNode.Depth;
+            var MyToCheck = (MyDepth < OtherDepth || Parent.IsRoot) ? this : Parent;
+            var OtherToCheck = (OtherDepth < MyDepth || OtherNode.Parent.IsRoot) ? OtherNode : OtherNode.Parent;
             return MyToCheck.CompareIndexTo(OtherToCheck);
         }
 
@@ -1289,7 +1295,8 @@ namespace TORTALIX.General
                 yield return Item;
             }
 
-            yield return List[0];
+            if (List.Count > 0)
+                yield return List[0];
         }
         #endregion
 
