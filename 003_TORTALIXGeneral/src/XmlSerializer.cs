@@ -298,10 +298,10 @@ namespace TORTALIX.General
             }
 
             // The previous call returned the enclosing StartSection; the empty element seen then
-            // is returned now, with a null value.
+            // is returned now, with an empty string value.
             if (_EmptyElement)
             {
-                _CurrentItem = new ObjectGenericDeSerializerItem(ObjectGenericDeSerializerItemType.NameValue, _ElementName, null);
+                _CurrentItem = new ObjectGenericDeSerializerItem(ObjectGenericDeSerializerItemType.NameValue, _ElementName, String.Empty);
                 ClearElement();
                 return;
             }
