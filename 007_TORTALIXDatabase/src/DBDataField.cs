@@ -54,7 +54,7 @@ namespace TORTALIX.Database
 
                 // A "max" length, as in "varchar(max)", leaves Length and DecimalPrecision at 0
                 // and marks the column as unbounded.
-                bMax = sDBDLen[0].ToLower() == "max";
+                bMax = sDBDLen[0].TrimEnd(new char[] { ')' }).Trim().ToLower() == "max";
 
                 if (!bMax)
                 {
