@@ -173,8 +173,10 @@ namespace TORTALIX.Database
         // modified
         case DataRowState.Modified:
           // Only changed columns are set, while the where clause uses all original values; if
-          // nothing changed, the set list is empty.
-          return "update " + TableName + " set " + DataRowToSQL(Row, false, false, true) + " where " + DataRowToSQL(Row, true, true, false);
+          // nothing changed, an empty string is returned.
+          string _SetList = DataRowToSQL(Row, false, false, true);
+          if (_SetList.Length == 0) return string.Empty;
+          return "update " + TableName + " set " + _SetList + " where " + DataRowToSQL(Row, true, true, false);
 
         default:
           // Unchanged, detached or other states make no statement and throw.
@@ -222,8 +224,12 @@ namespace TORTALIX.Database
 
             // Rows are written in table order with no sorting by kind, so statements that depend
             // on each other must already be in a working order.
-            _SB.AppendLine(DataRowUpdateSQL(_Row) + ";");
-            _SB.AppendLine();
+            string _SQL = DataRowUpdateSQL(_Row);
+            if (_SQL.Length > 0)
+            {
+              _SB.AppendLine(_SQL + ";");
+              _SB.AppendLine();
+            }
             break;
         }
 
