@@ -31,6 +31,7 @@ namespace TORTALIX.Database
         private DbConnection _Connection;
         private int _DBCommandTimeoutSeconds = 300;
         private bool _KeepDBConnectionOpen;
+        private bool _UseEncryption;
 
         private bool _RecordStats = false; // If true then we keep a record of the database connection statistics
         private DBConnectionStats _Stats;
@@ -208,6 +209,7 @@ namespace TORTALIX.Database
             _Port = ConnectionDetails.Port;
             _UserName = ConnectionDetails.UserName;
             _Password = ConnectionDetails.Password;
+            _UseEncryption = ConnectionDetails.UseEncryption;
             _KeepDBConnectionOpen = KeepDBConnectionOpen;
 
             _Connection = GenericDatabaseConnection.MakeConnection(ConnectionDetails);
@@ -838,8 +840,8 @@ namespace TORTALIX.Database
         }
 
         /// <summary>
-        /// Error handler for query retries. Only errors that DBError diagnoses as FatalError leave
-        /// AllowRetry true; every other error sets it false. When an earlier handler has already
+        /// Error handler for query retries. Errors that DBError diagnoses as FatalError set
+        /// AllowRetry false; every other error leaves it true. When an earlier handler has already
         /// cleared AllowRetry, the decision is left as it is.
         /// </summary>
         void Retryer_Error(object Sender, RetryerErrorEventArgs e)
@@ -853,10 +855,10 @@ namespace TORTALIX.Database
             switch (DBError.Diagnose(this.DatabaseType, e.Ex.Message))
             {
                 case DatabaseErrorType.FatalError:
-                    e.AllowRetry = true; // Exception will be thrown again
+                    e.AllowRetry = false; // Exception will be thrown again
                     break;
                 default:
-                    e.AllowRetry = false; // Exception not thrown, the retrier deals with this
+                    e.AllowRetry = true; // Exception not thrown, the retrier deals with this
                     break;
             }
         }
@@ -1027,7 +1029,7 @@ namespace TORTALIX.Database
                 {                   
                     DbConnection SeparateDbConn = _Connection;
                     DbDataReader Reader = null;
-                    DbCommand Command;
+                    DbCommand Command = null;
                     DbTransaction XDbTransaction = _DbTransaction;
                     if (SeparateConnection)
                     {
@@ -1039,7 +1041,8 @@ namespace TORTALIX.Database
                             ServiceName = _ServiceName,
                             Port = _Port,
                             UserName = _UserName, 
-                            Password = _Password
+                            Password = _Password,
+                            UseEncryption = _UseEncryption
                         });
                         _RetryerForOpen.Call(delegate ()
                         {
@@ -1049,9 +1052,9 @@ namespace TORTALIX.Database
                         // built without one.
                         XDbTransaction = null;
                     }
-                    Command = NewDBCommand(SeparateDbConn, XDbTransaction, SQL, Parameters);
                     try
                     {
+                        Command = NewDBCommand(SeparateDbConn, XDbTransaction, SQL, Parameters);
                         _Retryer.Call(delegate ()
                         {
                             StartTimingOperation();
@@ -1071,7 +1074,10 @@ namespace TORTALIX.Database
                     catch
                     {
                         // We need to dispose of things as we are aborting
-                        Command.Dispose();
+                        if (Command != null)
+                            Command.Dispose();
+                        if (SeparateConnection)
+                            SeparateDbConn.Dispose();
                         throw;
                     }
                     // On success the usage count taken above is not released here. It stays held
@@ -1562,6 +1568,17 @@ namespace TORTALIX.Database
             } 
             catch
             {
+                if (_DbTransaction != null)
+                {
+                    try
+                    {
+                        _DbTransaction.Rollback();
+                    }
+                    catch
+                    {
+                    }
+                    _DbTransaction = null;
+                }
                 DBConnectionNotRequired();
                 throw;
             }
