@@ -159,11 +159,10 @@ namespace TORTALIX.Database
 
                 long Count = 1L;
 
-                while (ReaderRead())
+                while ((RowsLimit <= 0L || Count < RowsLimit) && ReaderRead())
                 {
                     yield return new DataRecord(Reader, FieldNames, _DatabaseType);
-                    if (RowsLimit > 0L && (++Count) == RowsLimit)
-                        break;
+                    ++Count;
                 }
             }
             finally
@@ -200,9 +199,9 @@ namespace TORTALIX.Database
         /// </summary>
         public void Dispose()
         {
-            _Reader.Dispose();
+            _Reader?.Dispose();
             _Reader = null;
-            _Command.Dispose();
+            _Command?.Dispose();
             _Command = null;
 
             if (_GenericConnection != null)
@@ -532,7 +531,8 @@ namespace TORTALIX.Database
                 case DatabaseType.MySQL:
                     SB.Append("MySQL;");
                     SB.Append("ServerName=" + ServerName + ";");
-                    SB.Append("Port=" + Port + ";");
+                    if (Port.HasValue)
+                        SB.Append("Port=" + Port + ";");
                     break;
                 case DatabaseType.SQLLite:
                     SB.Append("SQLLite;");
