@@ -245,6 +245,7 @@ namespace TORTALIX.Database
             {
                 Position--;
             }
+            SetBOF();
         }
 
         public void Previous()
@@ -261,6 +262,7 @@ namespace TORTALIX.Database
             {
                 Position++;
             }
+            SetEOF();
         }
 
         /// <summary>
@@ -450,7 +452,7 @@ namespace TORTALIX.Database
                 {
                     // The output clause has to sit between the column list and "values", so it is
                     // appended here.
-                    sql.Append(" output inserted." + TableName + "." + AutoIncFieldName);
+                    sql.Append(" output inserted." + AutoIncFieldName);
                 }
             }
             sql.Append(" values (");
