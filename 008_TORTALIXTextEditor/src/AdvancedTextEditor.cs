@@ -112,11 +112,11 @@ namespace TORTALIX.TextEditor
                 Readonly = false;
                 ((IEditEx)Source).DeleteBlock(new Rectangle(0, StartLine, 0, Count));
                 // When the deletion leaves the start line as the last line, the caret moves to the
-                // end of the line two above and the line break is removed, joining it with the
+                // end of the line above and the line break is removed, joining it with the
                 // line below.
                 if (StartLine == Source.Lines.Count - 1)
                 {
-                    ((INavigate)Source).MoveTo(Source.Lines.GetLength(StartLine - 2), Source.Lines.Count - 2);
+                    ((INavigate)Source).MoveTo(Source.Lines.GetLength(StartLine - 1), Source.Lines.Count - 2);
                     ((IEditEx)Source).UnBreakLine();
                 }
             }
