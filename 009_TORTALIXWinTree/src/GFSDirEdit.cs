@@ -139,7 +139,7 @@ namespace TORTALIX.WinTree
         {
             get
             {
-                if (Parse(out string ParsedValue))
+                if (Parse(out string ParsedValue, false))
                 {
                     return ParsedValue;
                 }
