@@ -208,6 +208,19 @@ namespace TORTALIX.WinTree
 			// it stays selected while it still matches.
 			if (e.SearchText.Length == 1)
 				StartNode = NextExpandedDir(StartNode);
+			else if (StartNode == _Dirs)
+			{
+				// The wrap-around never returns to the root, so the root is checked here and the
+				// loop starts from the row after it.
+				if (StartNode.Value.Item.FileName.ToLower().StartsWith(e.SearchText))
+				{
+					e.FoundItem = StartNode;
+					return;
+				}
+				StartNode = NextExpandedDir(StartNode);
+				if (StartNode == null)
+					return;
+			}
 
 			DirTree Current = StartNode;
 			// This stops after coming back to the start node. With no match, FoundItem is left
