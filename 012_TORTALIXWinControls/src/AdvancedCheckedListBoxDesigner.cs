@@ -89,7 +89,7 @@ namespace TORTALIX.WinControls
         /// The converter names are given as strings, so the type is looked up by name when the
         /// property grid needs it.
         /// </summary>
-        [global::System.ComponentModel.TypeConverter("DataSourceConverter")]
+        [global::System.ComponentModel.TypeConverter("System.Windows.Forms.Design.DataSourceConverter, System.Design")]
         public object DataSource
         {
             get{return _DataSource;}
