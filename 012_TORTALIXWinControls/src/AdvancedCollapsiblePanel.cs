@@ -737,7 +737,7 @@ namespace TORTALIX.WinControls
                 return;
             }
 
-            using (SolidBrush BackgroundBrush = new SolidBrush(this.BackColor))
+            using (SolidBrush BackgroundBrush = new SolidBrush(base.BackColor))
             {
                 e.Graphics.FillRectangle(BackgroundBrush, new Rectangle(0, this.CaptionBarHeight(), this.Width, this.Height - this.CaptionBarHeight()));
             }
