@@ -26,7 +26,7 @@ namespace TORTALIX.WinControls
 		protected override void OnCreateControl()
 		{
 			base.OnCreateControl();
-			if (!AllowNone)
+			if (!AllowNone && SelectedColor == Color.Empty)
 			{
 				SelectedColor = Color.White;
 			}
@@ -209,13 +209,22 @@ namespace TORTALIX.WinControls
 			switch (PaletteDirection)
 			{
 				case Orientation.Horizontal:
+					if (x > _BlocksWide)
+					{
+						return -1;
+					}
 					pos = (y - 1) * _BlocksWide + x - 1;
 					break;
 				case Orientation.Vertical:
+					if (y > _BlocksHigh)
+					{
+						return -1;
+					}
 					pos = (x - 1) * _BlocksHigh + y - 1;
 					break;
 			}
-			// Negative points are not caught here; only indexes past the end are rejected.
+			// Negative points are not caught here; only points beyond the last row or column and
+			// indexes past the end are rejected.
 			if (pos > _Colors.Count - 1)
 			{
 				return -1;
