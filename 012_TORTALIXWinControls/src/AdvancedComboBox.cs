@@ -257,7 +257,7 @@ namespace TORTALIX.WinControls
 					{
 						if (HasListOfValuesThroughBinding)
 						{
-							int i = -1;
+							int i = _BlankIsInLookup ? 0 : -1;
 							foreach (object v in ExtraBindingInfo.GetValues(_MainBinding.BindingMemberInfo.BindingMember))
 							{
 								i += 1;
@@ -762,7 +762,7 @@ namespace TORTALIX.WinControls
 						// left out.
 						return;
 					}
-					Items.Add(info.GetValue(o, null).ToString());
+					Items.Add(Convert.ToString(info.GetValue(o, null)));
 					info = o.GetType().GetProperty(ValueMember);
 					if (info == null)
 					{
