@@ -831,6 +831,8 @@ namespace TORTALIX.WinControls
 		protected override void OnCellMouseMove(System.Windows.Forms.DataGridViewCellMouseEventArgs e)
 		{
 			base.OnCellMouseMove(e);
+			if (e.ColumnIndex < 0)
+				return;
 			System.Windows.Forms.DataGridViewColumn Column = Columns[e.ColumnIndex];
 			if (!(ColumnHasLookupButton(Column)))
 				return;
@@ -1052,7 +1054,10 @@ namespace TORTALIX.WinControls
 						// The row is removed first, so the insert index counts rows after the
 						// removal.
 						Rows.RemoveAt(_RowIndexFromMouseDown);
-						Rows.Insert(_RowIndexOfItemUnderMouseToDrop, rowToMove);
+						if (_RowIndexOfItemUnderMouseToDrop < 0)
+							Rows.Add(rowToMove);
+						else
+							Rows.Insert(_RowIndexOfItemUnderMouseToDrop, rowToMove);
 					} // End of if binding info
 					OnAfterDragRow(e);
 				}
@@ -1203,7 +1208,8 @@ namespace TORTALIX.WinControls
 				if (Rows[e.RowIndex].DefaultCellStyle.Font != null)
 					Font1 = Rows[e.RowIndex].DefaultCellStyle.Font;
 				if (newValue is System.Drawing.FontStyle)
-					Rows[e.RowIndex].DefaultCellStyle.Font = new System.Drawing.Font(Font1, (System.Drawing.FontStyle)newValue);
+					if (Font1.Style != (System.Drawing.FontStyle)newValue)
+						Rows[e.RowIndex].DefaultCellStyle.Font = new System.Drawing.Font(Font1, (System.Drawing.FontStyle)newValue);
 			}
 
 
