@@ -40,9 +40,9 @@ namespace TORTALIX.WinControls
 			{
 				string ParsedValue;
 
-				// Interactive parse, so reading this property can show the create-folder prompt
-				// and create the folder; if parsing fails the raw text is returned instead.
-				if (this.Parse(out ParsedValue))
+				// Non-interactive parse, so reading this property never shows the create-folder prompt
+				// or creates the folder; if parsing fails the raw text is returned instead.
+				if (this.Parse(out ParsedValue, false))
 					return ParsedValue;
 				else
 					return this.Text;
