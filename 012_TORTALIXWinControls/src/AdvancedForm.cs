@@ -184,13 +184,17 @@ namespace TORTALIX.WinControls
                 throw new Exception("Already showing a pseudo modal form");
             }
 
-            // Show may return the earlier copy of a single-occurrence form, yet this instance is
-            // still recorded as the pseudo-modal one.
-            this.Show();
+            // Show may return the earlier copy of a single-occurrence form, which is then recorded
+            // as the pseudo-modal one; nothing is recorded when the show was vetoed.
+            AdvancedForm ShownForm = this.Show();
+            if (ShownForm == null)
+            {
+                return;
+            }
 
-            _IsPseudoModal = true;
+            ShownForm._IsPseudoModal = true;
 
-            _PseudoModalForm = this;
+            _PseudoModalForm = ShownForm;
         }
 
         private bool _IsPseudoModal;
@@ -653,12 +657,16 @@ namespace TORTALIX.WinControls
         #region Validation
 
         /// <summary>
-        /// Every key except Tab goes unhandled here. Tab is swallowed only when validation fails,
-        /// which keeps focus where it is.
+        /// Every key except Tab goes to the base processing. Tab is swallowed only when validation
+        /// fails, which keeps focus where it is.
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            return (keyData == Keys.Tab && !ValidateActiveControl(true));
+            if (keyData == Keys.Tab && !ValidateActiveControl(true))
+            {
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
         }
 
         protected bool ValidateActiveControl(bool OnlyWhenLeavingControl)
