@@ -90,7 +90,7 @@ namespace TORTALIX.WinControls
         /// The values are always stored, but they are passed to ListBox only outside design mode,
         /// so the designer never binds to live data while the form's settings are kept.
         /// </summary>
-        [TypeConverter("DataSourceConverter")]
+        [TypeConverter("System.Windows.Forms.Design.DataSourceConverter, System.Design")]
         public new object DataSource
         {
             get { return _DataSource; }
@@ -100,7 +100,8 @@ namespace TORTALIX.WinControls
                 if (!DesignMode) { base.DataSource = value; }
             }
         }
-        [TypeConverter("DataMemberConverter")]
+        [TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design")]
+        [Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
         public new string DisplayMember
         {
             get { return _DisplayMember; }
@@ -110,7 +111,8 @@ namespace TORTALIX.WinControls
                 if (!DesignMode) { base.DisplayMember = value; }
             }
         }
-        [TypeConverter("DataMemberConverter")]
+        [TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design")]
+        [Editor("System.Windows.Forms.Design.DataMemberFieldEditor, System.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
         public new string ValueMember
         {
             get { return _ValueMember; }
