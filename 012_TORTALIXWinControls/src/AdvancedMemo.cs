@@ -884,11 +884,12 @@ namespace TORTALIX.WinControls
 		}
 		
 		/// <summary>
-		/// The style is turned on at the caret before appending and off afterwards, so only the
-		/// appended text carries it; with a mixed-font selection SetStyle does nothing.
+		/// The caret is moved to the end and the style turned on there before appending and off
+		/// afterwards, so only the appended text carries it.
 		/// </summary>
 		public void AppendText(string Text, FontStyle Style)
 		{
+			_RichText.Select(_RichText.TextLength, 0);
 			SetStyle(Style, true);
 			AppendText(Text);
 			SetStyle(Style, false);
