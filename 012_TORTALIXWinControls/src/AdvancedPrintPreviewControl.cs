@@ -122,8 +122,8 @@ namespace TORTALIX.WinControls
 
     public void MoveLast()
     {
-      // NumberOfPages 5 gives StartPage 4, the last page. When the count is 0 this gives -1.
-      StartPage = NumberOfPages -1;
+      // NumberOfPages 5 gives StartPage 4, the last page. When the count is 0 this gives 0.
+      StartPage = Math.Max(0, NumberOfPages -1);
     }
 
     public void PrintWithDialog()
