@@ -30,6 +30,12 @@ namespace TORTALIX.WinControls
 
     #region Methods
 
+    private void RecordNewTabs()
+    {
+      foreach (TabPage T in this.Controls)
+        if (!TabInfoContains(T)) _Tabs.Add(new TabInfo(T, true));
+    }
+
     private bool TabInfoContains(TabPage Tab)
     {
       foreach (TabInfo T in _Tabs)
@@ -48,8 +54,11 @@ namespace TORTALIX.WinControls
         foreach (TabPage T in this.Controls)
           _Tabs.Add(new TabInfo(T, T != Tab));
       else
+      {
+        RecordNewTabs();
         foreach (TabInfo T in _Tabs)
           if (T.Tab == Tab) T.Visible = false;
+      }
 
       // Hiding a tab removes it from Controls; its TabInfo entry keeps it so it can be shown
       // again.
@@ -61,6 +70,7 @@ namespace TORTALIX.WinControls
       if (this.Controls.Contains(Tab)) return;
       // Only tabs recorded by an earlier hide can be shown again.
       if (!TabInfoContains(Tab)) return;
+      RecordNewTabs();
 
       // All tabs are cleared and the visible ones are added back in recorded order, so a shown tab
       // returns to its original position.
