@@ -91,11 +91,9 @@ namespace TORTALIX.WinControls
         {
             get
             {
-                // This getter replaces _TextBox with a fresh, unparented box, so reading
-                // DefaultSize after construction leaves the control holding a text box that is not
-                // the one shown.
-                _TextBox = new AdvancedTextBox();
-                return new Size(_TextBox.Width,_TextBox.Height);
+                // A separate, unparented box is measured here, so the shown text box is untouched.
+                AdvancedTextBox SizeBox = new AdvancedTextBox();
+                return new Size(SizeBox.Width,SizeBox.Height);
             }
         }
         protected override void OnCreateControl()
@@ -452,9 +450,8 @@ namespace TORTALIX.WinControls
             OnTextValidation(e);
             _ErrorMessage = e.ErrorMessage;
             _WarningMessage = e.WarningMessage;
-            // Errors from the subclass check are shown even when CanShowError is false; only the
-            // final stage honours that flag.
-            if (_ErrorMessage.Length > 0) { ShowError(_ErrorMessage); }
+            // Errors from the subclass check are shown only when CanShowError is true.
+            if (CanShowError && _ErrorMessage.Length > 0) { ShowError(_ErrorMessage); }
             if (!e.IsValid) { return false;}
 
             //if we are bound to someting then see if we are OK with that
@@ -465,7 +462,7 @@ namespace TORTALIX.WinControls
                 _MainBinding.WriteValue();
                 if (!ExtraBindingInfo.FieldValid(_MainBinding.BindingManagerBase.Position, _MainBinding.BindingMemberInfo.BindingField, out _ErrorMessage, out _WarningMessage))
                 {
-                    if (_ErrorMessage.Length > 0) { ShowError(_ErrorMessage); }
+                    if (CanShowError && _ErrorMessage.Length > 0) { ShowError(_ErrorMessage); }
                     return false;
                 }
             }
