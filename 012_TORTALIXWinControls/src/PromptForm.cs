@@ -186,7 +186,7 @@ namespace TORTALIX.WinControls
             {
                 _ShowOkButton = value;
                 
-                this.butOk.Visible = value;
+                this.butOk.Visible = value || _ShowYesButton;
                 if (value)
                 {
                     this.butOk.Text = "OK";
@@ -202,7 +202,7 @@ namespace TORTALIX.WinControls
             {
                 _ShowYesButton = value;
                 
-                this.butOk.Visible = value;
+                this.butOk.Visible = value || _ShowOkButton;
                 if (value)
                 {
                     this.butOk.Text = "Yes";
