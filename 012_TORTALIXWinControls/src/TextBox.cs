@@ -254,7 +254,7 @@ namespace TORTALIX.WinControls
             int Pos = this.SelectionStart;
 
             // insert text
-            this.Text = this.Text.Insert(Pos, NewText);
+            this.Text = base.Text.Insert(Pos, NewText);
 
             // set cursor back to start + length of inserted text
             this.SelectionStart = Pos + NewText.Length;
