@@ -109,8 +109,8 @@ namespace TORTALIX.General
             if (ObjectType == typeof(int)) return DataTypeFormatting.Int;
             if (ObjectType == typeof(short)) return DataTypeFormatting.Int;
             if (ObjectType == typeof(long)) return DataTypeFormatting.Int;
-            // double is grouped with the integer types rather than with float and decimal.
-            if (ObjectType == typeof(double)) return DataTypeFormatting.Int;
+            // double is grouped with float and decimal rather than with the integer types.
+            if (ObjectType == typeof(double)) return DataTypeFormatting.Decimal;
 
             if (ObjectType == typeof(float)) return DataTypeFormatting.Decimal;
             if (ObjectType == typeof(decimal)) return DataTypeFormatting.Decimal;
