@@ -653,9 +653,9 @@ namespace TelvoDex
             if (PublicFileName.Contains(@"..\"))
                 throw new ArgumentException("Invalid path");
             // The public name must begin with a backslash followed by PublicDirPath, compared
-            // case-insensitively. A name that only starts with the same letters also passes this
-            // test, for example "\docs2\a" against "docs". The containment check further down is
-            // what keeps the resulting path inside LocalDirPath.
+            // case-insensitively. The public folder name must then end the name or be followed by
+            // a backslash, so "\docs2\a" does not match "docs". The containment check further down
+            // is what keeps the resulting path inside LocalDirPath.
             if (!PublicFileName.ToLower().StartsWith(@"\" + PublicDirPath.ToLower()))
                 throw new ArgumentException("Invalid public file name");
             // Worked example with PublicDirPath "docs" and PublicFileName "\docs\a.txt": s is 5
@@ -667,6 +667,8 @@ namespace TelvoDex
             // the local root itself.
             if (l == 0)
                 return LocalDirPath;
+            if (PublicFileName[s] != '\\')
+                throw new ArgumentException("Invalid public file name");
             string Result = FileTools.CombinePath(LocalDirPath, PublicFileName.Substring(s + 1, l - 1));
             // The combined path is resolved to a full path and must equal LocalDirPath or lie
             // beneath it. Without this, a name could still escape the share through forms the
@@ -733,9 +735,8 @@ namespace TelvoDex
         #region ISupportsGenericSerializer Members
 
         /// <summary>
-        /// Only the paths, the three flags and the access list are written. The archiving settings
-        /// and AlternativeBasePath are not part of this section, so they fall back to their field
-        /// defaults after a round trip.
+        /// The paths, the three flags, the archiving settings, AlternativeBasePath and the access
+        /// list are written.
         /// </summary>
         public void GenericSerialize(ObjectGenericSerializer Serializer)
         {
@@ -745,6 +746,11 @@ namespace TelvoDex
             Serializer.NameValue("ReadOnly", ReadOnly.ToString());
             Serializer.NameValue("AllowAllUsers", AllowAllUsers.ToString());
             Serializer.NameValue("Enabled", Enabled.ToString());
+            Serializer.NameValue("UseArchiving", UseArchiving.ToString());
+            Serializer.NameValue("AlternativeBasePath", AlternativeBasePath);
+            Serializer.NameValue("ArchiveMaxFileSize", ArchiveMaxFileSize);
+            Serializer.NameValue("ArchiveIncludePatterns", ArchiveIncludePatterns);
+            Serializer.NameValue("ArchiveExcludePatterns", ArchiveExcludePatterns);
             UsersAllowed.GenericSerialize(Serializer);
             Serializer.EndSection();
         }
@@ -777,6 +783,21 @@ namespace TelvoDex
                                 break;
                             case "AllowAllUsers":
                                 AllowAllUsers = Item.ValueAsBool;
+                                break;
+                            case "UseArchiving":
+                                UseArchiving = Item.ValueAsBool;
+                                break;
+                            case "AlternativeBasePath":
+                                AlternativeBasePath = Item.ValueAsString;
+                                break;
+                            case "ArchiveMaxFileSize":
+                                ArchiveMaxFileSize = Item.ValueAsLong;
+                                break;
+                            case "ArchiveIncludePatterns":
+                                ArchiveIncludePatterns = Item.ValueAsString;
+                                break;
+                            case "ArchiveExcludePatterns":
+                                ArchiveExcludePatterns = Item.ValueAsString;
                                 break;
                             case "Enabled":
                                 Enabled = Item.ValueAsBool;
