@@ -495,7 +495,8 @@ namespace TelvoDex
                                 // transfer size and original size, whatever ZipFilesForTransfer
                                 // says. Its hash is checked against FR.DeltaMD5Hash before the
                                 // delta is applied.
-                                GetFileInternal(Client, GR.TransferId, false, FR.DeltaSize, FR.DeltaSize, FR.DeltaMD5Hash, TF1);
+                                if (!GetFileInternal(Client, GR.TransferId, false, FR.DeltaSize, FR.DeltaSize, FR.DeltaMD5Hash, TF1))
+                                    return;
 
                                 bool OK = true;
 
@@ -563,7 +564,8 @@ namespace TelvoDex
                 string TempFileName = FileTools.MakeTempFileName();
                 try
                 {
-                    GetFileInternal(Client, GR.TransferId, GR.Zipped, GR.Size, GR.OriginalSize, GR.MD5Hash, TempFileName);
+                    if (!GetFileInternal(Client, GR.TransferId, GR.Zipped, GR.Size, GR.OriginalSize, GR.MD5Hash, TempFileName))
+                        return;
                     FileTools.SetFileLastWriteTimeUtc(TempFileName, GR.LastWriteTime);
                     FileTools.ForceFilePath(DestFileName);
                     // The local file is closed only on this path right before the copy. This keeps
@@ -585,7 +587,7 @@ namespace TelvoDex
             }
         }
 
-        private void GetFileInternal(IFileServerService Client, Guid TransferId, bool Zipped, long Size, long OriginalSize, byte[] MD5Hash, string TempFileName)
+        private bool GetFileInternal(IFileServerService Client, Guid TransferId, bool Zipped, long Size, long OriginalSize, byte[] MD5Hash, string TempFileName)
         {
             string ZipTempFileName;
             if (Zipped)
@@ -605,8 +607,8 @@ namespace TelvoDex
                     {
                         TransferProgressEventArgs TEA = new TransferProgressEventArgs(StartOffset, Size);
                         OnGetFileProgress(TEA);
-                        // A cancel sends GetFileFinish with no success check and leaves the loop,
-                        // so the temp file holds only the blocks received so far.
+                        // A cancel sends GetFileFinish with no success check and returns false, so
+                        // the partial temp file is never used.
                         if (TEA.Cancel)
                         {
                             GetFileFinishParameter P1 = new GetFileFinishParameter() { SessionId = _SessionId, TransferId = TransferId };
@@ -618,7 +620,7 @@ namespace TelvoDex
                             }
                             else
                                 Result = Client.GetFileFinish(P1);
-                            return;
+                            return false;
                         }
                         GetFileBlockResult GetFileBlockResult = null;
 
@@ -672,9 +674,10 @@ namespace TelvoDex
             }
             // The final hash is taken over the unzipped content, so MD5Hash must be the hash of
             // the original file, not of the transferred zip. A transfer cancelled from the
-            // progress event returns early and still reaches this check on a partial file.
+            // progress event returns before this check.
             if(!FileTools.FileCheckMD5Hash(TempFileName, MD5Hash))
                 throw new Exception("GetFile failed with incorrect hash");
+            return true;
         }
 
         /// <summary>
