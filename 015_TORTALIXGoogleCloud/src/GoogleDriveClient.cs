@@ -505,13 +505,15 @@ namespace TORTALIX.GoogleCloud
     /// <summary>
     /// Runs the upload on a worker thread while this thread polls every 100 ms and raises
     /// UploadProgress. It returns false if a handler cancelled, and true once the upload completes.
-    /// An existing file at the destination is updated in place, whatever AllowOverwrite is set to.
+    /// An existing file at the destination is updated in place only when AllowOverwrite is true.
     /// </summary>
     public bool UploadFile(string SourceFileName, string DestFileName, bool AllowOverwrite = false)
     {
       Google.Apis.Drive.v3.Data.File ExistingFile = TryGetFileInfoInternal(DestFileName);
       if ((ExistingFile != null) && GoogleItemToDirectoryListItem(ExistingFile).Info.Directory)
         throw new Exception("Cannot upload because destination file name is a directory: " + DestFileName);
+      if ((ExistingFile != null) && !AllowOverwrite)
+        throw new Exception("Cannot upload because destination file already exists: " + DestFileName);
 
       string DestParent = FileTools.GetFilePath(DestFileName);
       string DestParentId = TryFilePathToId(DestParent);
