@@ -653,7 +653,7 @@ namespace TORTALIX.DotNetBar
 
 			}
 
-            return (false);
+            return (base.ProcessCmdKey(ref msg, keyData));
         }
 
         /// <summary>
