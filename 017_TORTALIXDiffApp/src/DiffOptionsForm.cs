@@ -628,7 +628,7 @@ namespace TORTALIX.DiffApp
 			// 
 			// pgsMain
 			// 
-			this.pgsMain.ActivePage = this.pgAddIns;
+			this.pgsMain.ActivePage = this.pgGeneral;
 			this.pgsMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
