@@ -302,6 +302,9 @@ namespace TORTALIX.AWS
 
     protected override void DoCopyFile(string SourceFileName, string DestFileName, bool AllowOverwrite, bool CreateDirectoriesAsNeeded)
     {
+      if (!AllowOverwrite && DoFileExists(DestFileName))
+        throw new Exception("Destination file \"" + DestFileName + "\" already exists");
+
       S3.CopyFile(_Client, Bucket, SourceFileName, Bucket, DestFileName);
     }
 
