@@ -397,7 +397,11 @@ namespace TORTALIX.AWS
 						WorkS3Objects.AddRange(Response.S3Objects);
 
 						if (Response.IsTruncated)
+						{
 							NextMarker = Response.NextMarker;
+							if (NextMarker == null && Response.S3Objects.Count > 0)
+								NextMarker = Response.S3Objects[Response.S3Objects.Count - 1].Key;
+						}
 						else
 							NextMarker = null;
 					}
