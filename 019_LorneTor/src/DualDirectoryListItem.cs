@@ -751,7 +751,7 @@ public class DualDirectoryListItem
 	}
 
 	/// <summary>
-	/// Rebuilt from split names and cloned infos, so a name such as "a|b" survives the copy.
+	/// Rebuilt from the stored name and cloned infos, so a name such as "a|b" survives the copy.
 	/// </summary>
 	public object Clone() {
 		DirectoryListItem LeftItem = null;
@@ -764,7 +764,7 @@ public class DualDirectoryListItem
 			RightItem = new DirectoryListItem(RightFileName, (FileInfoCache) (this.RightInfo.Clone()));
 		}
 
-		return new DualDirectoryListItem(LeftItem, RightItem);
+		return new DualDirectoryListItem(_FileName, null, LeftItem == null ? null : LeftItem.Info, RightItem == null ? null : RightItem.Info);
 	}
 
 	public void GenericSerialize(ObjectGenericSerializer Serializer) {
