@@ -10,6 +10,7 @@ namespace LorneTor {
 	/// requested.
 	/// </summary>
 	public class DualFileSystemTree : Tree<DualFileSystemTreeNodeInfo> {
+		private bool DummyAdded;
 		public DualFileSystemTree(DualFileSystemTreeNodeInfo RootDir)
 			: base(RootDir) {
 		}
@@ -32,16 +33,18 @@ namespace LorneTor {
 			if (Value.Read == false) {
 				if (ReadUnreadDirectories) {
 					if (Value.Item.Directory) {
-						if (base.Children.Count > 0) {
+						if (DummyAdded && base.Children.Count > 0) {
 							// Removes the "*" placeholder added by an earlier call without
 							// reading, so it is not kept alongside the real entries.
 							base.Children.RemoveAt(0);
+							DummyAdded = false;
 						}
 						Read(PrimarySide);
 					}
 				} else {
 					if (AddDummyForUnread && base.Children.Count == 0) {
 						AppendChild(new DualFileSystemTreeNodeInfo(Side.None, new DualDirectoryListItem("*")));
+						DummyAdded = true;
 					}
 				}
 			}
