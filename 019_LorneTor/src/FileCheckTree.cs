@@ -208,15 +208,14 @@ public class FileCheckTree : Tree<FileCheckTreeNodeInfo>, ISupportsObjectGeneric
     {
         get
         {
-            // Looks at the node and its direct children only; deeper descendants are not checked
-            // here.
+            // Looks at the node and, recursively, all of its descendants.
             if (!Value.NothingSet)
             {
                 return false;
             }
             foreach (FileCheckTree Node in this.Children)
             {
-                if (!Node.Value.NothingSet)
+                if (!Node.NothingSet)
                 {
                     return false;
                 }
