@@ -287,6 +287,7 @@ namespace LorneTor
                 + "drop table dir_" + SnapshotId + ";";
             _DatabaseConnection.RunSQLScript(SQL);
             _DatabaseConnection.RunSQL("delete from snapshot where snapshot_id = " + BuildSQL.StringToSQL(SnapshotId), true);
+            _DirCache.Remove(SnapshotId);
         }
 
         public Snapshot GetSnapshot(string Id)
