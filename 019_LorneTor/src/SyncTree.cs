@@ -99,10 +99,9 @@ namespace LorneTor {
 				int Result;
 
 				if (TreeNode.Value.Item.Directory != NewNode.Item.Directory) {
-					// Reaching the first file while adding a file would not happen before the
-					// directory group ends, so a new file goes before it only when the node met is
-					// a directory; a new directory skips past files to the end.
-					if (NewNode.Item.File) {
+					// Directories come before files, so a new directory goes before the first file
+					// met; a new file skips past directories.
+					if (NewNode.Item.Directory) {
 						return (SyncTree)TreeNode.Parent.InsertChild(TreeNode.Index, NewNode);
 					} else {
 						continue;
