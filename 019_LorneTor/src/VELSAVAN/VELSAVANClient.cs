@@ -125,8 +125,12 @@ namespace VELSAVAN
 
 				if (WaitUntilExit)
 				{
+					string ErrText = null;
+					Thread ErrReader = new Thread(() => { ErrText = ExtnProc.StandardError.ReadToEnd(); });
+					ErrReader.Start();
 					StdOut = ExtnProc.StandardOutput.ReadToEnd();
-					StdError = ExtnProc.StandardError.ReadToEnd();
+					ErrReader.Join();
+					StdError = ErrText;
 					ExtnProc.WaitForExit();
 					Result = ExtnProc.ExitCode;
 				}
