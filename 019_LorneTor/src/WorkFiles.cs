@@ -123,7 +123,7 @@ namespace LorneTor
 		{
 			TransformedFileName = null;
 
-			if (Transforms == null || Transforms.Count == 0)
+			if (!_ApplyTransforms || Transforms == null || Transforms.Count == 0)
 				return false;
 
 			if (Side == Transforms.PrimaryFileNameSide)
