@@ -1955,9 +1955,9 @@ namespace TORTALIX.WinDiff
 			{
 				case PrintRange.AllPages:
 					PrintPage(e, true);
-					// _PrintLineNo is the zero-based next row. It is compared with Count minus 1,
-					// so printing stops once the last row has been reached.
-					e.HasMorePages = this._PrintLineNo < this._Edit1.Lines.Count - 1;
+					// _PrintLineNo is the zero-based next row. It is compared with Count,
+					// so printing stops once the last row has been printed.
+					e.HasMorePages = this._PrintLineNo < this._Edit1.Lines.Count;
 					break;
 				case PrintRange.SomePages:
 				case PrintRange.CurrentPage:
@@ -1967,7 +1967,7 @@ namespace TORTALIX.WinDiff
 						this._PrintPageNo++;
 					}
 					PrintPage(e, true);
-					e.HasMorePages = this._PrintLineNo < this._Edit1.Lines.Count - 1 &&
+					e.HasMorePages = this._PrintLineNo < this._Edit1.Lines.Count &&
 						this._PrintPageNo < this._PrintDocument.PrinterSettings.ToPage;
 					break;
 				case PrintRange.Selection:
