@@ -1288,7 +1288,7 @@ namespace TorteNor
             {
                 MainForm.OpenItem(SyncPair, SelectedLeftDirPath, SelectedRightDirPath, SelectedDir.Value.Item, false);
             }
-            else
+            else if(SelectedFile!=null)
             {
                 MainForm.OpenItem(SyncPair, SelectedLeftFileName, SelectedRightFileName, SelectedFile, UsingTextEditor);
             }
@@ -1385,7 +1385,7 @@ namespace TorteNor
 
         private void DeleteFolder()
         {
-            if(SelectedDir==null)
+            if(SelectedDir==null||SelectedDir.IsRoot)
             {
                 return;
             }
