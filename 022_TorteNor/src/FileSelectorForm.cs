@@ -163,6 +163,9 @@ namespace TorteNor {
       // of staying on the current one.
       if (StartNode == vtDirs.RootItem || e.SearchText.Length == 1) {
         StartNode = NextExpandedDir(StartNode);
+        if (StartNode == null) {
+          return;
+        }
       }
       Node = StartNode;
       // The walk wraps to the first child through NextExpandedDir and stops once it returns to the
