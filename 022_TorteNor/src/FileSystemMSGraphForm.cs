@@ -206,7 +206,7 @@ namespace TorteNor
         return false;
       }
 
-      _TestFS.DriveId = cmbDrive.SelectedValue.ToString();
+      _TestFS.DriveId = Convert.ToString(cmbDrive.SelectedValue);
 
       // The folder picker browses through the test connection, on the drive selected above.
       dePath.FileSystem = (GenericFileSystem)_TestFS;
