@@ -99,9 +99,8 @@ namespace TorteNor
 
       //Update the file system parameters
       FS.RootDirectory = dg3ypDAonQcOidMs0w.WP6RZJql8gZrNhVA9v.L3hoFlcqP6(8516) + txtDriveId.Text + dg3ypDAonQcOidMs0w.WP6RZJql8gZrNhVA9v.L3hoFlcqP6(1160) + dePath.DirectoryName;
-      // DriveId was copied from txtDriveId into _WorkFS by Connect, which has always run before
-      // this line.
-      FS.DriveId = _WorkFS.DriveId;
+      // DriveId is taken from txtDriveId, the same text used for the root directory above.
+      FS.DriveId = txtDriveId.Text;
       // FS gets clones, so it shares no drive objects with the working list this form keeps
       // editing.
       FS.FileSystems.Clear();
@@ -157,14 +156,14 @@ namespace TorteNor
         try
         {
           _TestFS.CloseConnection();
-          // Clearing _TestFS disables the folder picker until a connection succeeds.
-          _TestFS = null;
-          SetOptions();
         }
         catch
         {
           //Ignore problems closing the partially open connection
         }
+        // Clearing _TestFS disables the folder picker until a connection succeeds.
+        _TestFS = null;
+        SetOptions();
         ErrorMessage = e.Message;
         return false;
       }
@@ -246,6 +245,17 @@ namespace TorteNor
       {
         //Failed to find space on the drive
         return null;
+      }
+      finally
+      {
+        try
+        {
+          gfs.CloseConnection();
+        }
+        catch
+        {
+          //Ignore errors closing the lookup connection
+        }
       }
       return bytes;
     }
