@@ -174,7 +174,7 @@ namespace TorteNor
 					// connect never leaves a half-open connection that OnValid would accept.
 					// Errors from the close are swallowed so that the original message is the one
 					// reported.
-					_TestFS.CloseConnection();
+					CloseConnection();
 					_TestFS = null;
 					SetOptions();
 				}
