@@ -195,10 +195,10 @@ namespace TorteNor
                     // Setting _TestFS to null and refreshing the options disables the bucket and
                     // folder controls again after a failure.
                     _TestFS.CloseConnection();
-                    _TestFS = null;
-                    SetOptions();
                 }
                 catch { }
+                _TestFS = null;
+                SetOptions();
 
                 ErrorMessage = ex.Message;
                 return false;
@@ -285,6 +285,14 @@ namespace TorteNor
         {
             // Changing SSL makes the tested connection stale. The user must connect again before
             // picking a bucket.
+            CloseConnection();
+        }
+
+        // ------------------------------------------------------------------------
+        private void cmbRegion_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Changing the region makes the tested connection stale. The user must connect again
+            // before picking a bucket.
             CloseConnection();
         }
 
@@ -540,6 +548,7 @@ namespace TorteNor
             this.cmbRegion.Name = "cmbRegion";
             this.cmbRegion.Size = new System.Drawing.Size(121, 21);
             this.cmbRegion.TabIndex = 2;
+            this.cmbRegion.SelectedIndexChanged += new System.EventHandler(this.cmbRegion_SelectedIndexChanged);
             // 
             // FileSystemS3FormOld
             // 
