@@ -16,8 +16,8 @@ namespace TorteNor
     public class HistoryForm : SubForm
     {
         /// <summary>
-        /// Run-specific record for the pair chosen in the combo. It is taken from SelectedRun.Pairs
-        /// by the combo index, so the combo's order must match the order of that list.
+        /// Run-specific record for the pair chosen in the combo. It is looked up in SelectedRun.Pairs
+        /// by matching the chosen pair, so pairs skipped in the combo do not shift it.
         /// </summary>
         SyncRunPair _RunPair;
         HistoryTree _HistoryTree;
@@ -250,7 +250,7 @@ namespace TorteNor
                 // Selecting the first pair may raise SelectedIndexChanged, which builds the
                 // history tree for it.
                 SyncPair = pairs[0];
-                _RunPair = SelectedRun.Pairs[cmbPairs.SelectedIndex];
+                _RunPair = RunPairFor(SyncPair);
             }
             else
             {
@@ -268,10 +268,20 @@ namespace TorteNor
         /// </summary>
         private void cmbPairs_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The combo index is used directly as an index into the run's pairs, which relies on
-            // the same order and count.
-            _RunPair = SelectedRun.Pairs[cmbPairs.SelectedIndex];
+            // The run pair is found by the chosen pair, as combo indexes may not match the run's
+            // pairs.
+            _RunPair = RunPairFor(SyncPair);
             InitHistoryTree();
+        }
+
+        private SyncRunPair RunPairFor(SyncPair syncPair)
+        {
+            foreach (SyncRunPair runPair in SelectedRun.Pairs)
+            {
+                if (SyncPairs.PairById(runPair.SyncPairId) == syncPair)
+                    return runPair;
+            }
+            return null;
         }
         #endregion
 
