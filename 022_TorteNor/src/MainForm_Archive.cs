@@ -39,6 +39,8 @@ namespace TorteNor
 				(
 				delegate(object sender, RevisionArchiveFormUndoEventArgs e)
 				{
+					if (fileSys == null)
+						return;
 					e.Handled = true;
 					// The restore handler calls the remote store only, so it checks the connection
 					// first and reports an error when disconnected.
