@@ -470,18 +470,26 @@ public class ProjectSettingsForm : AdvancedForm
 		EmailMessage.UserName = txtEmailUser.Text;
 		EmailMessage.Password = txtEmailPassword.Text;
 		EmailMessage.SMTPEnableSSL = chkEmailSSL.Checked;
-		// MailAddress throws on a blank or malformed address. This happens outside the try block
-		// below, so the error is not turned into the failure prompt.
-		EmailMessage.FromAddress = new System.Net.Mail.MailAddress(txtEmailFromAddress.Text, txtEmailFromName.Text);
-
-		foreach (string EmailAddress in txtEmailRecipients.Lines)
+		// MailAddress throws on a blank or malformed address. The error is turned into the
+		// failure prompt.
+		try
 		{
-			// Blank lines in the recipient box are skipped, so trailing newlines do not create an
-			// empty address.
-			if (EmailAddress.Trim() == "")
-				continue;
+			EmailMessage.FromAddress = new System.Net.Mail.MailAddress(txtEmailFromAddress.Text, txtEmailFromName.Text);
 
-			EmailMessage.Recipients.Add(new System.Net.Mail.MailAddress(EmailAddress));
+			foreach (string EmailAddress in txtEmailRecipients.Lines)
+			{
+				// Blank lines in the recipient box are skipped, so trailing newlines do not create an
+				// empty address.
+				if (EmailAddress.Trim() == "")
+					continue;
+
+				EmailMessage.Recipients.Add(new System.Net.Mail.MailAddress(EmailAddress));
+			}
+		}
+		catch (Exception ex)
+		{
+			Prompt.Error("Failed to send the message." + Environment.NewLine + ex.Message);
+			return;
 		}
 
 		EmailMessage.Subject = EmailMessage.Body = "Test message";
