@@ -393,9 +393,7 @@ namespace TorteNor
 			AddRecentDir(this.deRightDir.DirectoryName);
 
 			_SyncPair = new SyncPair();
-			// The pair is added to the project before either location is checked, so a failed
-			// check returns with the pair already in the project.
-			_Project.SyncPairs.Add(_SyncPair);
+			// The pair is added to the project only after both locations pass the check.
 			_SyncPair.LeftSyncLocation.FileSystemClass = typeof(FileSystemWindows);
 			_SyncPair.LeftSyncLocation.Path = this.deLeftDir.DirectoryName;
 			_SyncPair.RightSyncLocation.FileSystemClass = typeof(FileSystemWindows);
@@ -435,6 +433,7 @@ namespace TorteNor
 			if (_NewProject)
 				_CreatePlanNow = Prompt.Confirm(ProtectedStrings.Get(17312));
 
+			_Project.SyncPairs.Add(_SyncPair);
 			DialogResult = DialogResult.OK;
 
 		}
@@ -515,6 +514,8 @@ namespace TorteNor
 			if (_TrackLetter == ProtectedStrings.Get(13182))
 				return;
 			System.IO.DriveInfo _Info = new System.IO.DriveInfo(_TrackLetter);
+			if (!_Info.IsReady)
+				return;
 			string _VolName = _Info.VolumeLabel;
 			// A drive with no volume label cannot be tracked by label, so the path is kept as it
 			// is.
