@@ -299,7 +299,7 @@ namespace TorteNor
             this.chkNoShow.Name = "chkNoShow";
             this.chkNoShow.Size = new System.Drawing.Size(208, 17);
             this.chkNoShow.TabIndex = 26;
-            this.chkNoShow.Text = "Show These Tips When &Page Opens";
+            this.chkNoShow.Text = "Do Not Show These Tips When &Page Opens";
             // 
             // advancedPictureBox5
             // 
