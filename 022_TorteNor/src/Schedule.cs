@@ -124,8 +124,9 @@ namespace TorteNor
                 MakeCmdLine.GenerateProgram(CmdMode.WindowsBackground),
                 MakeCmdLine.GenerateParams(ProjectFileName, CmdMode.WindowsBackground, CmdOperation.RunSyncNow, SaveReportFileName, false, false, false, false, true, password: Project.Password),
                 null);
-            // On an existing task this adds a further action next to the ones already in the
-            // definition, so each update leaves one more action in the task.
+            // On an existing task the actions already in the definition are replaced, so the task
+            // keeps a single action.
+            td.Actions.Clear();
             td.Actions.Add(action);
 
             td.RegistrationInfo.Description = "SyncProject created by TORTALIX Sync.";
