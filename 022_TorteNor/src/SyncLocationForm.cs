@@ -300,16 +300,12 @@ public class SyncLocationForm : AdvancedForm
             return;
         }
 
-        // The caller's SyncLocation is changed from here on, even if the status check below then
-        // fails.
-        _WorkSyncLocation.CopyTo(SyncLocation);
-
         AppStatus.BusyOn("Checking Location...");
         SyncLocationStatus Status;
         // BusyOff runs even when CheckStatus throws, so the busy state is never left on.
         try
         {
-            Status = SyncLocation.CheckStatus();
+            Status = _WorkSyncLocation.CheckStatus();
         }
         finally
         {
@@ -319,9 +315,12 @@ public class SyncLocationForm : AdvancedForm
         // Only NotAvailable blocks closing; any other status is accepted.
         if (Status == SyncLocationStatus.NotAvailable)
         {
-            Prompt.Error(SyncLocation.ConnectError);
+            Prompt.Error(_WorkSyncLocation.ConnectError);
             return;
         }
+
+        // The caller's SyncLocation is changed only once the location has been accepted.
+        _WorkSyncLocation.CopyTo(SyncLocation);
 
         // Options are saved only after the location has been accepted, and only when something
         // changed.
