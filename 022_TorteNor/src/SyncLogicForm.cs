@@ -794,7 +794,7 @@ namespace TorteNor
       // 
       // pgsMain
       // 
-      this.pgsMain.ActivePage = this.pgCustom;
+      this.pgsMain.ActivePage = this.pgStandard;
       this.pgsMain.Controls.Add(this.pgCustom);
       this.pgsMain.Controls.Add(this.pgStandard);
       this.pgsMain.DescriptionLabel = null;
