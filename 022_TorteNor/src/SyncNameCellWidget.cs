@@ -80,6 +80,7 @@ namespace TorteNor
         public override void OnPaint(Graphics graphics)
         {
             Image Image;
+            bool DisposeImage = false;
             if (_SyncTree.Value.Item.Directory)
             {
                 // Folder colour shows where it exists: red for left only, green for right only,
@@ -109,6 +110,7 @@ namespace TorteNor
             else
             {
                 Image = DualFileIcons.GetFileIcon16(_SyncTree.Value.Item.GetExtension(_PrimarySide), _SyncTree.Value.Item.Side).ToBitmap();
+                DisposeImage = true;
             }
             // Centres the icon in the row; for example a row height of 20 and an icon of 16 gives
             // an offset of 2.
@@ -142,6 +144,8 @@ namespace TorteNor
                                          this.Bounds.Top + TextOffSetVertical,
                                          this.Bounds.Width - IconOffSet, this.Bounds.Height),Format);
             }
+            if (DisposeImage)
+                Image.Dispose();
         }
     }
 }
