@@ -1728,14 +1728,13 @@ namespace TorteNor
 						{
 						case Side.Left:
 							InfectionDetectionControlFile.FileSize = DirectoryListItem.LeftSize;
-							// The checksum is read through the real sync pair's location, not the
-							// working copy. If the location was just changed in this dialog, the
-							// old one is read.
-							InfectionDetectionControlFile.FileCrc32 = SyncPair.LeftSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(SyncPair.LeftSyncLocation.Path, InfectionDetectionControlFile.FileName));
+							// The checksum is read through the working copy's location, so a
+							// location just changed in this dialog is the one read.
+							InfectionDetectionControlFile.FileCrc32 = _DummySyncPair.LeftSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(_DummySyncPair.LeftSyncLocation.Path, InfectionDetectionControlFile.FileName));
 							break;
 						case Side.Right:
 							InfectionDetectionControlFile.FileSize = DirectoryListItem.RightSize;
-							InfectionDetectionControlFile.FileCrc32 = SyncPair.RightSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(SyncPair.RightSyncLocation.Path, InfectionDetectionControlFile.FileName));
+							InfectionDetectionControlFile.FileCrc32 = _DummySyncPair.RightSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(_DummySyncPair.RightSyncLocation.Path, InfectionDetectionControlFile.FileName));
 							break;
 						}
 					//
@@ -1907,16 +1906,16 @@ namespace TorteNor
 						FileInfo = _DummySyncPair.LeftSyncLocation.FileSystem.TryGetFileInfo(FileTools.CombinePath(_DummySyncPair.LeftSyncLocation.Path, InfectionDetectionControlFile.FileName));
 						if(FileInfo != null)
 							{
-							// Existence is tested on the working location, but the checksum is
-							// read from the real sync pair's location.
-							FileCrc32 = SyncPair.LeftSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(SyncPair.LeftSyncLocation.Path, InfectionDetectionControlFile.FileName));
+							// Existence is tested and the checksum is read on the working
+							// location.
+							FileCrc32 = _DummySyncPair.LeftSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(_DummySyncPair.LeftSyncLocation.Path, InfectionDetectionControlFile.FileName));
 							}
 						break;
 					case Side.Right:
 						FileInfo = _DummySyncPair.RightSyncLocation.FileSystem.TryGetFileInfo(FileTools.CombinePath(_DummySyncPair.RightSyncLocation.Path, InfectionDetectionControlFile.FileName));
 						if(FileInfo != null)
 							{
-							FileCrc32 = SyncPair.RightSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(SyncPair.RightSyncLocation.Path, InfectionDetectionControlFile.FileName));
+							FileCrc32 = _DummySyncPair.RightSyncLocation.FileSystem.GetFileCrc32(FileTools.CombinePath(_DummySyncPair.RightSyncLocation.Path, InfectionDetectionControlFile.FileName));
 							}
 						break;
 					}
