@@ -168,12 +168,18 @@ namespace TorteNor
         }
 
         /// <summary>
-        /// Only _SyncPlan is checked; the pair tooltips then read _SyncPlanPair without a null
-        /// test.
+        /// The tooltip is cancelled when there is no plan, or when a pair icon is hovered while no
+        /// pair is selected.
         /// </summary>
         private void sttStats_BeforeTooltipDisplay(object sender, DevComponents.DotNetBar.SuperTooltipEventArgs e)
         {
       if (_SyncPlan == null)
+      {
+        e.Cancel = true;
+        return;
+      }
+
+      if ((_SyncPlanPair == null) && ((e.Source == pbStatsLeft) || (e.Source == pbStatsRight) || (e.Source == pbStatsDelete) || (e.Source == pbStatsBoth)))
       {
         e.Cancel = true;
         return;
