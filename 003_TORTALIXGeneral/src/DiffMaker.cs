@@ -393,10 +393,15 @@ namespace TORTALIX.General
 
         private int ReadInt(Stream S)
         {
-            if (S.Read(_Bytes, 0, 4) != 4)
-                throw new Exception("Unexpected end of stream");
-            else
-                return BytesToInt();
+            int TotalRead = 0;
+            while (TotalRead < 4)
+            {
+                int Count = S.Read(_Bytes, TotalRead, 4 - TotalRead);
+                if (Count <= 0)
+                    throw new Exception("Unexpected end of stream");
+                TotalRead += Count;
+            }
+            return BytesToInt();
         }
 
 
