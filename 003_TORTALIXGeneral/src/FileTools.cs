@@ -2194,6 +2194,7 @@ namespace TORTALIX.General
         {
             // The source's write time is read before copying and stamped on the copy.
             DateTime WriteTime = GetFileInfo(SourceFileName).LastWriteTimeLocal;
+            bool DestOpened = false;
             try
             {
                 uint Hash1;
@@ -2208,6 +2209,7 @@ namespace TORTALIX.General
                     Src.Seek(0, SeekOrigin.Begin);
                     using (FileStream Dest = NewFileStream(DestFileName, FileMode.Create, FileAccess.Write, FileShare.Read))
                     {
+                        DestOpened = true;
                         StreamTools.Copy(Src, Dest);
                     }
                     Src.Seek(0, SeekOrigin.Begin);
@@ -2220,8 +2222,9 @@ namespace TORTALIX.General
             }
             catch
             {
-                // Any failure deletes whatever is at DestFileName and rethrows.
-                DeleteFile(DestFileName, true);
+                // Any failure after the copy was opened deletes it, and the exception is rethrown.
+                if (DestOpened)
+                    DeleteFile(DestFileName, true);
                 throw;
             }
         }
