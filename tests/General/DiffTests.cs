@@ -67,5 +67,44 @@ namespace TorteNor.Tests.General
             OtherBytes[10] ^= 1;
             Assert.ThrowsAny<Exception>(() => new DiffMaker().ExtractStream(new MemoryStream(Delta.ToArray()), new MemoryStream(OtherBytes), new MemoryStream()));
         }
+
+        /// <summary>A stream that hands out at most three bytes per Read, as network and zip streams may.</summary>
+        private class TrickleStream : MemoryStream
+        {
+            public TrickleStream(byte[] Bytes) : base(Bytes) { }
+            public override int Read(byte[] Buffer, int Offset, int Count) { return base.Read(Buffer, Offset, Math.Min(Count, 3)); }
+        }
+
+        [Fact]
+        public void DeltaRebuildsFromAStreamThatReadsInPieces()
+        {
+            byte[] OldBytes = Encoding.UTF8.GetBytes("first line\nsecond line\nthird line\n");
+            byte[] NewBytes = Encoding.UTF8.GetBytes("first line\nchanged line\nthird line\n");
+            MemoryStream Delta = new MemoryStream();
+            new DiffMaker().CompressStream(new MemoryStream(NewBytes), new MemoryStream(OldBytes), Delta);
+
+            MemoryStream Rebuilt = new MemoryStream();
+            new DiffMaker().ExtractStream(new TrickleStream(Delta.ToArray()), new TrickleStream(OldBytes), Rebuilt);
+            Assert.Equal(NewBytes, Rebuilt.ToArray());
+        }
+
+        [Fact]
+        public void CopiedChangesLeaveTheChangesView()
+        {
+            DiffResult Result = Compare(new[] { "one", "two", "three" }, new[] { "one", "2", "three" });
+            Assert.Equal(1, Result.Diff1(DiffType.ChangesOnlySingleSide).Count);
+            int LinesChanged, LinesDeleted;
+            Result.CopyChanges1To2(1, out LinesChanged, out LinesDeleted);
+            Assert.Equal(0, Result.Diff1(DiffType.ChangesOnlySingleSide).Count);
+        }
+
+        [Fact]
+        public void RegexSearchIgnoringCaseKeepsUpperCaseEscapes()
+        {
+            DiffLines Left = Compare(new[] { "abc" }, new[] { "123" }).Diff1(DiffType.Full);
+            // \D is any non-digit; lowercased it would become \d, any digit.
+            Assert.True(Left.Search(@"\D", true, true));
+            Assert.False(Left.Search(@"\d", true, true));
+        }
     }
 }

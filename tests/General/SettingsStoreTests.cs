@@ -79,5 +79,17 @@ namespace TorteNor.Tests.General
             Assert.Equal(42, Settings.Count);
             Assert.Equal((byte)'P', File.ReadAllBytes(FileName)[0]);
         }
+
+        [Fact]
+        public void EncryptingAMissingFileKeepsTheTarget()
+        {
+            Directory.CreateDirectory(_Dir);
+            string Target = Path.Combine(_Dir, "Target.enc");
+            File.WriteAllText(Target, "kept");
+            EncryptFile EncryptFile = new EncryptFile();
+            EncryptFile.Password = "secret";
+            Assert.ThrowsAny<Exception>(() => EncryptFile.Create(Path.Combine(_Dir, "Missing.txt"), Target));
+            Assert.Equal("kept", File.ReadAllText(Target));
+        }
     }
 }

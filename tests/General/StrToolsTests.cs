@@ -97,6 +97,12 @@ namespace TorteNor.Tests.General
         }
 
         [Fact]
+        public void DetailedSpansShowWholeHours()
+        {
+            Assert.Equal("28:45:00:0", DateTools.TimeSpanDetailedDispStr(new TimeSpan(28, 45, 0)));
+        }
+
+        [Fact]
         public void BooleansReadAndWrite()
         {
             Assert.True(StrTools.ToBool("Y"));
