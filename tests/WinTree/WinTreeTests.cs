@@ -71,6 +71,25 @@ namespace TorteNor.Tests.WinTree
         }
 
         [Fact]
+        public void FolderPickerGoingIntoACollapsedFolderDropsItsPlaceholder()
+        {
+            FileSystemWindows FileSystem = new FileSystemWindows();
+            FileSystem.RootDirectory = _Root;
+            using (GFSDirSelectForm Form = new GFSDirSelectForm(FileSystem))
+            {
+                AdvancedVirtualTree Tree = (AdvancedVirtualTree)typeof(GFSDirSelectForm)
+                    .GetField("vtDirs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+                FileSystemTree Alpha = Tree.VisibleItems(false).Cast<FileSystemTree>().Single(t => t.Value.Item.FileName == "Alpha");
+
+                // A collapsed row gets a placeholder for its expand marker; going to a folder
+                // inside reads the folder in place of it.
+                Alpha.GetChildren(false, true);
+                Form.DirPath = Path.Combine(_Root, "Alpha", "Two");
+                Assert.Equal(new[] { "One", "Two" }, Names(Alpha.Children));
+            }
+        }
+
+        [Fact]
         public void SelectedItemsComeInDisplayOrderWithoutRootOrChildrenOnRequest()
         {
             Node Root = new Node(null, "root");
