@@ -55,9 +55,8 @@ namespace TORTALIX.General
 
         public void NameValueDouble(string Name, double Value)
         {
-            // Formatted with the current culture's number format, so the text follows the
-            // machine's regional settings.
-            NameValue(Name, Value.ToString());
+            // Formatted with the invariant culture, as ValueAsDouble reads it back.
+            NameValue(Name, Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public void NameValueDateTime(string Name, DateTime Value)
