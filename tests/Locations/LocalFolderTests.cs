@@ -29,6 +29,27 @@ namespace TorteNor.Tests.Locations
         }
 
         [Fact]
+        public void FolderCopiesToASiblingWhoseNameStartsWithItsName()
+        {
+            string Root = LocationJobs.NewLocalDir();
+            try
+            {
+                Directory.CreateDirectory(Path.Combine(Root, "data"));
+                File.WriteAllText(Path.Combine(Root, "data", "a.txt"), "a");
+                FileSystemWindows Folder = new FileSystemWindows();
+                Folder.RootDirectory = Root;
+                Folder.OpenConnection();
+
+                Folder.CopyDirectory(Path.Combine(Root, "data"), Path.Combine(Root, "data2"), false);
+                Assert.Equal("a", File.ReadAllText(Path.Combine(Root, "data2", "a.txt")));
+            }
+            finally
+            {
+                Directory.Delete(Root, true);
+            }
+        }
+
+        [Fact]
         public void CopyReportsProgressKeepsTimeAndCanBeCancelled()
         {
             string Root = LocationJobs.NewLocalDir();
