@@ -91,5 +91,20 @@ namespace TorteNor.Tests.General
             Assert.ThrowsAny<Exception>(() => EncryptFile.Create(Path.Combine(_Dir, "Missing.txt"), Target));
             Assert.Equal("kept", File.ReadAllText(Target));
         }
+
+        [Fact]
+        public void EmptyFirstValueReadsBackEmpty()
+        {
+            // The first value of a section is empty, so it is written as an empty element.
+            string FileName = Path.Combine(_Dir, "Empty.xml");
+            SettingsStore<TestSettings> Store = new SettingsStore<TestSettings>(FileName);
+            Store.Settings.Count = 7;
+            Store.Save();
+
+            SettingsStore<TestSettings> Reread = new SettingsStore<TestSettings>(FileName);
+            Reread.Load(false);
+            Assert.Equal(string.Empty, Reread.Settings.Name);
+            Assert.Equal(7, Reread.Settings.Count);
+        }
     }
 }
