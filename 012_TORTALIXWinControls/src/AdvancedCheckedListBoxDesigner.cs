@@ -106,7 +106,7 @@ namespace TORTALIX.WinControls
 
         [global::System.ComponentModel.DefaultValueAttribute("")]
         String _DisplayMember = String.Empty;
-        [global::System.ComponentModel.TypeConverter("DataMemberConverter")]
+        [global::System.ComponentModel.TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design")]
         public String DisplayMember
         {
             get { return _DisplayMember; }
@@ -120,7 +120,7 @@ namespace TORTALIX.WinControls
 
         [global::System.ComponentModel.DefaultValueAttribute("")]
         String _ValueMember = String.Empty;
-        [global::System.ComponentModel.TypeConverter("DataMemberConverter")]
+        [global::System.ComponentModel.TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design")]
         public String ValueMember
         {
             get { return _ValueMember; }
