@@ -586,7 +586,7 @@ namespace TORTALIX.WinControls
 			ReadData();
 		}
 
-		[TypeConverter("DataMemberConverter")]
+		[TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design")]
 		public string DisplayMember
 		{
 			get { return _DisplayMember; }
@@ -601,7 +601,7 @@ namespace TORTALIX.WinControls
 			}
 		}
 
-		[TypeConverter("DataMemberConverter")]
+		[TypeConverter("System.Windows.Forms.Design.DataMemberFieldConverter, System.Design")]
 		public string ValueMember
 		{
 			get { return _ValueMember; }
