@@ -722,7 +722,7 @@ namespace TORTALIX.WinControls
 						}
 						else
 						{
-							Items.Add(info.GetValue(o, null).ToString());
+							Items.Add(Convert.ToString(info.GetValue(o, null)));
 						}
 					}
 					else
