@@ -249,7 +249,7 @@ namespace TORTALIX.WinControls
 				return;
 			// A row index of -1 is the column header row. The column chooser opens only on a right
 			// click on a header.
-			if (e.RowIndex != -1)
+			if (e.RowIndex != -1 || e.ColumnIndex < 0)
 				return;
 			if (e.Button != System.Windows.Forms.MouseButtons.Right)
 				return;
@@ -779,7 +779,7 @@ namespace TORTALIX.WinControls
 				_Bookmark = ExtraBindingInfo.GetBookmark();
 
 			base.OnCellMouseDown(e);
-			if (Columns[e.ColumnIndex] is AdvancedDataGridViewTextBoxColumn)
+			if (e.ColumnIndex > -1 && Columns[e.ColumnIndex] is AdvancedDataGridViewTextBoxColumn)
 			{
 				if (TORTALIX.General.AppStatus.Busy)
 					return;
@@ -1147,7 +1147,7 @@ namespace TORTALIX.WinControls
 			base.OnCellToolTipTextNeeded(e);
 			if (!StandardDataTypeFormatting)
 				return;
-			if (e.RowIndex < 0)
+			if (e.RowIndex < 0 || e.ColumnIndex < 0)
 				return;
 			object CellValue = Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
 			if (CellValue == null)
@@ -1215,7 +1215,7 @@ namespace TORTALIX.WinControls
 
 
 			// Columns that are not text box columns keep the normal painting.
-			if (!(Columns[e.ColumnIndex] is System.Windows.Forms.DataGridViewTextBoxColumn))
+			if (e.ColumnIndex < 0 || !(Columns[e.ColumnIndex] is System.Windows.Forms.DataGridViewTextBoxColumn))
 			{
 				return;
 			}
