@@ -1,6 +1,9 @@
 using System;
 using System.Globalization;
+using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using TORTALIX.WinControls;
 using Xunit;
 
@@ -85,6 +88,35 @@ namespace TorteNor.Tests.WinControls
 
             Edit.Value = new TimeSpan(1, 0, 0);
             Assert.Equal("4", Edit.Text);
+        }
+
+        [Fact]
+        public void ReadingTheFolderBoxCreatesNoFolder()
+        {
+            string NewFolder = Path.Combine(Path.GetTempPath(), "EditParsingTests" + Guid.NewGuid().ToString("N"));
+            // Answers Yes to a create-folder question, as a user would.
+            System.Windows.Forms.Timer Answer = new System.Windows.Forms.Timer { Interval = 200 };
+            Answer.Tick += delegate
+            {
+                foreach (Form Open in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "PromptForm").ToArray())
+                    Open.DialogResult = DialogResult.Yes;
+            };
+            Answer.Start();
+            try
+            {
+                using (AdvancedDirEdit Edit = new AdvancedDirEdit())
+                {
+                    Edit.Text = NewFolder;
+                    Assert.Equal(NewFolder, Edit.DirectoryName);
+                    Assert.False(Directory.Exists(NewFolder));
+                }
+            }
+            finally
+            {
+                Answer.Stop();
+                if (Directory.Exists(NewFolder))
+                    Directory.Delete(NewFolder);
+            }
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Infralution.Controls.VirtualTree;
 using TORTALIX.General;
@@ -86,6 +87,61 @@ namespace TorteNor.Tests.WinTree
                 Alpha.GetChildren(false, true);
                 Form.DirPath = Path.Combine(_Root, "Alpha", "Two");
                 Assert.Equal(new[] { "One", "Two" }, Names(Alpha.Children));
+            }
+        }
+
+        [Fact]
+        public void FolderPickerSearchFromTheRootEndsWithoutAMatch()
+        {
+            FileSystemWindows FileSystem = new FileSystemWindows();
+            FileSystem.RootDirectory = _Root;
+            using (GFSDirSelectForm Form = new GFSDirSelectForm(FileSystem))
+            {
+                AdvancedVirtualTree Tree = (AdvancedVirtualTree)typeof(GFSDirSelectForm)
+                    .GetField("vtDirs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+                MethodInfo KeyPress = typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                // "zz" typed quickly on the root row matches no folder, so the search must end
+                // and leave the root selected.
+                Thread Typing = new Thread(() =>
+                {
+                    KeyPress.Invoke(Tree, new object[] { new KeyPressEventArgs('z') });
+                    KeyPress.Invoke(Tree, new object[] { new KeyPressEventArgs('z') });
+                });
+                Typing.IsBackground = true;
+                Typing.Start();
+                Assert.True(Typing.Join(5000));
+                Assert.Same(Tree.RootItem, Tree.SelectedItem);
+            }
+        }
+
+        [Fact]
+        public void ReadingTheFolderBoxCreatesNoFolder()
+        {
+            FileSystemWindows FileSystem = new FileSystemWindows();
+            FileSystem.RootDirectory = _Root;
+            string NewFolder = Path.Combine(_Root, "New");
+            // Answers Yes to a create-folder question, as a user would.
+            System.Windows.Forms.Timer Answer = new System.Windows.Forms.Timer { Interval = 200 };
+            Answer.Tick += delegate
+            {
+                foreach (Form Open in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "PromptForm").ToArray())
+                    Open.DialogResult = DialogResult.Yes;
+            };
+            Answer.Start();
+            try
+            {
+                using (GFSDirEdit Edit = new GFSDirEdit())
+                {
+                    Edit.FileSystem = FileSystem;
+                    Edit.Text = NewFolder;
+                    Assert.Equal(NewFolder, Edit.DirectoryName);
+                    Assert.False(Directory.Exists(NewFolder));
+                }
+            }
+            finally
+            {
+                Answer.Stop();
             }
         }
 
