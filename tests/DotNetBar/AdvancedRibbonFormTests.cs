@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using TORTALIX.DotNetBar;
 using TORTALIX.General;
@@ -53,6 +54,31 @@ namespace TorteNor.Tests.DotNetBar
                 SizeOnly.Show();
                 Assert.Equal(new Rectangle(10, 10, 330, 260), SizeOnly.Bounds);
                 SizeOnly.Close();
+            }
+        }
+
+        [Fact]
+        public void ShortcutKeysReachTheFormsMenu()
+        {
+            using (PlaceRibbonForm Form = new PlaceRibbonForm(FormSaveType.None))
+            {
+                bool Clicked = false;
+                MenuStrip Menu = new MenuStrip();
+                ToolStripMenuItem File = new ToolStripMenuItem("File");
+                ToolStripMenuItem Open = new ToolStripMenuItem("Open");
+                Open.ShortcutKeys = Keys.Control | Keys.O;
+                Open.Click += delegate { Clicked = true; };
+                File.DropDownItems.Add(Open);
+                Menu.Items.Add(File);
+                Form.Controls.Add(Menu);
+                Form.MainMenuStrip = Menu;
+                Form.Show();
+
+                // Ctrl+O as the form's command key processing receives it.
+                object[] Args = { Message.Create(Form.Handle, 0x100, (IntPtr)(int)Keys.O, IntPtr.Zero), Keys.Control | Keys.O };
+                typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, Args);
+                Assert.True(Clicked);
+                Form.Close();
             }
         }
 
