@@ -344,5 +344,46 @@ namespace TorteNor.Tests.LorneTor
             Assert.NotNull(Switch(Window, "min"));
             Assert.NotNull(Switch(Window, MakeCmdLine.CommandLineShutDown));
         }
+
+        private static DualDirectoryListItem Item(string Name, bool Directory)
+        {
+            return new DualDirectoryListItem(Name, null, new FileInfoCache(Directory), null);
+        }
+
+        [Fact]
+        public void SyncTreeKeepsDirectoriesBeforeFiles()
+        {
+            SyncTree Root = new SyncTree(new SyncTreeNodeInfo(Side.Left, Item("Root", true)));
+            Root.AddItem(Side.Left, new SyncTreeNodeInfo(Side.Left, Item("a.txt", false)));
+            Root.AddItem(Side.Left, new SyncTreeNodeInfo(Side.Left, Item("b", true)));
+            Assert.Equal("b a.txt", string.Join(" ", Root.Children.Cast<SyncTree>().Select(t => t.Value.Item.LeftFileName)));
+        }
+
+        [Fact]
+        public void RemovingACheckSettingKeepsDeeperSettingsOfTheFolder()
+        {
+            SyncPair Pair = new SyncPair();
+            string Deep = Path.Combine("Root", "a", "b", "c.txt");
+            Pair.SetUnChecked(Deep);
+            Pair.SetUnChecked(Path.Combine("Root", "a", "d.txt"));
+            Pair.DeleteCheckedFile(Path.Combine("Root", "a", "d.txt"));
+            Assert.Equal(FileCheckedStatus.UnChecked, Pair.CheckTree.GetCheckedStatus(Deep));
+        }
+
+        [Fact]
+        public void UnreadFolderKeepsTheEntriesItWasRefreshedWith()
+        {
+            DualFileSystemTree Tree = new DualFileSystemTree(new DualFileSystemTreeNodeInfo(Side.Left, Item("Root", true)));
+            Tree.Refresh(Side.Left, new System.Collections.Generic.List<DualDirectoryListItem> { Item("a", true), Item("b", true) });
+            Assert.Equal(2, Tree.Children.Count);
+        }
+
+        [Fact]
+        public void CopiedItemKeepsItsOtherSideName()
+        {
+            DualDirectoryListItem Copy = (DualDirectoryListItem)new DualDirectoryListItem("a.txt", "b.txt", new FileInfoCache(false), null).Clone();
+            Assert.Equal("a.txt", Copy.LeftFileName);
+            Assert.Equal("b.txt", Copy.RightFileName);
+        }
     }
 }
