@@ -122,5 +122,19 @@ namespace TorteNor.Tests.WinDiff
 			Assert.Equal(new[] { "one", "two", "three", "extra" }, File.ReadAllLines(File2));
 			Assert.False(_Diff.NeedsSavingRight);
 		}
+
+		[Fact]
+		public void PrintingGoesOnUntilTheLastLineIsPrinted()
+		{
+			// One line too long for a page: its remainder needs the next page.
+			string Text = string.Join(" ", Enumerable.Repeat("word", 3000));
+			_Diff.CompareText(Text, Text);
+			System.Drawing.Printing.PrintDocument Document = _Diff.Print();
+			Document.PrintController = new System.Drawing.Printing.PreviewPrintController();
+			int Pages = 0;
+			Document.PrintPage += (s, e) => { Pages++; };
+			Document.Print();
+			Assert.True(Pages > 1);
+		}
 	}
 }
