@@ -371,6 +371,10 @@ namespace TorteNor
             if(Dir==vtDirs.RootItem||e.SearchText.Length==1)
             {
                 Dir=NextExpandedDir(Dir);
+                if(Dir==null)
+                {
+                    return;
+                }
             }
 
             // The search goes round the visible rows once and ends when it is back at its starting
