@@ -207,7 +207,11 @@ namespace TORTALIX.WinTree
 			// letter again moves to the next match. Longer text checks the focused row first, so
 			// it stays selected while it still matches.
 			if (e.SearchText.Length == 1)
+			{
 				StartNode = NextExpandedDir(StartNode);
+				if (StartNode == null)
+					return;
+			}
 			else if (StartNode == _Dirs)
 			{
 				// The wrap-around never returns to the root, so the root is checked here and the
