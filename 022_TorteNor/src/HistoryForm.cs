@@ -232,18 +232,22 @@ namespace TorteNor
                 return;
 
             List<SyncPair> pairs = new List<SyncPair>();
+            List<SyncRunPair> runPairs = new List<SyncRunPair>();
             // Pairs deleted from the project since the run was recorded are skipped. After a skip,
             // combo indexes and SelectedRun.Pairs indexes no longer line up.
             foreach (SyncRunPair runPair in SelectedRun.Pairs)
             {
                 SyncPair syncPair = SyncPairs.PairById(runPair.SyncPairId);
                 if (syncPair != null)
+                {
                     pairs.Add(syncPair);
+                    runPairs.Add(runPair);
+                }
             }
             cmbPairs.SyncPairs = pairs;
-            // The combo receives both lists so it can draw run data beside each pair. Its indexes
-            // are assumed to match SelectedRun.Pairs.
-            cmbPairs.SyncRunPairs = SelectedRun.Pairs;
+            // The combo receives both lists so it can draw run data beside each pair. The run
+            // pairs are the ones kept above, index for index with the combo's pairs.
+            cmbPairs.SyncRunPairs = runPairs;
 
             if (pairs.Count > 0)
             {
