@@ -397,9 +397,9 @@ namespace LorneTor
 
 		public void SendEmailReport(string Subject, string Body, params string[] FullReportFileNames)
 		{
-			Email e = MakeEmailClient();
 			try
 			{
+				Email e = MakeEmailClient();
 				e.Subject = "TORTALIX Sync report - " + this.Title + " - " + Subject;
 				e.Body = Body;
 				if ((FullReportFileNames != null) && (this.EmailFullReport == true))
