@@ -69,6 +69,7 @@ namespace TorteNor
         public override void OnPaint(Graphics graphics)
         {
             Image Image;
+            bool DisposeImage = false;
             if (_HistoryTree.Value.Item.Directory)
             {
                 // Same folder colours as the sync plan: red for left only, green for right only.
@@ -88,6 +89,7 @@ namespace TorteNor
             else
             {
                 Image = DualFileIcons.GetFileIcon16(_HistoryTree.Value.Item.GetExtension(_PrimarySide), _HistoryTree.Value.Item.Side).ToBitmap();
+                DisposeImage = true;
             }
             int IconOffSetVertical = (Tree.RowHeight - Image.Height) / 2;
 
@@ -110,6 +112,8 @@ namespace TorteNor
                                          this.Bounds.Top + TextOffSetVertical,
                                          this.Bounds.Width - IconOffSet, this.Bounds.Height), Format);
             }
+            if (DisposeImage)
+                Image.Dispose();
         }
     }
 
