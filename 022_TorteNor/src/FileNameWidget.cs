@@ -60,6 +60,7 @@ namespace TorteNor
         public override void OnPaint(Graphics graphics)
         {
             Image fileIcon;
+            bool disposeIcon = false;
             if (_File.Directory) {
                 // Folder colour marks which side holds it: plain for both, red for left only,
                 // green for right only.
@@ -79,11 +80,15 @@ namespace TorteNor
             }
             else {
                 fileIcon = DualFileIcons.GetFileIcon16(_File.GetExtension(_PrimarySide), _File.Side).ToBitmap();
+                disposeIcon = true;
             }
             // Cut entries are drawn faded; the check uses the path in the currently selected
             // combined directory.
             if (_ExplorerForm != null && _ExplorerForm.MainForm.FileHasBeenCut(_ExplorerForm.SyncPair, FileTools.CombinePath(_ExplorerForm.SelectedCombinedDirPath, _File.GetFileName(_PrimarySide)))) {
-                fileIcon = DrawTools.ChangeImageBrightness(fileIcon, 40);
+                Image fadedIcon = DrawTools.ChangeImageBrightness(fileIcon, 40);
+                if (disposeIcon) fileIcon.Dispose();
+                fileIcon = fadedIcon;
+                disposeIcon = true;
             }
             // Centres the icon vertically; e.g. row height 20 and icon 16 gives an offset of 2.
             int top = (Tree.RowHeight - fileIcon.Height)/2;
@@ -105,6 +110,7 @@ namespace TorteNor
                 StringFormat stringFormat = new StringFormat(StringFormatFlags.NoWrap);
                 graphics.DrawString(_File.GetFileName(_PrimarySide), Tree.Font, textBrush, new RectangleF(this.Bounds.Left + left, this.Bounds.Top + top, this.Bounds.Width - left, this.Bounds.Height), stringFormat);
             }
+            if (disposeIcon) fileIcon.Dispose();
         }
 
 
