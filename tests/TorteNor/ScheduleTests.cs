@@ -43,5 +43,28 @@ namespace TorteNor.Tests.TorteNor
                 File.Delete(TasksFile);
             }
         }
+
+        [Fact]
+        public void ScheduleUpdatedAgainKeepsOneAction()
+        {
+            string TasksFile = Path.Combine(Path.GetTempPath(), "ScheduleTests-" + Guid.NewGuid().ToString("N") + ".xml");
+            Environment.SetEnvironmentVariable("TASKSCHEDULER_TASKS_FILE", TasksFile);
+            try
+            {
+                SyncProject Project = new SyncProject();
+                Project.Id = Guid.NewGuid();
+
+                Schedule.CreateProjectSchedule(Project, "/tmp/project.tsp", "/tmp/report.txt", "domain\\tester", "secret");
+                Schedule.CreateProjectSchedule(Project, "/tmp/project.tsp", "/tmp/report2.txt", "domain\\tester", "secret");
+
+                ExecAction Action = TaskService.Instance.RootFolder.Tasks.Single().Definition.Actions.Single();
+                Assert.Contains("/tmp/report2.txt", Action.Arguments);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TASKSCHEDULER_TASKS_FILE", null);
+                File.Delete(TasksFile);
+            }
+        }
     }
 }
