@@ -217,6 +217,24 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         [Fact]
+        public void LogicFormShowsTheStandardPageForAStandardLogic()
+        {
+            SyncLogicForm Form = new SyncLogicForm();
+            try
+            {
+                SyncLogic Logic = new SyncLogic();
+                Logic.LogicType = SyncLogicType.Mirror;
+                Form.SyncLogic = Logic;
+                Call(Form, "LoadSettings");
+                Assert.Same(Field(Form, "pgStandard"), ((TORTALIX.WinControls.AdvancedPages)Field(Form, "pgsMain")).ActivePage);
+            }
+            finally
+            {
+                Form.Dispose();
+            }
+        }
+
+        [Fact]
         public void OptionsDoubleClickChoiceIsStoredAsTheActionItNames()
         {
             HomePairDoubleClick Before = SyncOptionsStore.Options.HomePairDoubleClick;
