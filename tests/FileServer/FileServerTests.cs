@@ -110,6 +110,39 @@ namespace TorteNor.Tests.FileServer
         }
 
         [Fact]
+        public void CancelledDownloadLeavesTheLocalFileAlone()
+        {
+            FileServerClient Client = new FileServerClient() { HostName = Host };
+            Client.Connect(UserName, Password);
+            string Dir = @"\data\" + Guid.NewGuid().ToString("N");
+            Client.CreateDir(Dir);
+            string Remote = MakeLocalFile(5000, 4);
+            string Local = MakeLocalFile(3000, 5);
+            byte[] Before = File.ReadAllBytes(Local);
+            try
+            {
+                Client.PutFile(Remote, Dir + @"\f.bin", true);
+                Client.GetFileProgress += (S, E) => E.Cancel = true;
+                Client.GetFile(Dir + @"\f.bin", Local);
+                Assert.Equal(Before, File.ReadAllBytes(Local));
+            }
+            finally
+            {
+                File.Delete(Remote);
+                File.Delete(Local);
+                Client.DeleteDir(Dir, true);
+                Client.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void PublicNameOfAnotherShareIsRefused()
+        {
+            TelvoDex.SharedPath Share = new TelvoDex.SharedPath(Path.GetTempPath(), "docs");
+            Assert.Throws<ArgumentException>(() => Share.PublicFileNameToLocal(@"\docs2\a.txt"));
+        }
+
+        [Fact]
         public void WrongPasswordIsRefused()
         {
             Exception E = Assert.ThrowsAny<Exception>(() => OpenLocation("not the password"));
