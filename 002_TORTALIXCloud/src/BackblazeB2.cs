@@ -186,23 +186,24 @@ namespace TORTALIX.Cloud
         private Dictionary<string, object> GetItemData(string Command, Dictionary<string, object> Parameters)
         {
             CheckConnected();
-            HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_APIURL + "/b2api/v1/" + Command);
             string ParamJson = SerializeJson(Parameters);
             byte[] data = Encoding.UTF8.GetBytes(ParamJson.ToString());
-            Request.Method = "POST";
-            Request.Headers.Add("Authorization", _Token);
-            Request.ContentType = "application/json; charset=utf-8";
-            Request.ContentLength = data.Length;
-            using (Stream _Stream = Request.GetRequestStream())
-            {
-                _Stream.Write(data, 0, data.Length);
-                _Stream.Close();
-            }
 
             string ResponseText = null;
             Logging.WriteKeyValuePairs("Get item data command:" + Command, Parameters, "BackblazeB2");
+            // A sent request cannot be sent again, so each attempt builds its own.
             _Retryer.Call(delegate ()
             {
+                HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_APIURL + "/b2api/v1/" + Command);
+                Request.Method = "POST";
+                Request.Headers.Add("Authorization", _Token);
+                Request.ContentType = "application/json; charset=utf-8";
+                Request.ContentLength = data.Length;
+                using (Stream _Stream = Request.GetRequestStream())
+                {
+                    _Stream.Write(data, 0, data.Length);
+                    _Stream.Close();
+                }
                 using (WebResponse _Response = (HttpWebResponse)Request.GetResponse())
                 {
                     ResponseText = new StreamReader(_Response.GetResponseStream()).ReadToEnd();
@@ -581,33 +582,36 @@ namespace TORTALIX.Cloud
             FS.Seek(0, SeekOrigin.Begin);
             string sha1Checksum = BitConverter.ToString(HashBytes).Replace("-", String.Empty).ToLower();
 
-            // The upload URL and its token are fetched once per bucket and reused until
-            // Retryer_Error clears the URLs.
-            if (!_UploadTokens.ContainsKey(Bucket.Id) || !_UploadUrls.ContainsKey(Bucket.Id))
-            {
-                Dictionary<string, object> Result = GetItemData("b2_get_upload_url", new Dictionary<string, object>()
-                        { { "bucketId", Bucket.Id } });
-                _UploadTokens[Bucket.Id] = Result["authorizationToken"].ToString();
-                _UploadUrls[Bucket.Id] = Result["uploadUrl"].ToString();
-            }
-            HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_UploadUrls[Bucket.Id]);
-            Request.Method = "POST";
-            Request.Headers.Add("Authorization", _UploadTokens[Bucket.Id]);
-            Request.Headers.Add("X-Bz-File-Name", EncodePathForHeader(DestPath));
-            Request.Headers.Add("X-Bz-Content-Sha1", sha1Checksum);
-            // A null FileModified sends no modified-time header; the placeholder files written by
-            // CreateDir rely on this.
-            if (FileModified != null)
-            {
-                Request.Headers.Add("X-Bz-Info-src_last_modified_millis", FileModified);
-            }
-            Request.ContentType = "b2/x-auto";
-            Request.ContentLength = FS.Length;
-            StreamTools.Copy(FS, Request.GetRequestStream());
             string ResponseText = null;
             Logging.WriteLine("Upload file:" + DestPath, "BackblazeB2");
+            // A sent request cannot be sent again, so each attempt builds its own and sends the
+            // stream from its start.
             _Retryer.Call(delegate ()
             {
+                // The upload URL and its token are fetched once per bucket and reused until
+                // Retryer_Error clears the URLs.
+                if (!_UploadTokens.ContainsKey(Bucket.Id) || !_UploadUrls.ContainsKey(Bucket.Id))
+                {
+                    Dictionary<string, object> Result = GetItemData("b2_get_upload_url", new Dictionary<string, object>()
+                            { { "bucketId", Bucket.Id } });
+                    _UploadTokens[Bucket.Id] = Result["authorizationToken"].ToString();
+                    _UploadUrls[Bucket.Id] = Result["uploadUrl"].ToString();
+                }
+                HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_UploadUrls[Bucket.Id]);
+                Request.Method = "POST";
+                Request.Headers.Add("Authorization", _UploadTokens[Bucket.Id]);
+                Request.Headers.Add("X-Bz-File-Name", EncodePathForHeader(DestPath));
+                Request.Headers.Add("X-Bz-Content-Sha1", sha1Checksum);
+                // A null FileModified sends no modified-time header; the placeholder files written by
+                // CreateDir rely on this.
+                if (FileModified != null)
+                {
+                    Request.Headers.Add("X-Bz-Info-src_last_modified_millis", FileModified);
+                }
+                Request.ContentType = "b2/x-auto";
+                Request.ContentLength = FS.Length;
+                FS.Seek(0, SeekOrigin.Begin);
+                StreamTools.Copy(FS, Request.GetRequestStream());
                 using (WebResponse _Response = (HttpWebResponse)Request.GetResponse())
                 {
                     ResponseText = new StreamReader(_Response.GetResponseStream()).ReadToEnd();
@@ -638,14 +642,6 @@ namespace TORTALIX.Cloud
             // A part upload URL belongs to one large file, so a new one is fetched for each file.
             _ChunkedUploadTokens.Remove(Bucket.Id);
             _ChunkedUploadUrls.Remove(Bucket.Id);
-
-            if (!_ChunkedUploadTokens.ContainsKey(Bucket.Id) || !_ChunkedUploadUrls.ContainsKey(Bucket.Id))
-            {
-                Result = GetItemData("b2_get_upload_part_url", new Dictionary<string, object>()
-                    { { "fileId", fileId } });
-                _ChunkedUploadTokens[Bucket.Id] = Result["authorizationToken"].ToString();
-                _ChunkedUploadUrls[Bucket.Id] = Result["uploadUrl"].ToString();
-            }
 
             long LengthRemaining = FS.Length;
             int PartNumber = 0;
@@ -687,18 +683,28 @@ namespace TORTALIX.Cloud
                 // receives them in. The hash is lowercase hex without dashes, 40 characters.
                 sha1Parts.Add(BitConverter.ToString(HashBytes).Replace("-", String.Empty).ToLower());
 
-                HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_ChunkedUploadUrls[Bucket.Id]);
-                Request.Method = "POST";
-                Request.Headers.Add("Authorization", _ChunkedUploadTokens[Bucket.Id]);
-                Request.Headers.Add("X-Bz-Part-Number", PartNumber.ToString());
-                Request.Headers.Add("X-Bz-Content-Sha1", sha1Parts[PartNumber - 1]);
-                Request.ContentType = "application/octet-stream";
-                Request.ContentLength = ChunkLength;
-                StreamTools.Copy(ms, Request.GetRequestStream(), ChunkLength);
                 string ResponseText = null;
                 Logging.WriteLine("Upload start chunk:" + DestPath, "BackblazeB2");
+                // A sent request cannot be sent again, so each attempt builds its own and sends the
+                // part from its start.
                 _Retryer.Call(delegate ()
                 {
+                    if (!_ChunkedUploadTokens.ContainsKey(Bucket.Id) || !_ChunkedUploadUrls.ContainsKey(Bucket.Id))
+                    {
+                        Dictionary<string, object> UrlResult = GetItemData("b2_get_upload_part_url", new Dictionary<string, object>()
+                            { { "fileId", fileId } });
+                        _ChunkedUploadTokens[Bucket.Id] = UrlResult["authorizationToken"].ToString();
+                        _ChunkedUploadUrls[Bucket.Id] = UrlResult["uploadUrl"].ToString();
+                    }
+                    HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_ChunkedUploadUrls[Bucket.Id]);
+                    Request.Method = "POST";
+                    Request.Headers.Add("Authorization", _ChunkedUploadTokens[Bucket.Id]);
+                    Request.Headers.Add("X-Bz-Part-Number", PartNumber.ToString());
+                    Request.Headers.Add("X-Bz-Content-Sha1", sha1Parts[PartNumber - 1]);
+                    Request.ContentType = "application/octet-stream";
+                    Request.ContentLength = ChunkLength;
+                    ms.Seek(0, SeekOrigin.Begin);
+                    StreamTools.Copy(ms, Request.GetRequestStream(), ChunkLength);
                     using (WebResponse _Response = (HttpWebResponse)Request.GetResponse())
                     {
                         ResponseText = new StreamReader(_Response.GetResponseStream()).ReadToEnd();
@@ -739,13 +745,14 @@ namespace TORTALIX.Cloud
                     { "validDurationInSeconds", 604800 } });
                 FirstLetterTokens.Add(FirstLetter, Result["authorizationToken"].ToString());
             }
-            HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_DownloadURL + "/file/" + Bucket.Name + "/" + EncodePathForHeader(SourcePath));
-            Request.Method = "GET";
-            Request.Headers.Add("Authorization", FirstLetterTokens[FirstLetter]);
             Logging.WriteLine("Download:" + SourcePath, "BackblazeB2");
             bool Cancelled = false;
+            // A sent request cannot be sent again, so each attempt builds its own.
             _Retryer.Call(delegate ()
             {
+                HttpWebRequest Request = (HttpWebRequest)HttpWebRequest.Create(_DownloadURL + "/file/" + Bucket.Name + "/" + EncodePathForHeader(SourcePath));
+                Request.Method = "GET";
+                Request.Headers.Add("Authorization", FirstLetterTokens[FirstLetter]);
                 using (WebResponse _Response = (HttpWebResponse)Request.GetResponse())
                 {
                     string Sha1 = _Response.Headers["X-Bz-Content-Sha1"].ToString();
