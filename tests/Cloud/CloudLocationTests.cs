@@ -162,6 +162,79 @@ namespace TorteNor.Tests.Cloud
             }
         }
 
+        private static GenericFileSystem MakeLocation(string Type)
+        {
+            switch (Type)
+            {
+                case "B2":
+                    return new FileSystemBackblazeB2() { ConnectionUserName = "standin-account", ConnectionPassword = "standin-key", BucketName = "tortalix" };
+                case "Dropbox":
+                    return new FileSystemDropbox() { DropboxAppKey = "standin-app", RefreshToken = "rt-tests" };
+                case "OneDrive":
+                    return new FileSystemMSGraph() { AppClientId = "standin-app", RefreshToken = "rt-tests", DriveId = "me" };
+                default:
+                    return new FileSystemGoogleDrive() { GoogleDriveAppClientId = "standin-app", GoogleDriveAppClientSecret = "standin-secret", AccessData = "{\"refresh_token\":\"rt-tests\"}" };
+            }
+        }
+
+        [Theory]
+        [InlineData("B2")]
+        [InlineData("Dropbox")]
+        [InlineData("OneDrive")]
+        [InlineData("GoogleDrive")]
+        public void UploadWithoutOverwriteKeepsTheExistingFile(string Type)
+        {
+            GenericFileSystem Remote = MakeLocation(Type);
+            Remote.RootDirectory = "/";
+            Remote.OpenConnection();
+            try
+            {
+                string Dir = "/keep-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Remote.CreateDirectory(Dir);
+                _Local.TransferFileToAnotherFileSystem(LocalFile("a.txt"), Dir + "/a.txt", Remote, true);
+                Assert.ThrowsAny<Exception>(() => _Local.TransferFileToAnotherFileSystem(LocalFile("b.txt"), Dir + "/a.txt", Remote, false));
+                Remote.TransferFileToAnotherFileSystem(Dir + "/a.txt", LocalFile("a.down"), _Local, true);
+                Assert.Equal("first file", File.ReadAllText(LocalFile("a.down")));
+                Remote.DeleteDirectory(Dir, true);
+            }
+            finally
+            {
+                Remote.CloseConnection();
+            }
+        }
+
+        [Fact]
+        public void BackblazeB2HandlesSubfoldersAccentsAndLargeFiles()
+        {
+            GenericFileSystem B2 = MakeLocation("B2");
+            B2.RootDirectory = "/";
+            B2.OpenConnection();
+            try
+            {
+                string Dir = "/b2-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                B2.CreateDirectory(Dir);
+                B2.CreateDirectory(Dir + "/sub");
+                _Local.TransferFileToAnotherFileSystem(LocalFile("a.txt"), Dir + "/sub/\u00e4.txt", B2, true);
+                Assert.True(B2.FileExists(Dir + "/sub/\u00e4.txt"));
+
+                // Files above the server's part size go up in parts, each file with its own part URL.
+                byte[] Data = Enumerable.Range(0, 5500000).Select(i => (byte)(i * 13)).ToArray();
+                File.WriteAllBytes(LocalFile("big.bin"), Data);
+                _Local.TransferFileToAnotherFileSystem(LocalFile("big.bin"), Dir + "/big1.bin", B2, true);
+                _Local.TransferFileToAnotherFileSystem(LocalFile("big.bin"), Dir + "/big2.bin", B2, true);
+                B2.TransferFileToAnotherFileSystem(Dir + "/big2.bin", LocalFile("big.down"), _Local, true);
+                Assert.Equal(Data, File.ReadAllBytes(LocalFile("big.down")));
+
+                // The folder goes with its subfolder still in it.
+                B2.DeleteDirectory(Dir, true);
+                Assert.False(B2.DirectoryExists(Dir));
+            }
+            finally
+            {
+                B2.CloseConnection();
+            }
+        }
+
         [Fact]
         public void RefusedTokenFailsTheConnect()
         {
