@@ -40,6 +40,12 @@ namespace TorteNor.Tests.Locations
         }
 
         [Fact]
+        public void UncArchiveNameGivesTheServerPathBack()
+        {
+            Assert.Equal(@"\\srv\share\docs", ArchivePath.ArchiveFileNameToRealFileName(@"UNC_srv\share\docs", ArchivePath.PathType.DirOnly));
+        }
+
+        [Fact]
         public void ThinningKeepsOneRevisionPerDayButNotFewerThanTheMinimum()
         {
             string Archive = MakeArchive(6);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Amazon.S3;
 using Amazon.S3.Model;
 using TORTALIX.AWS;
@@ -40,6 +41,31 @@ namespace TorteNor.Tests.Locations
             Location.ConnectionUserName = "key";
             Location.ConnectionPassword = "secret";
             LocationJobs.Run(Location, "/sync/dir");
+        }
+
+        [Fact]
+        public void CopyWithoutOverwriteKeepsTheExistingObject()
+        {
+            FileSystemAmazonS3 Location = new FileSystemAmazonS3 { Bucket = NewBucket(), ConnectionUserName = "key", ConnectionPassword = "secret" };
+            string Local = LocationJobs.NewLocalDir();
+            try
+            {
+                File.WriteAllText(Path.Combine(Local, "a.txt"), "first");
+                File.WriteAllText(Path.Combine(Local, "b.txt"), "second");
+                FileSystemWindows LocalFs = new FileSystemWindows();
+                LocalFs.RootDirectory = Local;
+                LocalFs.OpenConnection();
+                Location.OpenConnection();
+                foreach (string Name in new[] { "a.txt", "b.txt" })
+                    LocalFs.TransferFileToAnotherFileSystem(Path.Combine(Local, Name), "/d/" + Name, Location, true, true, null);
+                Assert.ThrowsAny<Exception>(() => Location.CopyFile("/d/a.txt", "/d/b.txt", false));
+                Location.TransferFileToAnotherFileSystem("/d/b.txt", Path.Combine(Local, "b.down"), LocalFs, true, true, null);
+                Assert.Equal("second", File.ReadAllText(Path.Combine(Local, "b.down")));
+            }
+            finally
+            {
+                Directory.Delete(Local, true);
+            }
         }
 
         [Fact]
