@@ -143,6 +143,21 @@ namespace TorteNor.Tests.FileServer
         }
 
         [Fact]
+        public void SharedPathKeepsItsArchivingSettings()
+        {
+            TelvoDex.SharedPath Share = new TelvoDex.SharedPath(Path.GetTempPath(), "docs") { UseArchiving = false, ArchiveMaxFileSize = 12345, ArchiveIncludePatterns = "*.doc" };
+            MemoryStream Stream = new MemoryStream();
+            ObjectXmlSerializer Writer = new ObjectXmlSerializer(Stream);
+            Share.GenericSerialize(Writer);
+            Writer.Close();
+            TelvoDex.SharedPath Back = new TelvoDex.SharedPath();
+            Back.GenericDeSerialize(new ObjectXmlDeSerializer(new MemoryStream(Stream.ToArray())));
+            Assert.False(Back.UseArchiving);
+            Assert.Equal(12345, Back.ArchiveMaxFileSize);
+            Assert.Equal("*.doc", Back.ArchiveIncludePatterns);
+        }
+
+        [Fact]
         public void WrongPasswordIsRefused()
         {
             Exception E = Assert.ThrowsAny<Exception>(() => OpenLocation("not the password"));
