@@ -393,15 +393,10 @@ namespace TORTALIX.General
 
         private int ReadInt(Stream S)
         {
-            int TotalRead = 0;
-            while (TotalRead < 4)
-            {
-                int Count = S.Read(_Bytes, TotalRead, 4 - TotalRead);
-                if (Count <= 0)
-                    throw new Exception("Unexpected end of stream");
-                TotalRead += Count;
-            }
-            return BytesToInt();
+            if (StreamTools.ReadFull(S, _Bytes, 4) != 4)
+                throw new Exception("Unexpected end of stream");
+            else
+                return BytesToInt();
         }
 
 
@@ -410,14 +405,8 @@ namespace TORTALIX.General
             //Read an sstream and throw an exception if not the expected number of bytes
             if ((ExpectedBytesRead < 0) || (ExpectedBytesRead > Buffer.Length - 1))
                 throw new Exception("Invalid block size");
-            int TotalRead = 0;
-            while (TotalRead < ExpectedBytesRead)
-            {
-                int Count = S.Read(Buffer, 1 + TotalRead, ExpectedBytesRead - TotalRead);
-                if (Count <= 0)
-                    throw new Exception("Unexpected end of stream");
-                TotalRead += Count;
-            }
+            if (StreamTools.ReadFull(S, Buffer, ExpectedBytesRead, 1) != ExpectedBytesRead)
+                throw new Exception("Unexpected end of stream");
         }
 
 

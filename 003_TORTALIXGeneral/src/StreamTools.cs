@@ -302,12 +302,12 @@ namespace TORTALIX.General
             return CompareBytes(Bytes1, Bytes2, 0, 0, Length);
         }
 
-        private static int ReadFull(Stream S, byte[] Buffer, int Count)
+        internal static int ReadFull(Stream S, byte[] Buffer, int Count, int Offset = 0)
         {
             int Total = 0;
             while (Total < Count)
             {
-                int n = S.Read(Buffer, Total, Count - Total);
+                int n = S.Read(Buffer, Offset + Total, Count - Total);
                 if (n == 0) break;
                 Total += n;
             }
