@@ -125,12 +125,9 @@ namespace VELSAVAN
 
 				if (WaitUntilExit)
 				{
-					string ErrText = null;
-					Thread ErrReader = new Thread(() => { ErrText = ExtnProc.StandardError.ReadToEnd(); });
-					ErrReader.Start();
+					var StdErrorTask = ExtnProc.StandardError.ReadToEndAsync();
 					StdOut = ExtnProc.StandardOutput.ReadToEnd();
-					ErrReader.Join();
-					StdError = ErrText;
+					StdError = StdErrorTask.Result;
 					ExtnProc.WaitForExit();
 					Result = ExtnProc.ExitCode;
 				}
