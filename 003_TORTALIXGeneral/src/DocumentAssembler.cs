@@ -66,8 +66,8 @@ namespace TORTALIX.General
 			{
 				case Format.PlainText:
 					LiteralEscapeChar = '\\';
-					NewLineFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
-					ParagraphFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
+					NewLineFormatString = EscapedNewLine;
+					ParagraphFormatString = EscapedNewLine;
 					break;
 
 				case Format.RichText:
@@ -159,8 +159,10 @@ namespace TORTALIX.General
 			set { _RtfSuffix = value; }
 		}
 
-		private string _NewLineFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
-		private string _ParagraphFormatString = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
+		// A new line as escaped text, as the generated source code needs it.
+		private static readonly string EscapedNewLine = Environment.NewLine.Replace("\r", @"\r").Replace("\n", @"\n");
+		private string _NewLineFormatString = EscapedNewLine;
+		private string _ParagraphFormatString = EscapedNewLine;
 		private string _RtfPrefix = string.Empty;
 		private string _RtfSuffix = string.Empty;
 		private bool _Base64EncodeRtf = false;
