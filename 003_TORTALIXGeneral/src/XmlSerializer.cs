@@ -55,8 +55,9 @@ namespace TORTALIX.General
 
         public void NameValueDouble(string Name, double Value)
         {
-            // Formatted with the invariant culture, as ValueAsDouble reads it back.
-            NameValue(Name, Value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            // Formatted with the invariant culture, as ValueAsDouble reads it back, and with all 17
+            // significant digits, so the value reads back exactly.
+            NameValue(Name, Value.ToString("G17", System.Globalization.CultureInfo.InvariantCulture));
         }
 
         public void NameValueDateTime(string Name, DateTime Value)

@@ -106,5 +106,21 @@ namespace TorteNor.Tests.General
             Assert.Equal(string.Empty, Reread.Settings.Name);
             Assert.Equal(7, Reread.Settings.Count);
         }
+
+        [Fact]
+        public void DoubleReadsBackExactly()
+        {
+            double Value = 0.1 + 0.2;
+            MemoryStream Stream = new MemoryStream();
+            ObjectXmlSerializer Serializer = new ObjectXmlSerializer(Stream);
+            Serializer.StartSection("Values");
+            Serializer.NameValueDouble("Value", Value);
+            Serializer.EndSection();
+            Serializer.Close();
+
+            ObjectXmlDeSerializer DeSerializer = new ObjectXmlDeSerializer(new MemoryStream(Stream.ToArray()));
+            DeSerializer.ReadSectionStart("Values");
+            Assert.Equal(Value, DeSerializer.ReadItem().ValueAsDouble);
+        }
     }
 }
