@@ -680,12 +680,7 @@ namespace TORTALIX.Database
         /// <returns></returns>
         public static string ConditionField(string Expression, string TrueText, string FalseText)
         {
-            // Double quotes get a backslash here and StringToSQL then escapes both the backslash
-            // and the quote, so a quote in the text ends up as \\\".
-            Expression = Expression.Replace("\"", @"\""");
-            TrueText = TrueText.Replace("\"", @"\""");
-            FalseText = FalseText.Replace("\"", @"\""");
-
+            // StringToSQL escapes the double quotes, so a quote in the text ends up as \".
             return @"$ConditionField(" + StringToSQL(Expression)+", "+StringToSQL(TrueText)+", "+StringToSQL(FalseText) + ")";
         }
 

@@ -46,5 +46,12 @@ namespace TorteNor.Tests.Locations
                 Directory.Delete(Dir, true);
             }
         }
+
+        [Fact]
+        public void ConditionFieldTextKeepsItsQuotes()
+        {
+            string SQL = new SQLParser(DatabaseType.SQL).Parse("select " + BuildSQL.ConditionField("1 = 1", "say \"hi\"", "no"));
+            Assert.Contains("'say \"hi\"' else", SQL);
+        }
     }
 }
