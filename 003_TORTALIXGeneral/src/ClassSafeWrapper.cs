@@ -232,15 +232,16 @@ namespace TORTALIX.General
 		static public object WrapClassInstance(Type ObjectType, object ObjectValue, Assembly Assembly, string NameSpace)
 		{
 			// Objects and WrappedObjects are parallel stacks. At each index they hold a source
-			// object and its wrapper, for every class currently being copied.
-			return WrapClassInstance(ObjectType, ObjectValue, Assembly, NameSpace, new List<object>(), new List<object>());
+			// object with the type it is wrapped as, and its wrapper, for every class currently
+			// being copied.
+			return WrapClassInstance(ObjectType, ObjectValue, Assembly, NameSpace, new List<KeyValuePair<object, Type>>(), new List<object>());
 		}
 
 		/// <summary>
 		/// Copies ObjectValue into instances of the generated classes found in Assembly under
 		/// NameSpace. Collections become typed arrays of wrapped items.
 		/// </summary>
-		static private object WrapClassInstance(Type ObjectType, object ObjectValue, Assembly Assembly, string NameSpace, List<object> Objects, List<object> WrappedObjects)
+		static private object WrapClassInstance(Type ObjectType, object ObjectValue, Assembly Assembly, string NameSpace, List<KeyValuePair<object, Type>> Objects, List<object> WrappedObjects)
 		{
 			if (ObjectValue == null)
 				return null;
@@ -282,15 +283,15 @@ namespace TORTALIX.General
 			return Activator.CreateInstance(Type.GetType("System.Collections.Generic.List`1", true).MakeGenericType(new Type[] { DataType }));
 		}
 
-		static private object WrapItem(ObjectDefinition ObjectDef, object ObjectValue, Assembly Assembly, string NameSpace, List<object> Objects, List<object> WrappedObjects)
+		static private object WrapItem(ObjectDefinition ObjectDef, object ObjectValue, Assembly Assembly, string NameSpace, List<KeyValuePair<object, Type>> Objects, List<object> WrappedObjects)
 		{
 			if (ObjectValue == null)
 				return null;
 
-			// A reference back to an object still being copied returns its existing wrapper, which
-			// ends cycles. IndexOf compares with Equals, so an object equal to an ancestor is
-			// treated as that ancestor.
-			int ObjectIndex = Objects.IndexOf(ObjectValue);
+			// A reference back to an object still being copied as the same type returns its
+			// existing wrapper, which ends cycles. IndexOf compares with Equals, so an object equal
+			// to an ancestor is treated as that ancestor.
+			int ObjectIndex = Objects.IndexOf(new KeyValuePair<object, Type>(ObjectValue, ObjectDef.DataType));
 			if (ObjectIndex > -1)
 				return WrappedObjects[ObjectIndex];
 
@@ -311,7 +312,7 @@ namespace TORTALIX.General
 
 			// The object is pushed before its members are copied so that children can refer back
 			// to it.
-			Objects.Add(ObjectValue);
+			Objects.Add(new KeyValuePair<object, Type>(ObjectValue, ObjectDef.DataType));
 			WrappedObjects.Add(WrappedObject);
 
 			// copy the properties
@@ -420,10 +421,10 @@ namespace TORTALIX.General
 		/// </summary>
 		static public DataItem ExportClassInstance(string Description, Type ObjectType, object ObjectValue)
 		{
-			return ExportClassInstance(Description, ObjectType, ObjectValue, new List<object>());
+			return ExportClassInstance(Description, ObjectType, ObjectValue, new List<KeyValuePair<object, Type>>());
 		}
 
-		static private DataItem ExportClassInstance(string Description, Type ObjectType, object ObjectValue, List<object> Objects)
+		static private DataItem ExportClassInstance(string Description, Type ObjectType, object ObjectValue, List<KeyValuePair<object, Type>> Objects)
 		{
 			ObjectDefinition ObjectDef = Definition(ObjectType);
 			// A null keeps IsNullable but carries no type name.
@@ -451,17 +452,17 @@ namespace TORTALIX.General
 			return List;
 		}
 
-		static private DataItem ExportItem(string Description, ObjectDefinition ObjectDef, object ObjectValue, List<object> Objects)
+		static private DataItem ExportItem(string Description, ObjectDefinition ObjectDef, object ObjectValue, List<KeyValuePair<object, Type>> Objects)
 		{
 			if (ObjectValue == null)
 				return new DataItem(Description, "Null", false, ObjectDef.IsNullable, false, null);
 
-			int ObjectIndex = Objects.IndexOf(ObjectValue);
+			int ObjectIndex = Objects.IndexOf(new KeyValuePair<object, Type>(ObjectValue, ObjectDef.DataType));
 			// A back reference is written as "Parent reference" with the ancestor's stack index,
-			// where 0 is the root. This only happens when the declared type equals the ancestor's
-			// runtime type. For example, a root A holding a B whose property points to A gives
-			// Value 0.
-			if ((ObjectIndex > -1) && (ObjectDef.DataType == Objects[ObjectIndex].GetType()))
+			// where 0 is the root. This only happens when the declared type equals the type the
+			// ancestor was exported as; otherwise the ancestor is exported again as the declared
+			// type. For example, a root A holding a B whose property points to A gives Value 0.
+			if (ObjectIndex > -1)
 				return new DataItem(Description, "Parent reference", false, ObjectDef.IsNullable, false, ObjectIndex);
 
 			// Enums become their nice-name text, and Color or any type without [Serializable]
@@ -490,7 +491,7 @@ namespace TORTALIX.General
 				DataItem Item = new DataItem(Description, ObjectDef.DataType.Name, false, ObjectDef.IsNullable, true, null);
 				// The object is pushed before its members and popped after them, matching the
 				// stack that ImportItem rebuilds, so ancestor indexes line up.
-				Objects.Add(ObjectValue);
+				Objects.Add(new KeyValuePair<object, Type>(ObjectValue, ObjectDef.DataType));
 
 				PropertyInfo[] Properties = ObjectDef.DataType.GetProperties(BindingFlags.Public | BindingFlags.Instance);
 				foreach (var Property in Properties)

@@ -32,6 +32,15 @@ namespace TorteNor.Tests.General
         }
     }
 
+    public class LinkBase
+    {
+        public LinkBase Next;
+    }
+
+    public class LinkNode : LinkBase
+    {
+    }
+
     /// <summary>
     /// The settings store writes an XML file and reads it back, plain and zipped.
     /// </summary>
@@ -122,5 +131,39 @@ namespace TorteNor.Tests.General
             DeSerializer.ReadSectionStart("Values");
             Assert.Equal(Value, DeSerializer.ReadItem().ValueAsDouble);
         }
+
+        [Fact]
+        public void ExportOfACycleThroughABaseTypedFieldEnds()
+        {
+            // The node is a subclass, but its link is declared as the base class.
+            LinkNode Node = new LinkNode();
+            Node.Next = Node;
+            ClassSafeWrapper.DataItem Root = ClassSafeWrapper.ExportClassInstance("Root", typeof(LinkBase), Node);
+            Assert.Equal("Parent reference", Root.Items[0].DataTypeName);
+            Assert.Equal(0, Root.Items[0].Value);
+        }
+
+        [Fact]
+        public void WrapOfACycleThroughABaseTypedFieldGivesABaseWrapper()
+        {
+            LinkNode Node = new LinkNode();
+            Node.Next = Node;
+            Generated.LinkNode Wrapped = (Generated.LinkNode)ClassSafeWrapper.WrapClassInstance(typeof(LinkNode), Node, typeof(Generated.LinkNode).Assembly, typeof(Generated.LinkNode).Namespace);
+            Assert.Same(Wrapped.Next, Wrapped.Next.Next);
+        }
+    }
+}
+
+namespace TorteNor.Tests.General.Generated
+{
+    // The classes ClassSafeWrapper.DeclareClasses declares for LinkBase and LinkNode.
+    public class LinkBase
+    {
+        public LinkBase Next;
+    }
+
+    public class LinkNode
+    {
+        public LinkBase Next;
     }
 }
