@@ -831,9 +831,8 @@ namespace TelvoDex
         #region ICloneable Members
 
         /// <summary>
-        /// The copy carries only the paths and the three flags. It shares no access list with the
-        /// original and starts with a fresh, empty UsersAllowed plus the default archiving
-        /// settings.
+        /// The copy carries the paths, the three flags, the archiving settings and a deep copy of
+        /// the access list, so it shares no access list with the original.
         /// </summary>
         public object Clone()
         {
@@ -843,7 +842,13 @@ namespace TelvoDex
                 PublicDirPath = this.PublicDirPath,
                 ReadOnly = this.ReadOnly,
                 AllowAllUsers = this.AllowAllUsers,
-                Enabled = this.Enabled
+                Enabled = this.Enabled,
+                UsersAllowed = (UserPathAccessList)this.UsersAllowed.Clone(),
+                UseArchiving = this.UseArchiving,
+                AlternativeBasePath = this.AlternativeBasePath,
+                ArchiveMaxFileSize = this.ArchiveMaxFileSize,
+                ArchiveIncludePatterns = this.ArchiveIncludePatterns,
+                ArchiveExcludePatterns = this.ArchiveExcludePatterns
             };
         }
 

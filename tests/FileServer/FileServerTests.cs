@@ -158,6 +158,19 @@ namespace TorteNor.Tests.FileServer
         }
 
         [Fact]
+        public void ClonedSharedPathKeepsItsUsersAndArchivingSettings()
+        {
+            TelvoDex.SharedPath Share = new TelvoDex.SharedPath(Path.GetTempPath(), "docs") { UseArchiving = false, ArchiveMaxFileSize = 12345 };
+            Share.UsersAllowed.Add(new TelvoDex.UserPathAccess("tester") { ReadOnly = true });
+            TelvoDex.SharedPath Copy = (TelvoDex.SharedPath)Share.Clone();
+            Assert.Equal("tester", Copy.UsersAllowed.Single().UserName);
+            Assert.True(Copy.UsersAllowed.Single().ReadOnly);
+            Assert.NotSame(Share.UsersAllowed, Copy.UsersAllowed);
+            Assert.False(Copy.UseArchiving);
+            Assert.Equal(12345, Copy.ArchiveMaxFileSize);
+        }
+
+        [Fact]
         public void WrongPasswordIsRefused()
         {
             Exception E = Assert.ThrowsAny<Exception>(() => OpenLocation("not the password"));
