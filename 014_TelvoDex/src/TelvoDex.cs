@@ -798,14 +798,13 @@ namespace TelvoDex
                                 else
                                     DFR = Client.PutFileFinish(DFP);
                                 // When the server cannot apply the patch it reports
-                                // PatchFailedSendWholeFile. PutDeltaSize is then cleared, but the
-                                // method still returns without sending the whole file, so the
-                                // caller has to tell this case apart by PutDeltaSize being 0. Any
-                                // other failure throws.
+                                // PatchFailedSendWholeFile and has ended this transfer, so the
+                                // whole file is sent in a new transfer without deltas, which also
+                                // clears PutDeltaSize. Any other failure throws.
                                 if (!DFR.Success)
                                 {
                                     if (DFR.PatchFailedSendWholeFile)
-                                        _PutDeltaSize = 0;
+                                        PutFile(SourceFileName, DestFileName, false);
                                     else
                                         CheckResult(DFR);
                                 }

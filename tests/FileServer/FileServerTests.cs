@@ -72,6 +72,53 @@ namespace TorteNor.Tests.FileServer
         }
 
         [Fact]
+        public void FileGoesWholeWhenTheServerCannotApplyTheDelta()
+        {
+            FileServerClient Client = new FileServerClient() { HostName = Host };
+            FileServerClient Other = new FileServerClient() { HostName = Host };
+            Client.Connect(UserName, Password);
+            Other.Connect(UserName, Password);
+            string Dir = @"\data\" + Guid.NewGuid().ToString("N");
+            Client.CreateDir(Dir);
+            string OldFile = MakeLocalFile(600000, 6);
+            string OtherFile = MakeLocalFile(600000, 7);
+            string NewFile = MakeLocalFile(0, 0);
+            string Back = FileTools.MakeTempFileName();
+            try
+            {
+                Client.PutFile(OldFile, Dir + @"\f.bin", true);
+                byte[] Changed = File.ReadAllBytes(OldFile);
+                for (int i = 300000; i < 300100; i++)
+                    Changed[i] ^= 0x55;
+                File.WriteAllBytes(NewFile, Changed);
+
+                // Another user replaces the file while the delta is on its way, so the server
+                // cannot patch it and asks for the whole file.
+                bool Replaced = false;
+                Client.PutFileProgress += (S, E) =>
+                {
+                    if (!Replaced)
+                        Other.PutFile(OtherFile, Dir + @"\f.bin");
+                    Replaced = true;
+                };
+                Client.PutFile(NewFile, Dir + @"\f.bin", true);
+
+                Client.GetFile(Dir + @"\f.bin", Back);
+                Assert.Equal(Changed, File.ReadAllBytes(Back));
+            }
+            finally
+            {
+                File.Delete(OldFile);
+                File.Delete(OtherFile);
+                File.Delete(NewFile);
+                File.Delete(Back);
+                Client.DeleteDir(Dir, true);
+                Client.Disconnect();
+                Other.Disconnect();
+            }
+        }
+
+        [Fact]
         public void LocationDoesFileJobs()
         {
             FileSystemTORTALIXFileServer FS = OpenLocation();
