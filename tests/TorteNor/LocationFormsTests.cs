@@ -4,14 +4,15 @@ using System.Windows.Forms;
 using Amazon.S3.Model;
 using TORTALIX.AWS;
 using TORTALIX.FTP;
+using ValvaZo;
 using Xunit;
 
 namespace TorteNor.Tests.TorteNorGui
 {
     /// <summary>
     /// The root a location form saves is read back by its file system class. Needs the FTP server
-    /// on 127.0.0.1:2121 (user tortftp/tortftp) and the moto_server on 127.0.0.1:5055 that .ci/run
-    /// starts.
+    /// on 127.0.0.1:2121 (user tortftp/tortftp), the moto_server on 127.0.0.1:5055 and the file
+    /// server on 127.0.0.1:50000 (user tester/secret, share data) that .ci/run starts.
     /// </summary>
     public class LocationFormsTests
     {
@@ -63,6 +64,27 @@ namespace TorteNor.Tests.TorteNorGui
                 FileSystemWasabi ReadBack = new FileSystemWasabi();
                 ReadBack.SetCustomConnectionDetails(Form.FileSystem.GetCustomConnectionDetails());
                 Assert.Equal(WasabiRegion.us_east_1, ReadBack.Region);
+            }
+            finally
+            {
+                Form.Close();
+            }
+        }
+
+        [Fact]
+        public void TortalixForm_OkOnExistingLocationKeepsTheRoot()
+        {
+            FileSystemTORTALIXForm Form = new FileSystemTORTALIXForm();
+            try
+            {
+                Form.FileSystem = new FileSystemTORTALIXFileServer();
+                Form.FileSystem.RootDirectory = @"TORTALIX:127.0.0.1:\data";
+                Form.FileSystem.ConnectionUserName = "tester";
+                Form.FileSystem.ConnectionPassword = "secret";
+                Form.Show();
+
+                Assert.True(Form.Valid());
+                Assert.Equal(@"TORTALIX:127.0.0.1:\data", Form.FileSystem.RootDirectory);
             }
             finally
             {
