@@ -495,14 +495,14 @@ namespace TORTALIX.WinControls
             Activate();
         }
         /// <summary>
-        /// Goes from the newest open form down to index 1; the form at index 0 is never closed.
+        /// Goes from the newest open form down to the first one.
         /// Returns false as soon as a form stays open, for example when its close was cancelled.
         /// </summary>
         public bool CloseAllOtherForms(bool ExcludeMDIChildren)
         {
             Form f;
 
-            for (int i = Application.OpenForms.Count - 1; i > 0; i--)
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
             {
                 f = Application.OpenForms[i];
                 if (f != this && (!ExcludeMDIChildren || !f.IsMdiChild) && (f is AdvancedForm || f.Visible))
@@ -515,8 +515,8 @@ namespace TORTALIX.WinControls
 
                     f.Close();
 
-                    // If the form is still last in OpenForms after Close, it did not close.
-                    if ((f is AdvancedForm || f.Visible) && i == Application.OpenForms.Count - 1)
+                    // If the form still exists after Close, it did not close.
+                    if ((f is AdvancedForm || f.Visible) && !f.IsDisposed)
                     {
                         return false;
                     }

@@ -429,7 +429,7 @@ namespace TORTALIX.DotNetBar
 
             // Walks backwards because closing a form removes it from Application.OpenForms, which
             // would shift the indexes of forms not yet visited.
-            for (int i = Application.OpenForms.Count - 1; i > 0; i--)
+            for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
             {
                 oOpenForm = Application.OpenForms[i];
 
@@ -451,7 +451,7 @@ namespace TORTALIX.DotNetBar
                                 // If it still exists, the form could not be closed
                                 if (oOpenForm is AdvancedForm || oOpenForm.Visible)
                                 {
-                                    if (i == Application.OpenForms.Count - 1)
+                                    if (!oOpenForm.IsDisposed)
                                         return (false);
                                 }
                             }

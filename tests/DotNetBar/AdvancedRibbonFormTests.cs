@@ -57,6 +57,24 @@ namespace TorteNor.Tests.DotNetBar
             }
         }
 
+        private class OtherForm : AdvancedForm
+        {
+        }
+
+        [Fact]
+        public void CloseAllOtherFormsClosesTheFormOpenedBeforeIt()
+        {
+            using (OtherForm First = new OtherForm())
+            using (PlaceRibbonForm Form = new PlaceRibbonForm(FormSaveType.None))
+            {
+                First.Show();
+                Form.Show();
+                Assert.True(Form.CloseAllOtherForms(typeof(OtherForm)));
+                Assert.True(First.IsDisposed);
+                Form.Close();
+            }
+        }
+
         [Fact]
         public void ShortcutKeysReachTheFormsMenu()
         {

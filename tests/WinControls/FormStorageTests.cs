@@ -79,5 +79,19 @@ namespace TorteNor.Tests.WinControls
                 Form.Close();
             }
         }
+
+        [Fact]
+        public void CloseAllOtherFormsClosesTheFormOpenedBeforeIt()
+        {
+            using (PlaceForm First = new PlaceForm(FormSaveType.None))
+            using (PlaceForm Last = new PlaceForm(FormSaveType.None))
+            {
+                First.Show();
+                Last.Show();
+                Assert.True(Last.CloseAllOtherForms());
+                Assert.True(First.IsDisposed);
+                Last.Close();
+            }
+        }
     }
 }
