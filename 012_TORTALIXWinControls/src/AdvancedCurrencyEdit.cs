@@ -336,7 +336,16 @@ namespace TORTALIX.WinControls
             }
             else
             {
-                ParsedValue = TORTALIX.General.StrTools.ParseCurrency(UnformattedText, _DecimalPlaces, 0);
+                try
+                {
+                    ParsedValue = TORTALIX.General.StrTools.ParseCurrency(UnformattedText, _DecimalPlaces, 0);
+                }
+                catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                {
+                    // Text that is not an amount fails the parse and has no value.
+                    ParsedValue = null;
+                    return false;
+                }
                 // With negatives disallowed, a parsed negative becomes its absolute value, so -12
                 // reads as 12.
                 if (AllowNegative == false && ParsedValue < 0)

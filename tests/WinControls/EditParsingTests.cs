@@ -60,6 +60,16 @@ namespace TorteNor.Tests.WinControls
         }
 
         [Fact]
+        public void CurrencyEditReportsTextThatIsNoAmount()
+        {
+            AdvancedCurrencyEdit Edit = new AdvancedCurrencyEdit();
+            Edit.Text = "12abc";
+            Assert.Null(Edit.Value);
+            Assert.False(Edit.Valid(false));
+            Assert.Equal("Invalid value", Edit.ErrorMessage);
+        }
+
+        [Fact]
         public void TimeEditReadsClockTimesHoursAndUnits()
         {
             AdvancedTimeEdit Edit = new AdvancedTimeEdit();
