@@ -338,7 +338,8 @@ namespace TORTALIX.WinControls
             {
                 try
                 {
-                    ParsedValue = TORTALIX.General.StrTools.ParseCurrency(UnformattedText, _DecimalPlaces, 0);
+                    // Brackets and a trailing minus read as negative, as NegativeFormat shows them.
+                    ParsedValue = TORTALIX.General.StrTools.ParseCurrency(UnformattedText, _DecimalPlaces, TORTALIX.General.CurrencyParseFlags.HandleNegativeCurrencyFormats);
                 }
                 catch (Exception ex) when (ex is FormatException || ex is OverflowException)
                 {

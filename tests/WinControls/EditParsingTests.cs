@@ -70,6 +70,20 @@ namespace TorteNor.Tests.WinControls
         }
 
         [Fact]
+        public void CurrencyEditReadsBackTheNegativesItShows()
+        {
+            AdvancedCurrencyEdit Edit = new AdvancedCurrencyEdit();
+            Edit.AllowNegative = true;
+            Edit.NegativeFormat = TORTALIX.General.NegativeFormat.Brackets;
+            Edit.Value = -5m;
+            Assert.Equal("(5.00)", Edit.Text);
+            Assert.Equal(-5m, Edit.Value);
+            Edit.NegativeFormat = TORTALIX.General.NegativeFormat.MinusSign;
+            Edit.Value = -7m;
+            Assert.Equal(-7m, Edit.Value);
+        }
+
+        [Fact]
         public void TimeEditReadsClockTimesHoursAndUnits()
         {
             AdvancedTimeEdit Edit = new AdvancedTimeEdit();
