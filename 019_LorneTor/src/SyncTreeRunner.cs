@@ -112,7 +112,7 @@ namespace LorneTor
         }
 
         /// <summary>
-        /// Reason the sync was aborted, this only has a value if the sync terminated due to an error
+        /// Reason the sync was aborted, this only has a value if the user cancelled the sync or it terminated due to an error
         /// </summary>
         public AbortReason AbortReason
         {
@@ -137,6 +137,7 @@ namespace LorneTor
             if (evnt.Cancel == true)
             {
                 Abort();
+                _AbortReason = AbortReason.UserCancelled;
             }
         }
 

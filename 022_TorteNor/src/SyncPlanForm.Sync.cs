@@ -206,11 +206,12 @@ namespace TorteNor
                          + Environment.NewLine
                          + SyncPlanFormUIMsgStrings.MSG_TO_BE_REPLACED_WITH_XLATED_TEXT;
             }
-            // Only None and LostConnection are expected; any other reason, including
-            // UserCancelled, reaches the default branch and throws.
+            // None and UserCancelled add no text, LostConnection adds its own; any other reason
+            // (the plan-only LicenseExceeded and OutOfMemory) reaches the default branch and throws.
             switch (AbortReason)
             {
                 case AbortReason.None:
+                case AbortReason.UserCancelled:
                     break;
                 case AbortReason.LostConnection:
 					// The lost-connection text goes in front of any failed-items text already

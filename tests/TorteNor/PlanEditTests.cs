@@ -12,7 +12,7 @@ namespace TorteNor.Tests.TorteNorGui
 {
     /// <summary>
     /// Edits of a plan made by the sync engine on temp folders, through the Sync Plan screen's own
-    /// methods on the selected rows.
+    /// methods on the selected rows; also the screen's views, searches and a cancelled run.
     /// </summary>
     [Collection("TORTALIXLicense")]
     public class PlanEditTests
@@ -179,6 +179,39 @@ namespace TorteNor.Tests.TorteNorGui
                 Assert.Null(Find(Next, "docs"));
                 Assert.Null(Find(Next, "gone.txt"));
                 Assert.NotNull(Find(Next, "kept.txt"));
+            });
+        }
+
+        [Fact]
+        public void CancellingTheSyncEndsItAsCancelledByTheUser()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "a.txt"), "a");
+                File.WriteAllText(Path.Combine(Left, "b.txt"), "b");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                // The user cancels as the first file is about to be copied, as Escape does; the
+                // copy waits until the screen has passed the cancel on.
+                bool Cancelled = false;
+                Pair.LeftSyncLocation.FileSystem.BeforeTransfer += delegate
+                {
+                    if (Cancelled) return;
+                    Cancelled = true;
+                    Call(PlanForm, "Abort");
+                    BackgroundProcess Process = (BackgroundProcess)typeof(SyncPlanForm).GetField("_SyncRunProcess", Any).GetValue(PlanForm);
+                    DateTime Until = DateTime.Now.AddSeconds(20);
+                    while (!Process.CancelProcess && DateTime.Now < Until)
+                        System.Threading.Thread.Sleep(20);
+                };
+                // The sync runs on the working snapshot, as after the plan screen's own planning.
+                SyncProjectStore.StartWithWorkingSnapshot();
+                Call(PlanForm, "RunSync", null, null, false);
+
+                Assert.True(Cancelled);
+                Assert.True(PlanForm.Aborted);
+                Assert.Equal(AbortReason.UserCancelled, PlanForm.AbortReason);
+                Assert.False(File.Exists(Path.Combine(Pair.RightSyncLocation.Path, "a.txt")) && File.Exists(Path.Combine(Pair.RightSyncLocation.Path, "b.txt")));
             });
         }
     }
