@@ -130,6 +130,7 @@ namespace LorneTor
             this.OnProgress(e);
             if (e.Cancel) {
                 Abort();
+                _AbortReason = AbortReason.UserCancelled;
             }
         }
 
@@ -288,8 +289,8 @@ namespace LorneTor
 
                         Logging.WriteLine("End pair " + SyncPair.Description, "CreateSyncPlan");
 
-                        // The abort reason is copied only from the tree creator. A cancel seen at
-                        // the top of the loop leaves AbortReason unchanged.
+                        // The tree creator's abort reason is copied here. A cancel seen at the top
+                        // of the loop has already set UserCancelled.
                         if (TreeCreator.Aborted) {
                             this.Abort();
                             _AbortReason = TreeCreator.AbortReason;

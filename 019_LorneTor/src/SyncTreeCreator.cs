@@ -91,6 +91,7 @@ namespace LorneTor
 			if (e.Cancel)
 			{
 				this.Abort();
+				this._AbortReason = AbortReason.UserCancelled;
 			}
 		}
 

@@ -184,6 +184,31 @@ namespace TorteNor.Tests.LorneTor
             Assert.Equal(0, Plan(Pair).TotalItems);
         }
 
+        [Fact]
+        public void CancelledPlanEndsAsCancelledByTheUser()
+        {
+            string L = Dir("L"), R = Dir("R");
+            Write(Path.Combine(L, "a.txt"), "a", 5);
+            SyncPair Pair = NewPair(L, R);
+            NewProject(Pair);
+
+            // Cancelled from the Progress handler, as the plan screen passes on the user's cancel:
+            // first when the pair is about to be prepared, then while its folders are read.
+            foreach (bool WhilePreparing in new[] { true, false })
+            {
+                SyncPlanCreator Planner = new SyncPlanCreator(SyncOptionsStore.Options, SyncProjectStore.Project, new[] { Pair });
+                Planner.UsingSnapshot = SyncProjectStore.UsingSnapshot;
+                Planner.CreateSummaryReport = true;
+                Planner.ReportOutputFileName = Path.Combine(_Root, "plan.txt");
+                Planner.Progress += (Sender, e) => e.Cancel = WhilePreparing || !e.Message.StartsWith("Preparing sync list");
+                Planner.Create();
+
+                Assert.True(Planner.Aborted);
+                Assert.Equal(AbortReason.UserCancelled, Planner.AbortReason);
+                Assert.Contains("aborted by user", Planner.SummaryReport.Text);
+            }
+        }
+
         [Theory]
         [InlineData(typeof(EncryptTransformer), "doc.txt.ajce")]
         [InlineData(typeof(ZipTransformer), "doc.txt.zip")]
