@@ -979,15 +979,18 @@ namespace TorteNor
         vtSyncList.SortColumn.SortDirection = System.ComponentModel.ListSortDirection.Ascending;
         _ListFiles = new List<SyncTree>();
         // Only items with an action other than None go into the flat list. The sort column is set before the data source is bound, so the list is
-        // sorted by path, ascending, from the start.
-        foreach (LorneTor.SyncTree ST in _SyncTree.AllChildren())
+        // sorted by path, ascending, from the start. With no tree loaded (no plan, or no pair) the list stays empty.
+        if (_SyncTree != null)
         {
-          if (ST.Value.Action != SyncActionType.None)
+          foreach (LorneTor.SyncTree ST in _SyncTree.AllChildren())
           {
-            _ListFiles.Add(ST);
+            if (ST.Value.Action != SyncActionType.None)
+            {
+              _ListFiles.Add(ST);
+            }
           }
+          vtSyncList.PrimarySide = SyncPair.PrimaryFileNameSide;
         }
-        vtSyncList.PrimarySide = SyncPair.PrimaryFileNameSide;
         vtSyncList.DataSource = _ListFiles;
       }
       finally

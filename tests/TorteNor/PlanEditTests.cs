@@ -183,6 +183,22 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         [Fact]
+        public void FlatViewOfAClearedPlanIsEmpty()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "a.txt"), "a");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                // As after a sync that left nothing to do: the plan is cleared, then Flat View.
+                PlanForm.Clear();
+                Call(PlanForm, "ShowListView");
+                Infralution.Controls.VirtualTree.VirtualTree List = (Infralution.Controls.VirtualTree.VirtualTree)typeof(SyncPlanForm).GetField("vtSyncList", Any).GetValue(PlanForm);
+                Assert.Empty((IList)List.DataSource);
+            });
+        }
+
+        [Fact]
         public void CancellingTheSyncEndsItAsCancelledByTheUser()
         {
             WithPlan((Left, Right) =>
