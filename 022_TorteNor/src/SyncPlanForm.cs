@@ -173,9 +173,9 @@ namespace TorteNor
       {
         return;
       }
-      // A selected index of -1 (nothing picked) passes this test whenever the plan has pairs, and
-      // Pairs[-1] would throw. An index beyond the plan's pairs leaves the tree empty.
-      if (_SyncPlan.Pairs.Count > cmbPairs.SelectedIndex)
+      // A selected index of -1 (nothing picked), like an index beyond the plan's pairs, leaves the
+      // tree empty.
+      if ((cmbPairs.SelectedIndex >= 0) && (_SyncPlan.Pairs.Count > cmbPairs.SelectedIndex))
       {
         _SyncTree = _SyncPlan.Pairs[cmbPairs.SelectedIndex].SyncTree;
       }
@@ -372,7 +372,7 @@ namespace TorteNor
       TORTALIX.General.AppStatus.BusyOn("Loading plan display...");
       try
       {
-        vtSyncTree.PrimarySide = SyncPair.PrimaryFileNameSide;
+        if (SyncPair != null) vtSyncTree.PrimarySide = SyncPair.PrimaryFileNameSide;
         vtSyncTree.DataSource = _SyncTree;
         if (_SyncTree != null)
         {

@@ -183,6 +183,20 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         [Fact]
+        public void NoPairSelectedShowsAnEmptyTree()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "a.txt"), "a");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                object Pairs = typeof(SyncPlanForm).GetField("cmbPairs", Any).GetValue(PlanForm);
+                Pairs.GetType().GetProperty("SelectedSyncPair").SetValue(Pairs, null);
+                Assert.Null(View.DataSource);
+            });
+        }
+
+        [Fact]
         public void FlatViewOfAClearedPlanIsEmpty()
         {
             WithPlan((Left, Right) =>
