@@ -330,7 +330,8 @@ namespace TorteNor
     internal void ShowListView()
     {
       if (!_ShowingTree) return;
-      // The flat list is built lazily the first time the list view is shown. Once built, a
+      // The flat list is built lazily when the list view is shown without one (the first time, or
+      // after InitDisplay dropped it for another pair in the tree view). Once built, a
       // non-null _ListFiles is what makes RefreshPlanDisplay and GetSelectedFilesWithAction treat
       // the list as active.
       if (_ListFiles == null) InitSyncList();
@@ -358,9 +359,9 @@ namespace TorteNor
           _SyncPlanPair.Viewed = true;
       }
       InitSyncTree();
-      // The list is only rebuilt when it is the view on screen; a stale list is otherwise left
-      // until ShowListView rebuilds it because _ListFiles is null.
-      if (!_ShowingTree) InitSyncList();
+      // The list is only rebuilt when it is the view on screen; otherwise it is dropped, so
+      // ShowListView rebuilds it because _ListFiles is null.
+      if (!_ShowingTree) InitSyncList(); else _ListFiles = null;
       if (_ShowingTree) vtSyncTree.Focus(); else vtSyncList.Focus();
       ShowStats();
     }
@@ -466,7 +467,7 @@ namespace TorteNor
       // With no flat list built yet, selected rows are walked in visible tree order and items
       // whose action is None are dropped. Once a list exists, every selected item is
       // returned with no action filter and in selection order, so callers get different sets
-      // depending on whether the flat view was ever opened.
+      // depending on whether the flat view was opened for the pair shown.
       if (_ListFiles == null)
       {
         foreach (SyncTree ST in vtSyncTree.VisibleItems(IncludeChildren))

@@ -183,6 +183,43 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         [Fact]
+        public void FlatViewFollowsThePairChosenInTheTreeView()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "one.txt"), "one");
+                Directory.CreateDirectory(Path.Combine(Left, "..", "L2"));
+                Directory.CreateDirectory(Path.Combine(Left, "..", "R2"));
+                File.WriteAllText(Path.Combine(Left, "..", "L2", "two.txt"), "two");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                SyncPair Second = new SyncPair();
+                SyncProjectStore.Project.SyncPairs.Add(Second);
+                Second.LeftSyncLocation.FileSystemClass = typeof(FileSystemWindows);
+                Second.LeftSyncLocation.Path = Path.Combine(Pair.LeftSyncLocation.Path, "..", "L2");
+                Second.RightSyncLocation.FileSystemClass = typeof(FileSystemWindows);
+                Second.RightSyncLocation.Path = Path.Combine(Pair.LeftSyncLocation.Path, "..", "R2");
+                Second.CheckStatus();
+                SyncProjectStore.Project.CheckSyncPairsAreInSnapshot();
+                SyncProjectStore.SaveProject();
+                SyncPlan Plan = (SyncPlan)typeof(SyncPlanForm).GetField("_SyncPlan", Any).GetValue(PlanForm);
+                Plan.Pairs.Add(new SyncPlanCreator(SyncOptionsStore.Options, SyncProjectStore.Project, new SyncPair[] { Second }).Create().Pairs[0]);
+                object Pairs = typeof(SyncPlanForm).GetField("cmbPairs", Any).GetValue(PlanForm);
+                Pairs.GetType().GetProperty("SyncPairs").SetValue(Pairs, new List<SyncPair>(new SyncPair[] { Pair, Second }));
+                Pairs.GetType().GetProperty("SelectedSyncPair").SetValue(Pairs, Pair);
+
+                // Flat View once, back to the tree, the second pair, then Flat View again.
+                Call(PlanForm, "ShowListView");
+                Call(PlanForm, "ShowTreeView");
+                Pairs.GetType().GetProperty("SelectedSyncPair").SetValue(Pairs, Second);
+                Call(PlanForm, "ShowListView");
+                Infralution.Controls.VirtualTree.VirtualTree List = (Infralution.Controls.VirtualTree.VirtualTree)typeof(SyncPlanForm).GetField("vtSyncList", Any).GetValue(PlanForm);
+                SyncTree Only = Assert.Single((List<SyncTree>)List.DataSource);
+                Assert.Equal("two.txt", Only.Value.Item.GetFileName(Side.Left));
+            });
+        }
+
+        [Fact]
         public void NoPairSelectedShowsAnEmptyTree()
         {
             WithPlan((Left, Right) =>
