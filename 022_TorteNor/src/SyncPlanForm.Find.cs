@@ -282,8 +282,8 @@ namespace TorteNor
                 _ListFiles, Criteria));
             if (L.Count > 0)
             {
-                SelectedFile = L[0];
-                vtSyncTree.SelectedItems = L;
+                SelectedListFile = L[0];
+                vtSyncList.SelectedItems = L;
             }
             return (L.Count);
         }

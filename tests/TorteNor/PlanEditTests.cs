@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LorneTor;
@@ -179,6 +180,24 @@ namespace TorteNor.Tests.TorteNorGui
                 Assert.Null(Find(Next, "docs"));
                 Assert.Null(Find(Next, "gone.txt"));
                 Assert.NotNull(Find(Next, "kept.txt"));
+            });
+        }
+
+        [Fact]
+        public void SelectAllMatchesInTheFlatViewSelectsThemInTheList()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "a.txt"), "a");
+                File.WriteAllText(Path.Combine(Left, "b.txt"), "b");
+                File.WriteAllText(Path.Combine(Right, "r.txt"), "r");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                Call(PlanForm, "ShowListView");
+                // A right click on the left-to-right count selects every item copied that way.
+                Call(PlanForm, "pbStatsRight_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                Infralution.Controls.VirtualTree.VirtualTree List = (Infralution.Controls.VirtualTree.VirtualTree)typeof(SyncPlanForm).GetField("vtSyncList", Any).GetValue(PlanForm);
+                Assert.Equal(new[] { Find(Tree, "a.txt"), Find(Tree, "b.txt") }, List.SelectedItems.Cast<SyncTree>().OrderBy(Item => Item.Value.Item.GetFileName(Side.Left)));
             });
         }
 
