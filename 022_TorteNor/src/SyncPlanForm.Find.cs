@@ -46,8 +46,8 @@ namespace TorteNor
                 // A match after the selection in the current pair wins before any other pair is
                 // tried.
                 if (Found) return (true);
-                // With one pair or none there is nowhere else to look.
-                if (cmbPairs.SyncPairs.Count < 2) return (false);
+                // With one pair or none (no plan) there is nowhere else to look.
+                if ((cmbPairs.SyncPairs == null) || (cmbPairs.SyncPairs.Count < 2)) return (false);
                 var SyncPlanPair = _SyncPlanPair;
                 var PairIndex = cmbPairs.SyncPairs.IndexOf(SyncPlanPair.SyncPair);
                 while (!Aborted)
@@ -114,6 +114,8 @@ namespace TorteNor
 
         private bool SelectNextMatchInTree(SyncTreeFindCriteria Criteria, bool Wrap)
         {
+            // With no tree loaded (no plan, or no pair) there is nothing to find.
+            if (_SyncTree == null) return (false);
             var Node = FindNextMatchInTree(SyncPair.PrimaryFileNameSide, SyncPair.LeftSyncLocation.FileSystem, SyncPair.RightSyncLocation.FileSystem,
                 _SyncTree, SelectedFile, Criteria, Wrap);
             if (Node != null)
@@ -177,6 +179,7 @@ namespace TorteNor
 
         private int SelectAllMatchesInTree(SyncTreeFindCriteria Criteria)
         {
+            if (_SyncTree == null) return (0);
             var L = new List<SyncTree>(
                 FindAllInTree(SyncPair.PrimaryFileNameSide, SyncPair.LeftSyncLocation.FileSystem, SyncPair.RightSyncLocation.FileSystem,
                 _SyncTree, Criteria));
@@ -205,6 +208,7 @@ namespace TorteNor
 
         private bool SelectNextMatchInList(SyncTreeFindCriteria Criteria, bool Wrap)
         {
+            if (_SyncTree == null) return (false);
             var Node = FindNextMatchInList(SyncPair.PrimaryFileNameSide, SyncPair.LeftSyncLocation.FileSystem, SyncPair.RightSyncLocation.FileSystem,
                 _ListFiles, SelectedListFile, Criteria, Wrap);
             if (Node != null)
@@ -277,6 +281,7 @@ namespace TorteNor
 
         private int SelectAllMatchesInList(SyncTreeFindCriteria Criteria)
         {
+            if (_SyncTree == null) return (0);
             var L = new List<SyncTree>(
                 FindAllInList(SyncPair.PrimaryFileNameSide, SyncPair.LeftSyncLocation.FileSystem, SyncPair.RightSyncLocation.FileSystem,
                 _ListFiles, Criteria));

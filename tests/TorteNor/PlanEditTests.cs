@@ -269,6 +269,52 @@ namespace TorteNor.Tests.TorteNorGui
         }
 
         [Fact]
+        public void SearchingAClearedPlanFindsNothing()
+        {
+            WithPlan((Left, Right) =>
+            {
+                File.WriteAllText(Path.Combine(Left, "a.txt"), "a");
+            }, (PlanForm, Pair, Tree, View) =>
+            {
+                PlanForm.Clear();
+                // Closes the "nothing found" notes, as a user would.
+                List<Form> Notes = new List<Form>();
+                Timer Answer = new Timer { Interval = 200 };
+                Answer.Tick += delegate
+                {
+                    Form Top = null;
+                    foreach (Form Open in Application.OpenForms)
+                        if (Open.Visible) Top = Open;
+                    if (Top != null && Top.GetType().Name == "PromptForm")
+                    {
+                        if (!Notes.Contains(Top)) Notes.Add(Top);
+                        Top.DialogResult = DialogResult.OK;
+                    }
+                };
+                Answer.Start();
+                try
+                {
+                    // A left click on a count finds the next such item, a right click all of them;
+                    // in the tree view, then in the flat view.
+                    foreach (string ViewMethod in new[] { "ShowTreeView", "ShowListView" })
+                    {
+                        Call(PlanForm, ViewMethod);
+                        Call(PlanForm, "pbStatsRight_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                        Call(PlanForm, "pbStatsRight_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                    }
+                    // A quick find in all pairs (with its first-find hint).
+                    PlanForm.FindAction = FindAction.NextAllSyncPairs;
+                    Call(PlanForm.MainForm, "butQFRight_Click", null, EventArgs.Empty);
+                }
+                finally
+                {
+                    Answer.Stop();
+                }
+                Assert.Equal(6, Notes.Count);
+            });
+        }
+
+        [Fact]
         public void CancellingTheSyncEndsItAsCancelledByTheUser()
         {
             WithPlan((Left, Right) =>
