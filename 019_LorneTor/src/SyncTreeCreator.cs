@@ -736,6 +736,12 @@ namespace LorneTor
 				#pragma warning restore 168
 				return true;
 			}
+			catch (NotImplementedException)
+			{
+				// Mono has no MemoryFailPoint, so the headroom cannot be probed there and is not
+				// reported as missing.
+				return true;
+			}
 			catch (Exception)
 			{
 				this.Abort();

@@ -209,6 +209,22 @@ namespace TorteNor.Tests.LorneTor
             }
         }
 
+        [Fact]
+        public void FolderOfOverAThousandFilesIsPlannedWhole()
+        {
+            // The memory headroom is probed on every 1000th item.
+            string L = Dir("L"), R = Dir("R");
+            for (int i = 0; i < 1100; i++)
+                File.WriteAllText(Path.Combine(L, "f" + i + ".txt"), "x");
+            SyncPair Pair = NewPair(L, R);
+            NewProject(Pair);
+
+            SyncPlanCreator Planner;
+            SyncPlan Plan1 = Plan(new[] { Pair }, out Planner);
+            Assert.False(Planner.Aborted);
+            Assert.Equal(1100, Plan1.TotalItems);
+        }
+
         [Theory]
         [InlineData(typeof(EncryptTransformer), "doc.txt.ajce")]
         [InlineData(typeof(ZipTransformer), "doc.txt.zip")]
